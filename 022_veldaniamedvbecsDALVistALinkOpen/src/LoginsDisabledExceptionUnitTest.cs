@@ -1,0 +1,33 @@
+using System.Net.Sockets;
+using NUnit.Framework;
+
+using veldania.med.logging;
+
+namespace veldania.med.vbecs.DAL.VistALink.OpenLibrary.UnitTest
+{
+	[TestFixture]
+	public class LoginsDisabledExceptionUnitTest
+	{
+		[Test]
+		public void Test_Constructor_Pass_1()
+		{
+			FaultInfo info = FaultInfoUnitTest.GetTestFaultInfoInstance();
+			// The exception must keep the FaultInfo it was given.
+			Assert.AreEqual(info, new LoginsDisabledException(info).FaultInfo);
+		}
+
+		[Test]
+		public void Test_Constructor_Pass_2()
+		{
+			// A null FaultInfo is accepted and kept as null.
+			Assert.IsNull(new LoginsDisabledException(null).FaultInfo);
+		}
+
+		[Test]
+		public void Test_IsFatal_Pass()
+		{
+			// This exception must be fatal even when it carries no fault details.
+			Assert.IsTrue(new LoginsDisabledException(null).IsFatal);
+		}
+	}
+}
