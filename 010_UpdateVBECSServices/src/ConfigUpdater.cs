@@ -175,7 +175,7 @@ namespace Update_VBECS_Services
 			// Only the first add element anywhere in the document is treated as the connection
 			// string, so the config must list it before any other add element.
 			string connectionString = addNodes[0].Attributes["value"].Value;
-			string folderName = folderPath.Substring(folderPath.LastIndexOf("\\") + 1);
+			string folderName = Path.GetFileName(folderPath);
 			AddLogEntry("Connection String before: " + connectionString + "\n");
 			// Keeps everything before the last "VBECS" and swaps in the folder name, e.g.
 			// "...Database=VBECS_Old" in folder "VBECS_New" becomes "...Database=VBECS_New". A

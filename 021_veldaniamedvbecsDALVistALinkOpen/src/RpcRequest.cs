@@ -3,7 +3,7 @@ using System.Xml;
 
 using System.Diagnostics.CodeAnalysis;
 
-namespace veldania.med.vbecs.DAL.VistALink.OpenLibrary
+namespace renrelio.vbecs.DAL.VistALink.OpenLibrary
 {
 	/// <summary>
 	/// Class that represents an RPC Request to be sent to the VistA M server.

@@ -2,7 +2,7 @@ using System;
 using System.Resources;
 using System.Diagnostics.CodeAnalysis;
 
-namespace veldania.med.vbecs.DAL.VistALink.OpenLibrary
+namespace renrelio.vbecs.DAL.VistALink.OpenLibrary
 {
 	/// <summary>
 	/// Localized message builders. Each method's name matches its resource key, and its argument
@@ -26,7 +26,7 @@ namespace veldania.med.vbecs.DAL.VistALink.OpenLibrary
 		{
 			// The base name must match the manifest name of the embedded resource. Moving the resx
 			// or renaming the namespace makes every lookup fail.
-			return new ResourceManager(String.Format("veldania.med.vbecs.DAL.VistALink.OpenLibrary.{0}", resourceFileNameRoot),
+			return new ResourceManager(String.Format("renrelio.vbecs.DAL.VistALink.OpenLibrary.{0}", resourceFileNameRoot),
 											System.Reflection.Assembly.GetExecutingAssembly());
 		}
 

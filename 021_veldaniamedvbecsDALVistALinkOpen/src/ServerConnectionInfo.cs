@@ -2,7 +2,7 @@ using System;
 using System.Net;
 using System.Xml;
 using System.Diagnostics.CodeAnalysis;
-namespace veldania.med.vbecs.DAL.VistALink.OpenLibrary
+namespace renrelio.vbecs.DAL.VistALink.OpenLibrary
 {
 	/// <summary>
 	/// Endpoint of one server: handle, alias, IP and/or domain, and port. Every instance has at

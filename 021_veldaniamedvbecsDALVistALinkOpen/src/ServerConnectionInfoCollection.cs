@@ -2,7 +2,7 @@ using System;
 using System.Xml;
 using System.Collections.Specialized;
 using System.Diagnostics.CodeAnalysis;
-namespace veldania.med.vbecs.DAL.VistALink.OpenLibrary
+namespace renrelio.vbecs.DAL.VistALink.OpenLibrary
 {
 	/// <summary>
 	/// Servers are keyed by Handle. The NameObjectCollectionBase default constructor makes keys

@@ -2,7 +2,7 @@ using System;
 using System.Xml;
 using System.Configuration;
 
-namespace veldania.med.vbecs.DAL.VistALink.OpenLibrary
+namespace renrelio.vbecs.DAL.VistALink.OpenLibrary
 {
 	/// <summary>
 	/// Configuration section handler class for VistALink Servers.

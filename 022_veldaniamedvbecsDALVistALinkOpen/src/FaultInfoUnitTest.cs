@@ -4,9 +4,8 @@ using System.Xml;
 using System.Text;
 using NUnit.Framework;
 
-using veldania.med.logging;
 
-namespace veldania.med.vbecs.DAL.VistALink.OpenLibrary.UnitTest
+namespace renrelio.vbecs.DAL.VistALink.OpenLibrary.UnitTest
 {
 	/// <summary>
 	/// Every test starts from a fresh instance built by SetUp, so tests that overwrite _testInfo do

@@ -1,8 +1,7 @@
 using NUnit.Framework;
 
-using veldania.med.logging;
 
-namespace veldania.med.vbecs.DAL.VistALink.OpenLibrary.UnitTest
+namespace renrelio.vbecs.DAL.VistALink.OpenLibrary.UnitTest
 {
 	[TestFixture]
 	public class FlatMediumParseExceptionUnitTest

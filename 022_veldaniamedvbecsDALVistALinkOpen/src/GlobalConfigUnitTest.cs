@@ -3,9 +3,8 @@ using System.Xml.Schema;
 using System.Net.Sockets;
 using NUnit.Framework;
 
-using veldania.med.logging;
 
-namespace veldania.med.vbecs.DAL.VistALink.OpenLibrary.UnitTest
+namespace renrelio.vbecs.DAL.VistALink.OpenLibrary.UnitTest
 {
 	[TestFixture]
 	public class GlobalConfigUnitTest

@@ -3,9 +3,8 @@ using System.Xml;
 using System.Xml.Schema;
 using NUnit.Framework;
 
-using veldania.med.logging;
 
-namespace veldania.med.vbecs.DAL.VistALink.OpenLibrary.UnitTest
+namespace renrelio.vbecs.DAL.VistALink.OpenLibrary.UnitTest
 {
 	public class MalformedVistALinkMessageXmlSourceExceptionUnitTest
 	{

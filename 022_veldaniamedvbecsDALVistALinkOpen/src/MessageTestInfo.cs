@@ -6,10 +6,9 @@ using System.Xml;
 using System.Xml.Schema;
 using NUnit.Framework;
 
-using veldania.med.logging;
-using veldania.med.vbecs.DAL.VistALink.OpenLibrary.Messages;
+using renrelio.vbecs.DAL.VistALink.OpenLibrary.Messages;
 
-namespace veldania.med.vbecs.DAL.VistALink.OpenLibrary.UnitTest
+namespace renrelio.vbecs.DAL.VistALink.OpenLibrary.UnitTest
 {
 	/// <summary>
 	/// Describes one message kind used in the tests: its message type, the XSD that checks it, the
@@ -190,7 +189,7 @@ namespace veldania.med.vbecs.DAL.VistALink.OpenLibrary.UnitTest
 		{
 			// Built from the default namespace and folder path of the embedded resources; renaming
 			// the folder or namespace changes every resource name.
-			return "veldania.med.vbecs.DAL.VistALink.OpenLibrary.UnitTest.TestXmlMessageFiles." + _baseName;
+			return "renrelio.vbecs.DAL.VistALink.OpenLibrary.UnitTest.TestXmlMessageFiles." + _baseName;
 		}
 
 	}

@@ -1,6 +1,6 @@
 using NUnit.Framework;
 
-namespace veldania.med.vbecs.DAL.VistALink.OpenLibrary.UnitTest
+namespace renrelio.vbecs.DAL.VistALink.OpenLibrary.UnitTest
 {
 	/// <remarks>
 	/// ParameterPositionUnitTest.cs

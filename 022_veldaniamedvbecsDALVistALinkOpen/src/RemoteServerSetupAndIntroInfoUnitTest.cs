@@ -3,7 +3,7 @@ using System.IO;
 using System.Xml;
 using NUnit.Framework;
 
-namespace veldania.med.vbecs.DAL.VistALink.OpenLibrary.UnitTest
+namespace renrelio.vbecs.DAL.VistALink.OpenLibrary.UnitTest
 {
 	/// <remarks>
 	/// RemoteServerSetupAndIntroInfoUnitTest.cs

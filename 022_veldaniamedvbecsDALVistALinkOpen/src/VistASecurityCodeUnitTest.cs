@@ -2,7 +2,7 @@ using System;
 
 using NUnit.Framework;
 
-namespace veldania.med.vbecs.DAL.VistALink.OpenLibrary.UnitTest
+namespace renrelio.vbecs.DAL.VistALink.OpenLibrary.UnitTest
 {
 	/// <summary>
 	/// This class is a sample unit test fixture for the VistASecurityCode class.

@@ -1,6 +1,6 @@
 using NUnit.Framework;
 
-namespace veldania.med.vbecs.DAL.VistALink.OpenLibrary.UnitTest
+namespace renrelio.vbecs.DAL.VistALink.OpenLibrary.UnitTest
 {
 	/// <summary>
 	/// This illustrates a simple test of the XmlParseException class.

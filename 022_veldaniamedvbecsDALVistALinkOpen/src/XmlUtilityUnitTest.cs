@@ -4,7 +4,7 @@ using NUnit.Framework;
 using System.IO;
 using System.Text;
 
-namespace veldania.med.vbecs.DAL.VistALink.OpenLibrary.UnitTest
+namespace renrelio.vbecs.DAL.VistALink.OpenLibrary.UnitTest
 {
     /// <summary>
     /// Every test loads a fresh copy of the same bookstore fragment in SetUp, so no test can see

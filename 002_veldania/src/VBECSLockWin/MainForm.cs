@@ -120,7 +120,7 @@ namespace VBECSLockWin
                 // Constructing the lock keeps the admin single-user-mode mutexes open until this
                 // block ends, after the form closes. A timeout on the global sync mutex throws
                 // here and is logged as -1.
-                using (veldania.med.vbecs.admin.GUI.VbecsAdminSingleUserModeLock singleUserModeLock_ = new veldania.med.vbecs.admin.GUI.VbecsAdminSingleUserModeLock())
+                using (renrelio.vbecs.admin.GUI.VbecsAdminSingleUserModeLock singleUserModeLock_ = new renrelio.vbecs.admin.GUI.VbecsAdminSingleUserModeLock())
                 {
                     if ( singleUserModeLock_.IsVbecsRunningOnServer )
                         throw new System.ApplicationException( "VBECS Is Running On The Server" );
@@ -146,7 +146,7 @@ namespace VBECSLockWin
         private static String GetExecutingAssemblyPath()
         {
             String sAssemblyPath = Assembly.GetExecutingAssembly().CodeBase;
-            sAssemblyPath = sAssemblyPath.Substring( sAssemblyPath.IndexOf( @":///" ) + 4 );
+            sAssemblyPath = new Uri( sAssemblyPath ).LocalPath;
 
             return Path.GetDirectoryName( sAssemblyPath );
         }

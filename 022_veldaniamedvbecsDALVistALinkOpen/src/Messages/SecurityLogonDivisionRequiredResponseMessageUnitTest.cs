@@ -1,8 +1,8 @@
 using System;
-using veldania.med.vbecs.DAL.VistALink.OpenLibrary.Messages;
+using renrelio.vbecs.DAL.VistALink.OpenLibrary.Messages;
 using NUnit.Framework;
 
-namespace veldania.med.vbecs.DAL.VistALink.OpenLibrary.UnitTest.Messages
+namespace renrelio.vbecs.DAL.VistALink.OpenLibrary.UnitTest.Messages
 {
     /// <summary>
     /// Covers the logon response that makes the user pick a division from two or more offered.

@@ -1,8 +1,8 @@
 using System;
-using veldania.med.vbecs.DAL.VistALink.OpenLibrary.Messages;
+using renrelio.vbecs.DAL.VistALink.OpenLibrary.Messages;
 using NUnit.Framework;
 
-namespace veldania.med.vbecs.DAL.VistALink.OpenLibrary.UnitTest.Messages
+namespace renrelio.vbecs.DAL.VistALink.OpenLibrary.UnitTest.Messages
 {
     /// <summary>
     /// Apart from the batch run, this covers the failure message text and its status.

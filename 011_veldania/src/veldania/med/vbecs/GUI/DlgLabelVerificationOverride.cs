@@ -2,9 +2,9 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Resources;
 using System.Drawing;
-using veldania.med.vbecs.GUI.controls;
+using renrelio.vbecs.GUI.controls;
 
-namespace veldania.med.vbecs.GUI
+namespace renrelio.vbecs.GUI
 {
     /// <summary>
     /// Closing with OK means the user proceeds despite the listed label mismatches; Cancel means

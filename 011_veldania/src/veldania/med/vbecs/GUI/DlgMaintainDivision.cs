@@ -1,7 +1,7 @@
 using System;
-using veldania.med.vbecs.Common;
+using renrelio.vbecs.Common;
 
-namespace veldania.med.vbecs.GUI
+namespace renrelio.vbecs.GUI
 {
     /// <summary>
     /// Maintain Division Details
@@ -29,7 +29,7 @@ namespace veldania.med.vbecs.GUI
                 else
                     errError.SetVbecsError(lblSeconds, string.Empty); //--- report no error otherwise
             }
-            catch (veldania.med.vbecs.BOL.BusinessObjectException BOexc)
+            catch (renrelio.vbecs.BOL.BusinessObjectException BOexc)
             {
                 // A value rejected by the business object is always reported, whatever the
                 // indicator says.
@@ -57,7 +57,7 @@ namespace veldania.med.vbecs.GUI
                 // show a format error.
                 _division.DivisionAlerts.IconOrdersNeededHours = 0;
             }
-            catch (veldania.med.vbecs.BOL.BusinessObjectException BOexc)
+            catch (renrelio.vbecs.BOL.BusinessObjectException BOexc)
             {
                 _division.DivisionAlerts.IconOrdersNeededHours = 0;
                 errError.SetVbecsError(lblIconHours, BOexc.Message);
@@ -80,7 +80,7 @@ namespace veldania.med.vbecs.GUI
                 else
                     errError.SetVbecsError(lblIconHours, string.Empty); //--- report no error otherwise
             }
-            catch (veldania.med.vbecs.BOL.BusinessObjectException BOexc)
+            catch (renrelio.vbecs.BOL.BusinessObjectException BOexc)
             {
                 _division.DivisionAlerts.IconOrdersNeededHours = 0;
                 errError.SetVbecsError(lblIconHours, BOexc.Message);

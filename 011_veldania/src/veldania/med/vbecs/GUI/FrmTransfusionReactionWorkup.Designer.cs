@@ -2,37 +2,37 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 
-namespace veldania.med.vbecs.GUI
+namespace renrelio.vbecs.GUI
 {
 	/// <summary>
 	/// Summary description for FrmTransfusionReactionWorkup.
 	/// </summary>
 	public partial class FrmTransfusionReactionWorkup : VbecsBaseForm
 	{
-		private veldania.med.vbecs.GUI.controls.PatientDisplayPanel patientDisplayPanel1;
-		private veldania.med.vbecs.GUI.controls.VbecsButton btnSpecimenOK;
+		private renrelio.vbecs.GUI.controls.PatientDisplayPanel patientDisplayPanel1;
+		private renrelio.vbecs.GUI.controls.VbecsButton btnSpecimenOK;
 		private System.Windows.Forms.TabControl tabTRW;
 		private System.Windows.Forms.TabPage pageSpecimenChecks;
 		private System.Windows.Forms.TextBox txtPostSpecimenUID;
-		private veldania.med.vbecs.GUI.controls.ComboBoxLookup cmbPostHemolysis;
+		private renrelio.vbecs.GUI.controls.ComboBoxLookup cmbPostHemolysis;
 		private System.Windows.Forms.RadioButton rdoPostClericalCheckFail;
 		private System.Windows.Forms.RadioButton rdoPostClericalCheckOK;
-		private veldania.med.vbecs.GUI.controls.ComboBoxLookup cmbPostComment;
+		private renrelio.vbecs.GUI.controls.ComboBoxLookup cmbPostComment;
 		private System.Windows.Forms.TextBox txtPostDetails;
 		private System.Windows.Forms.TextBox txtPreSpecimenUID;
-		private veldania.med.vbecs.GUI.controls.ComboBoxLookup cmbPreHemolysis;
+		private renrelio.vbecs.GUI.controls.ComboBoxLookup cmbPreHemolysis;
 		private System.Windows.Forms.RadioButton rdoPreClericalCheckFail;
 		private System.Windows.Forms.RadioButton rdoPreClericalCheckOK;
-		private veldania.med.vbecs.GUI.controls.ComboBoxLookup cmbPreComment;
+		private renrelio.vbecs.GUI.controls.ComboBoxLookup cmbPreComment;
 		private System.Windows.Forms.TextBox txtPreDetails;
-		private veldania.med.vbecs.GUI.controls.VbecsButton btnAddUnit;
-		private veldania.med.vbecs.GUI.controls.UnitIDTextbox txtUnitID;
-		private veldania.med.vbecs.GUI.controls.VbecsButton btnUnitsOK;
-		private veldania.med.vbecs.GUI.controls.VbecsButton btnTestsOK;
+		private renrelio.vbecs.GUI.controls.VbecsButton btnAddUnit;
+		private renrelio.vbecs.GUI.controls.UnitIDTextbox txtUnitID;
+		private renrelio.vbecs.GUI.controls.VbecsButton btnUnitsOK;
+		private renrelio.vbecs.GUI.controls.VbecsButton btnTestsOK;
 		private System.Windows.Forms.DateTimePicker dtpDateNoted;
 		private System.Windows.Forms.DateTimePicker dtpDateInvestigated;
-		private veldania.med.vbecs.GUI.controls.VbecsButton btnSymptomsOK;
-		private veldania.med.vbecs.GUI.controls.ComboBoxLookup cmbUnitHemolysis;
+		private renrelio.vbecs.GUI.controls.VbecsButton btnSymptomsOK;
+		private renrelio.vbecs.GUI.controls.ComboBoxLookup cmbUnitHemolysis;
 		private System.Windows.Forms.RadioButton rdoPreTransfusionAvailable;
 		private System.Windows.Forms.RadioButton rdoPreTransfusionNotAvailable;
 		private System.Windows.Forms.RadioButton rdoPostTransfusionNotAvailable;
@@ -42,30 +42,30 @@ namespace veldania.med.vbecs.GUI
 		private System.Windows.Forms.Panel pnlABS;
 		private System.Windows.Forms.Panel pnlDAT;
 		private System.Windows.Forms.RadioButton rdoPostTransfusionAvailable;
-		private veldania.med.vbecs.GUI.controls.VbecsButton btnInvalidateTRW;
+		private renrelio.vbecs.GUI.controls.VbecsButton btnInvalidateTRW;
 		private System.Windows.Forms.Panel pnlABO;
 		private System.Windows.Forms.Panel pnlRh;
 		private System.Windows.Forms.DateTimePicker dtpDateTested;
-		private veldania.med.vbecs.GUI.controls.ComboBoxLookup cmbTestedBy;
-		private veldania.med.vbecs.GUI.controls.ComboBoxLookup cmbRack;
+		private renrelio.vbecs.GUI.controls.ComboBoxLookup cmbTestedBy;
+		private renrelio.vbecs.GUI.controls.ComboBoxLookup cmbRack;
 		private System.Windows.Forms.Panel pnlPreXM;
 		private System.Windows.Forms.Panel pnlPostXM;
-		private veldania.med.vbecs.GUI.controls.ComboBoxLookup cmbPreSpecimenComments;
-		private veldania.med.vbecs.GUI.controls.ComboBoxLookup cmbPostSpecimenComments;
-		private veldania.med.vbecs.GUI.controls.ComboBoxLookup cmbBagComment;
-		private veldania.med.vbecs.GUI.controls.ComboBoxLookup cmbBagNotReturnedComment;
-		private veldania.med.vbecs.GUI.controls.VbecsButton btnFinalizePrint;
-		private veldania.med.vbecs.GUI.controls.ComboBoxLookup cmbTestComment;
+		private renrelio.vbecs.GUI.controls.ComboBoxLookup cmbPreSpecimenComments;
+		private renrelio.vbecs.GUI.controls.ComboBoxLookup cmbPostSpecimenComments;
+		private renrelio.vbecs.GUI.controls.ComboBoxLookup cmbBagComment;
+		private renrelio.vbecs.GUI.controls.ComboBoxLookup cmbBagNotReturnedComment;
+		private renrelio.vbecs.GUI.controls.VbecsButton btnFinalizePrint;
+		private renrelio.vbecs.GUI.controls.ComboBoxLookup cmbTestComment;
 		System.Windows.Forms.Label lblCompleteMessage1;
 		#region Member Variables
 		// The PatientTransfusionReaction entity that represents this form
-		veldania.med.vbecs.BOL.PatientTransfusionReaction _patientTransfusionReaction;
+		renrelio.vbecs.BOL.PatientTransfusionReaction _patientTransfusionReaction;
 		// The patient's post angtibody sample
-		veldania.med.vbecs.BOL.Specimen _postSpecimen;
+		renrelio.vbecs.BOL.Specimen _postSpecimen;
 		// The patient's pre angtibody sample
-		veldania.med.vbecs.BOL.Specimen _preSpecimen;
+		renrelio.vbecs.BOL.Specimen _preSpecimen;
 		// The ordered transfusion reaction test
-		veldania.med.vbecs.BOL.OrderedTest _orderedTest;
+		renrelio.vbecs.BOL.OrderedTest _orderedTest;
 		// List of hemolysis inspections
 		// FYI - at the moment we are using the same list for pre, post, and unit comments
 		System.Collections.ArrayList _hemolysisInspections;
@@ -88,7 +88,7 @@ namespace veldania.med.vbecs.GUI
 		System.Collections.ArrayList _implicatedTransfusionRecords;
 		System.Collections.ArrayList _transfusionReactions;
 		// The currently selected transfusion reaction
-		veldania.med.vbecs.BOL.TransfusionReaction _transfusionReaction;
+		renrelio.vbecs.BOL.TransfusionReaction _transfusionReaction;
 		System.Collections.ArrayList _patientTransfusionReactionComments;
 		// List of racks
 		System.Data.DataTable _racks;
@@ -328,7 +328,7 @@ namespace veldania.med.vbecs.GUI
 			_xmInterps = new System.Collections.ArrayList(5);
 			foreach (System.Data.DataRow dRow in dataTable.Rows)
 			{
-				BOL.TestResult tr = new veldania.med.vbecs.BOL.TestResult(dRow);
+				BOL.TestResult tr = new renrelio.vbecs.BOL.TestResult(dRow);
 				switch (tr.TestResultId.Trim())
 				{
 					case "A":
@@ -435,7 +435,7 @@ namespace veldania.med.vbecs.GUI
 		/// <param name="cannedCommentGuid">guid of selected canned comment</param>
 		/// <param name="details">detailed comment</param>
 		/// <returns>The selected transfusion comment with the properties appropriately set</returns>
-		private veldania.med.vbecs.BOL.PatientTransfusionComment GetTransfusionComment(string context, Guid cannedCommentGuid, string details)
+		private renrelio.vbecs.BOL.PatientTransfusionComment GetTransfusionComment(string context, Guid cannedCommentGuid, string details)
 		{
 			BOL.PatientTransfusionComment trc = new BOL.PatientTransfusionComment();
 			trc.CommentCategoryCode = context;
@@ -475,7 +475,7 @@ namespace veldania.med.vbecs.GUI
 					_transfusionReaction = tr;
 					return;
 				}
-			_transfusionReaction = new veldania.med.vbecs.BOL.TransfusionReaction();
+			_transfusionReaction = new renrelio.vbecs.BOL.TransfusionReaction();
 			_transfusionReaction.PatientTransfusionGuid = transfusion.PatientTransfusionGuid;
 			_transfusionReaction.PatientTransfusionReactionGuid = _patientTransfusionReaction.PatientTransfusionReactionGuid;
 			_transfusionReaction.TagNotScannedIndicator = !(this.txtUnitID.Barcode);
@@ -673,8 +673,8 @@ namespace veldania.med.vbecs.GUI
 			if (_patientTransfusionReaction.PartialSaveId >= Common.PatientTransfusionPartialSaveId.Partial_SpecimenChecksOnly)
 			{
 				AddTabPage(this.pageSpecimenChecks);
-				_preSpecimen = new veldania.med.vbecs.BOL.Specimen(_patientTransfusionReaction.PreSpecimenGuid);
-				_postSpecimen = new veldania.med.vbecs.BOL.Specimen(_patientTransfusionReaction.PostSpecimenGuid);
+				_preSpecimen = new renrelio.vbecs.BOL.Specimen(_patientTransfusionReaction.PreSpecimenGuid);
+				_postSpecimen = new renrelio.vbecs.BOL.Specimen(_patientTransfusionReaction.PostSpecimenGuid);
 				LoadSavedSpecimens();
 				EnableSpecimenCheckControls(false);
 			}

@@ -1,6 +1,6 @@
 using System;
-using veldania.med.vbecs.Common;
-using veldania.med.vbecs.DAL;
+using renrelio.vbecs.Common;
+using renrelio.vbecs.DAL;
 using System.IO;
 using System.Reflection;
 using System.Data;
@@ -8,7 +8,7 @@ using Microsoft.Reporting.WinForms;
 using VBECS.Shared.AppServices;
 using VBECS.Shared.Extensions;
 
-namespace veldania.med.vbecs.BOL
+namespace renrelio.vbecs.BOL
 {
     /// <summary>
     /// Builds the audit trail report
@@ -3538,7 +3538,7 @@ namespace veldania.med.vbecs.BOL
                             // confirmation row is found, only the ABO result is shown.
                             String confResult = dt.Rows[i + 1]["TestResultId"].ToString().Trim();
                             System.Data.DataRow[] selRow;
-                            selRow = dt.Select("ConfirmationWorklistUnitGuid = '" + dt.Rows[i + 1]["ConfirmationWorklistUnitGuid"].ToString() + "'" + " AND BloodTestTypeId = " + (int)veldania.med.vbecs.Common.BloodTestType.Confirmation);
+                            selRow = dt.Select("ConfirmationWorklistUnitGuid = '" + dt.Rows[i + 1]["ConfirmationWorklistUnitGuid"].ToString() + "'" + " AND BloodTestTypeId = " + (int)renrelio.vbecs.Common.BloodTestType.Confirmation);
                             if (selRow.Length == 0)
                             { }
                             else
@@ -3563,7 +3563,7 @@ namespace veldania.med.vbecs.BOL
                     {
                         String confResult = dt.Rows[i]["TestResultId"].ToString().Trim();
                         System.Data.DataRow[] selRow;
-                        selRow = dt.Select("ConfirmationWorklistUnitGuid = '" + dt.Rows[i]["ConfirmationWorklistUnitGuid"].ToString() + "'" + " AND BloodTestTypeId = " + (int)veldania.med.vbecs.Common.BloodTestType.Confirmation);
+                        selRow = dt.Select("ConfirmationWorklistUnitGuid = '" + dt.Rows[i]["ConfirmationWorklistUnitGuid"].ToString() + "'" + " AND BloodTestTypeId = " + (int)renrelio.vbecs.Common.BloodTestType.Confirmation);
                         if (selRow.Length == 0)
                         { }
                         else
@@ -4178,7 +4178,7 @@ namespace veldania.med.vbecs.BOL
                                         String testResult = dt.Rows[i]["TestResultId"].ToString().Trim();
                                         System.Data.DataRow[] selRow;
                                         selRow = dt.Select("OrderedTestGuid = '" + dt.Rows[i]["OrderedTestGuid"].ToString() + "'"
-                                            + " AND AboRhChangeIndicator = " + dt.Rows[i]["AboRhChangeIndicator"].ToString() + " AND (BloodTestTypeId = " + (int)veldania.med.vbecs.Common.BloodTestType.Confirmation + " OR BloodTestTypeId = " + (int)veldania.med.vbecs.Common.BloodTestType.RepeatConfirmation + ")");
+                                            + " AND AboRhChangeIndicator = " + dt.Rows[i]["AboRhChangeIndicator"].ToString() + " AND (BloodTestTypeId = " + (int)renrelio.vbecs.Common.BloodTestType.Confirmation + " OR BloodTestTypeId = " + (int)renrelio.vbecs.Common.BloodTestType.RepeatConfirmation + ")");
                                         if (selRow.Length == 0)
                                         { }
                                         else
@@ -4358,7 +4358,7 @@ namespace veldania.med.vbecs.BOL
             // The report definition is an embedded resource in Reports.dll, found in the same
             // folder as this assembly. If it is missing, the stream is null.
             Assembly a = Assembly.LoadFrom(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Reports.dll");
-            Stream stream = a.GetManifestResourceStream("veldania.med.vbecs.reports.AuditTrail.AuditTrailReport.rdlc");
+            Stream stream = a.GetManifestResourceStream("renrelio.vbecs.reports.AuditTrail.AuditTrailReport.rdlc");
 
             LocalReport localReport = new LocalReport();
             localReport.DataSources.Add(reportDataSourceAudit);

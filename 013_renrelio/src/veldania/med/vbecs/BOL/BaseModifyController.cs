@@ -5,15 +5,15 @@ using System.Data;
 using System.Data.SqlTypes;
 using System.Linq;
 using System.Text;
-using veldania.med.vbecs.BOL.Models;
-using veldania.med.vbecs.BOL.Models.Modify;
-using veldania.med.vbecs.Common;
-using veldania.med.vbecs.Common.Extensions;
-using veldania.med.vbecs.Common.StrRes;
-using veldania.med.vbecs.DAL;
-using veldania.med.vbecs.DAL.HL7AL;
+using renrelio.vbecs.BOL.Models;
+using renrelio.vbecs.BOL.Models.Modify;
+using renrelio.vbecs.Common;
+using renrelio.vbecs.Common.Extensions;
+using renrelio.vbecs.Common.StrRes;
+using renrelio.vbecs.DAL;
+using renrelio.vbecs.DAL.HL7AL;
 
-namespace veldania.med.vbecs.BOL
+namespace renrelio.vbecs.BOL
 {
     public abstract class BaseModifyController : BaseBusinessObject
     {

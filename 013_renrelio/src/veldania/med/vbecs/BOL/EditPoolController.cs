@@ -2,13 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using veldania.med.vbecs.Common;
-using veldania.med.vbecs.Common.Extensions;
-using veldania.med.vbecs.BOL.Models.Modify;
-using veldania.med.vbecs.BOL.Models;
-using dao = veldania.med.vbecs.DAL.ModificationService;
+using renrelio.vbecs.Common;
+using renrelio.vbecs.Common.Extensions;
+using renrelio.vbecs.BOL.Models.Modify;
+using renrelio.vbecs.BOL.Models;
+using dao = renrelio.vbecs.DAL.ModificationService;
 
-namespace veldania.med.vbecs.BOL
+namespace renrelio.vbecs.BOL
 {
     /// <summary>
     /// Controller for reopening a pool that was already saved. It works against the original source
@@ -675,7 +675,7 @@ namespace veldania.med.vbecs.BOL
         private TransactionStep CreateAssignmentReleaseForTargetUnit(BaseTargetUnit targetUnit, Guid patientGuidToKeep)
         {
             DataTable releaseData = OrderedUnit.GetEmptyOrderedUnitDataTable();
-            IList<Models.GetBloodUnitAssignedPatientSpecimensDao> assignments = veldania.med.vbecs.DAL.PatientAssignments.GetPatientSpecimenAssignmentDetails(targetUnit.TargetBloodUnitGuid).ToList<Models.GetBloodUnitAssignedPatientSpecimensDao>();
+            IList<Models.GetBloodUnitAssignedPatientSpecimensDao> assignments = renrelio.vbecs.DAL.PatientAssignments.GetPatientSpecimenAssignmentDetails(targetUnit.TargetBloodUnitGuid).ToList<Models.GetBloodUnitAssignedPatientSpecimensDao>();
 
             foreach (Models.GetBloodUnitAssignedPatientSpecimensDao assignment in assignments)
             {

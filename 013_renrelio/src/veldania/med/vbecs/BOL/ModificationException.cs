@@ -1,6 +1,6 @@
-using veldania.med.vbecs.Common;
+using renrelio.vbecs.Common;
 
-namespace veldania.med.vbecs.BOL
+namespace renrelio.vbecs.BOL
 {
     /// <summary>
     /// Pairs a broken modification rule with the exception report recorded for it.

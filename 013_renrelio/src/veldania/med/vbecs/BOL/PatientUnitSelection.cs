@@ -2,12 +2,12 @@ using System;
 using System.Data;
 using System.Collections;
 using System.Linq;
-using veldania.med.vbecs.Common;
-using veldania.med.vbecs.DAL;
+using renrelio.vbecs.Common;
+using renrelio.vbecs.DAL;
 using VBECS.Shared.AppServices;
 
 
-namespace veldania.med.vbecs.BOL
+namespace renrelio.vbecs.BOL
 {
     /// <summary>
     /// Summary description for PatientUnitSelection.

@@ -3,12 +3,12 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using veldania.med.vbecs.Common;
-using veldania.med.vbecs.DAL;
+using renrelio.vbecs.Common;
+using renrelio.vbecs.DAL;
 
 #endregion
 
-namespace veldania.med.vbecs.BOL
+namespace renrelio.vbecs.BOL
 {
     /// <summary>
     /// Report parameters for supply inventory. An unset date bound is MinValue or MaxValue, which

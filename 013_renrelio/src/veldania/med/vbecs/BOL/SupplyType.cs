@@ -5,7 +5,7 @@ using System.Linq;
 
 #endregion
 
-namespace veldania.med.vbecs.BOL
+namespace renrelio.vbecs.BOL
 {
 	public class SupplyType
 	{

@@ -2,12 +2,12 @@
 
 using System;
 using System.Data;
-using veldania.med.vbecs.Common;
-using veldania.med.vbecs.DAL;
+using renrelio.vbecs.Common;
+using renrelio.vbecs.DAL;
 
 #endregion
 
-namespace veldania.med.vbecs.BOL
+namespace renrelio.vbecs.BOL
 {
 	/// <summary>
 	/// Read-only wrapper over one reference row for a testing method code.

@@ -2,12 +2,12 @@
 
 using System.Collections;
 using System.Data;
-using veldania.med.vbecs.Common;
-using veldania.med.vbecs.DAL;
+using renrelio.vbecs.Common;
+using renrelio.vbecs.DAL;
 
 #endregion
 
-namespace veldania.med.vbecs.BOL
+namespace renrelio.vbecs.BOL
 {
 	public class TestingStatus
 	{

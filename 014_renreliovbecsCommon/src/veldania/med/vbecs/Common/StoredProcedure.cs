@@ -1,9 +1,9 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
-using veldania.med.vbecs.ExceptionManagement;
+using renrelio.vbecs.ExceptionManagement;
 
-namespace veldania.med.vbecs.Common
+namespace renrelio.vbecs.Common
 {
     /// <summary>
     /// Provides capabilities to execute a stored procedure and simpler parameter setup.

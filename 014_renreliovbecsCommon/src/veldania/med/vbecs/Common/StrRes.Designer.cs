@@ -1,9 +1,9 @@
-namespace veldania.med.vbecs.Common {
+namespace renrelio.vbecs.Common {
     public sealed partial class StrRes {
         private StrRes() {
         }
         private static System.Resources.ResourceManager CreateResourceManagerInstance(string resourceFileNameRoot) {
-            return new System.Resources.ResourceManager(string.Format("veldania.med.vbecs.AppResources.{0}", resourceFileNameRoot), System.Reflection.Assembly.Load("VBECS.AppResources"));
+            return new System.Resources.ResourceManager(string.Format("renrelio.vbecs.AppResources.{0}", resourceFileNameRoot), System.Reflection.Assembly.Load("VBECS.AppResources"));
         }
         private static StrRes.StringResourceItem GetStringResourceItem(StringResourceType resourceType, string rawString, params object[] args) {
             try {

@@ -1,9 +1,9 @@
 using System;
 using System.Linq;
 using System.Resources;
-using veldania.med.vbecs.Shared;
+using renrelio.vbecs.Shared;
 
-namespace veldania.med.vbecs.Common
+namespace renrelio.vbecs.Common
 {
     #region StrRes
 

@@ -1,4 +1,4 @@
-namespace veldania.med.vbecs.Common
+namespace renrelio.vbecs.Common
 {
 	/// <summary>
 	/// Defines constants for stored procedures.

@@ -5,14 +5,14 @@ using System.Reflection;
 using System.Windows.Forms;
 using VBECS.Shared.Extensions;
 
-namespace veldania.med.vbecs.GUI
+namespace renrelio.vbecs.GUI
 {
-    using veldania.med.vbecs.BOL;
-    using veldania.med.vbecs.Common;
-    using veldania.med.vbecs.Common.StrRes;
-    using veldania.med.vbecs.DAL.VistALink.Client;
-    using veldania.med.vbecs.ExceptionManagement;
-    using veldania.med.vbecs.GUI.controls;
+    using renrelio.vbecs.BOL;
+    using renrelio.vbecs.Common;
+    using renrelio.vbecs.Common.StrRes;
+    using renrelio.vbecs.DAL.VistALink.Client;
+    using renrelio.vbecs.ExceptionManagement;
+    using renrelio.vbecs.GUI.controls;
     using VBECS.Shared.AppServices;
 
 	/// <summary>
@@ -549,7 +549,7 @@ namespace veldania.med.vbecs.GUI
 		private static void DisplayDbConnectivityFailureErrorMessage(object exceptionObject)
 		{
 			GuiMessenger.ShowMessageBox(
-				veldania.med.vbecs.Common.Utility.FormErrorMessageBasedOnDbConnectivityErrorObject(
+				renrelio.vbecs.Common.Utility.FormErrorMessageBasedOnDbConnectivityErrorObject(
 					exceptionObject));
 		}
         #endregion Unhandledexceptionhandling

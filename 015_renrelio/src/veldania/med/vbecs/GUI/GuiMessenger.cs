@@ -1,10 +1,10 @@
 using System;
 using System.Windows.Forms;
 
-namespace veldania.med.vbecs.GUI
+namespace renrelio.vbecs.GUI
 {
-	using veldania.med.vbecs.Common;
-	using StrRes = veldania.med.vbecs.Common.StrRes;
+	using renrelio.vbecs.Common;
+	using StrRes = renrelio.vbecs.Common.StrRes;
 	/// <summary>
 	/// Displays string resource messages in message boxes.
 	/// </summary>

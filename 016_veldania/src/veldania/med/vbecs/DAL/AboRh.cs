@@ -1,7 +1,7 @@
-namespace veldania.med.vbecs.DAL {
+namespace renrelio.vbecs.DAL {
     using System.Data;
     using System.Data.SqlClient;
-    using veldania.med.vbecs.Common;
+    using renrelio.vbecs.Common;
     
     
     public class AboRh {
@@ -18,7 +18,7 @@ namespace veldania.med.vbecs.DAL {
             // declared above.
             param[0].Value = allowmissingrh;
             param[1].Value = allowpooled;
-            return veldania.med.vbecs.Common.StoredProcedure.GetData("dbo.spGetAllAboRH", param).Tables[0];
+            return renrelio.vbecs.Common.StoredProcedure.GetData("dbo.spGetAllAboRH", param).Tables[0];
         }
     }
 }

@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Text;
-using veldania.med.vbecs.Common;
+using renrelio.vbecs.Common;
 using System.Linq;
-namespace veldania.med.vbecs.DAL
+namespace renrelio.vbecs.DAL
 {
 
 	/// <summary>
@@ -480,7 +480,7 @@ namespace veldania.med.vbecs.DAL
                 new SqlParameter("@includeexceptionreport", System.Data.SqlDbType.Bit )};
 
             parameters[0].Value = bloodUnitGuid;
-            parameters[1].Value = veldania.med.vbecs.Common.LogonUser.LogonUserDivisionCode;
+            parameters[1].Value = renrelio.vbecs.Common.LogonUser.LogonUserDivisionCode;
             parameters[2].Value = includeIncomingShipmentReport;
             parameters[3].Value = includeOutgoingShipmentReport;
             parameters[4].Value = includeAntigenTypingReport;

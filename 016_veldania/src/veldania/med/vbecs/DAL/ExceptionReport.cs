@@ -1,12 +1,12 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
-using Errors = veldania.med.vbecs.Common.StrRes.SysErrMsg.Common;
-using ExceptionReportType = veldania.med.vbecs.Common.ExceptionReportType;
-using LogonUser = veldania.med.vbecs.Common.LogonUser;
-using StoredProcedure = veldania.med.vbecs.Common.StoredProcedure;
+using Errors = renrelio.vbecs.Common.StrRes.SysErrMsg.Common;
+using ExceptionReportType = renrelio.vbecs.Common.ExceptionReportType;
+using LogonUser = renrelio.vbecs.Common.LogonUser;
+using StoredProcedure = renrelio.vbecs.Common.StoredProcedure;
 
-namespace veldania.med.vbecs.DAL
+namespace renrelio.vbecs.DAL
 {
     /// <summary>
     /// Static data-access helpers for the exception reports. Each method runs one stored procedure

@@ -2,10 +2,10 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 
-using veldania.med.vbecs.Common;
-using veldania.med.vbecs.ValueObjects;
+using renrelio.vbecs.Common;
+using renrelio.vbecs.ValueObjects;
 
-namespace veldania.med.vbecs.DAL
+namespace renrelio.vbecs.DAL
 {
 	/// <summary>
 	///  IssueReturnReport performs the business rules for the 

@@ -1,9 +1,9 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
-using veldania.med.vbecs.Common;      
+using renrelio.vbecs.Common;      
 
-namespace veldania.med.vbecs.DAL
+namespace renrelio.vbecs.DAL
 {    
 	/// <summary>
 	/// Data table operations for IssuedUnitBO.  
@@ -151,8 +151,8 @@ namespace veldania.med.vbecs.DAL
         /// <param name="orderedUnitGuid">The ordered unit's GUID.</param>
         /// <param name="rowVersion">The current row version of the issued unit.</param>
         /// <param name="unitStatusRowVersion">The current row version of the blood unit status.</param>
-        /// <param name="updateFunction">The <see cref="veldania.med.vbecs.Common.UpdateFunction"/> that is invoking this method.</param>
-        public static bool MarkUnitUnsatisfactory(Guid orderedUnitGuid, byte[] rowVersion, byte[] unitStatusRowVersion, veldania.med.vbecs.Common.UpdateFunction updateFunction, DataTable dtBCEMessages)
+        /// <param name="updateFunction">The <see cref="renrelio.vbecs.Common.UpdateFunction"/> that is invoking this method.</param>
+        public static bool MarkUnitUnsatisfactory(Guid orderedUnitGuid, byte[] rowVersion, byte[] unitStatusRowVersion, renrelio.vbecs.Common.UpdateFunction updateFunction, DataTable dtBCEMessages)
         {
             // Both row versions are required for the update; a missing one or an empty GUID raises
             // before any database work.
@@ -217,11 +217,11 @@ namespace veldania.med.vbecs.DAL
             // rows are passed without last-update stamping.
             DataTable[] tables = new DataTable[]
             {
-                Utility.AppendLastUpdateInformation(dtReturnIssuedUnits, veldania.med.vbecs.Common.UpdateFunction.MarkUnsatisfactory),
-                Utility.AppendLastUpdateInformation(dtStatus, veldania.med.vbecs.Common.UpdateFunction.MarkUnsatisfactory),
-                Utility.AppendLastUpdateInformation(dtOrderedUnit, veldania.med.vbecs.Common.UpdateFunction.MarkUnsatisfactory),
+                Utility.AppendLastUpdateInformation(dtReturnIssuedUnits, renrelio.vbecs.Common.UpdateFunction.MarkUnsatisfactory),
+                Utility.AppendLastUpdateInformation(dtStatus, renrelio.vbecs.Common.UpdateFunction.MarkUnsatisfactory),
+                Utility.AppendLastUpdateInformation(dtOrderedUnit, renrelio.vbecs.Common.UpdateFunction.MarkUnsatisfactory),
                 dtReturnExceptions,
-                Utility.AppendLastUpdateInformation(dtWorkloadEvent, veldania.med.vbecs.Common.UpdateFunction.MarkUnsatisfactory),
+                Utility.AppendLastUpdateInformation(dtWorkloadEvent, renrelio.vbecs.Common.UpdateFunction.MarkUnsatisfactory),
                 dtBCEMessages
             };
 
@@ -238,7 +238,7 @@ namespace veldania.med.vbecs.DAL
         /// <summary>
         /// Performs any updates made to issued units from parent Order form ie. Completed/InProgress.
         /// </summary>
-        public static bool Update(DataSet dsSave, veldania.med.vbecs.Common.UpdateFunction lastUpdateFunctionId)
+        public static bool Update(DataSet dsSave, renrelio.vbecs.Common.UpdateFunction lastUpdateFunctionId)
         {
             // Arrays are sized to the full table count, and each DataSet table takes the slot
             // matching its own position.

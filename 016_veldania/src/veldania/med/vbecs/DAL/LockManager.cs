@@ -2,9 +2,9 @@ using System;
 using System.Collections;
 using System.Data;
 using System.Data.SqlClient;
-using veldania.med.vbecs.Common;       
+using renrelio.vbecs.Common;       
 
-namespace veldania.med.vbecs.DAL
+namespace renrelio.vbecs.DAL
 {
     public class LockManager
     {

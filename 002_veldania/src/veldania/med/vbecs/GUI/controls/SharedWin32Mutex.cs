@@ -1,4 +1,4 @@
-namespace veldania.med.vbecs.GUI.controls
+namespace renrelio.vbecs.GUI.controls
 {
     using System;
     using System.Windows.Forms;

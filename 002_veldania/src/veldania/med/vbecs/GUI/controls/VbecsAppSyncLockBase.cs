@@ -1,4 +1,4 @@
-namespace veldania.med.vbecs.GUI.controls
+namespace renrelio.vbecs.GUI.controls
 {
 	using System;
     using System.Windows.Forms;
@@ -17,11 +17,11 @@ namespace veldania.med.vbecs.GUI.controls
         /// The Global\ prefix puts these names in the system-wide namespace, so processes in every
         /// session see the same mutexes.
         /// </summary>
-        protected   const string            GlobalMutexAccessSyncToken                      = @"Global\veldania.med.vbecs.GlobalAppLockSyncToken";
-        protected   const string            GlobalTestVbecsSyncToken                        = @"Global\veldania.med.vbecs.GlobalTestVbecsSyncToken";
-        protected   const string            GlobalProdVbecsSyncToken                        = @"Global\veldania.med.vbecs.GlobalProdVbecsSyncToken";
-        protected   const string            GlobalAdminTestSingleUserModeSyncToken          = @"Global\veldania.med.vbecs.GlobalAdminTestSingleUserModeSyncToken";
-        protected   const string            GlobalAdminProdSingleUserModeSyncToken          = @"Global\veldania.med.vbecs.GlobalAdminProdSingleUserModeSyncToken";
+        protected   const string            GlobalMutexAccessSyncToken                      = @"Global\renrelio.vbecs.GlobalAppLockSyncToken";
+        protected   const string            GlobalTestVbecsSyncToken                        = @"Global\renrelio.vbecs.GlobalTestVbecsSyncToken";
+        protected   const string            GlobalProdVbecsSyncToken                        = @"Global\renrelio.vbecs.GlobalProdVbecsSyncToken";
+        protected   const string            GlobalAdminTestSingleUserModeSyncToken          = @"Global\renrelio.vbecs.GlobalAdminTestSingleUserModeSyncToken";
+        protected   const string            GlobalAdminProdSingleUserModeSyncToken          = @"Global\renrelio.vbecs.GlobalAdminProdSingleUserModeSyncToken";
         private     const int               GlobalSyncLockWaitTimeoutMs                     = 1000;
 
 	    protected VbecsAppSyncLockBase()

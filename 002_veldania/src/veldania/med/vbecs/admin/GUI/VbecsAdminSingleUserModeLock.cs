@@ -1,8 +1,8 @@
-namespace veldania.med.vbecs.admin.GUI
+namespace renrelio.vbecs.admin.GUI
 {
 	using System.Windows.Forms;
 
-    using veldania.med.vbecs.GUI.controls;
+    using renrelio.vbecs.GUI.controls;
 
     /// <summary>
     /// Responsible for preventing multiple instances of the admin application from running and optionally preventing

@@ -1,4 +1,4 @@
-namespace veldania.med.vbecs.WinService.VbecsServiceMonitor
+namespace renrelio.vbecs.WinService.VbecsServiceMonitor
 {
     using System;
     using System.Text;

@@ -3,10 +3,10 @@ using System.Configuration;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using veldania.med.vbecs.DAL.VistALink.OpenLibrary;
-using veldania.med.vbecs.DAL.VistALink.OpenLibrary.Messages;
+using renrelio.vbecs.DAL.VistALink.OpenLibrary;
+using renrelio.vbecs.DAL.VistALink.OpenLibrary.Messages;
 
-namespace veldania.med.vbecs.WinService.VbecsServiceMonitor
+namespace renrelio.vbecs.WinService.VbecsServiceMonitor
 {
     public sealed class NetworkHelper
     {

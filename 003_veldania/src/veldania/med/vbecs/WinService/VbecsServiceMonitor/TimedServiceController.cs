@@ -4,9 +4,9 @@ using System.Net;
 using System.Text;
 using System.Timers;
 using System.Configuration;
-using veldania.med.vbecs.WinService.VbecsServiceMonitor;
+using renrelio.vbecs.WinService.VbecsServiceMonitor;
 
-namespace veldania.med.vbecs.WinService.VbecsServiceMonitor
+namespace renrelio.vbecs.WinService.VbecsServiceMonitor
 {
     public sealed class TimedServiceController
     {

@@ -1,4 +1,4 @@
-namespace veldania.med.vbecs.reports.BloodAvailability {
+namespace renrelio.vbecs.reports.BloodAvailability {
     
     public class BloodAvailabilityReport : global::CrystalDecisions.CrystalReports.Engine.ReportClass {
         

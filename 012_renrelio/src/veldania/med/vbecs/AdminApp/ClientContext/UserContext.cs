@@ -2,14 +2,14 @@ using Prism.Events;
 using System;
 using System.Reflection;
 using System.Threading.Tasks;
-using veldania.med.vbecs.AdminApp.Exceptions;
+using renrelio.vbecs.AdminApp.Exceptions;
 using VBECS.Common2.ClientContext;
 using VBECS.Common2.Dto.User;
 using VBECS.Common2.ServiceContract;
 using VBECS.Contract.Events;
-using veldania.med.vbecs.UI.Resources;
+using renrelio.vbecs.UI.Resources;
 
-namespace veldania.med.vbecs.AdminApp.ClientContext
+namespace renrelio.vbecs.AdminApp.ClientContext
 {
     public class UserContext : IUserContext
     {

@@ -1,7 +1,7 @@
 using System;
 using VBECS.Shared.AppServices;
 
-namespace veldania.med.vbecs.AdminApp.Services 
+namespace renrelio.vbecs.AdminApp.Services 
 {
     /// <summary>
     /// Reads settings through its own GlobalSettingsReaderService, so its cache is per instance and

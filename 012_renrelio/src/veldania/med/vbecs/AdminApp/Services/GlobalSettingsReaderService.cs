@@ -5,7 +5,7 @@ using Microsoft.Practices.ServiceLocation;
 using VBECS.Common2.Dto.GlobalConfiguration;
 using VBECS.Common2.ServiceContract;
 
-namespace veldania.med.vbecs.AdminApp.Services
+namespace renrelio.vbecs.AdminApp.Services
 {
     /// <summary>
     /// Caches each application's settings on first request and never reloads them, so later changes

@@ -1,14 +1,14 @@
 using System.Drawing;
 using System.Windows.Forms;
-using veldania.med.vbecs.BOL;
-using veldania.med.vbecs.Common;
-using veldania.med.vbecs.GUI;
-namespace veldania.med.vbecs.admin.GUI
+using renrelio.vbecs.BOL;
+using renrelio.vbecs.Common;
+using renrelio.vbecs.GUI;
+namespace renrelio.vbecs.admin.GUI
 {
     public class DlgFirstUser : VbecsBaseForm
     {
         private Button _btnCancel;
-        private veldania.med.vbecs.GUI.controls.VbecsButton _btnOk;
+        private renrelio.vbecs.GUI.controls.VbecsButton _btnOk;
         private ErrorProvider errorProvider1;
         private HelpProvider _helpProvider1;
         private ToolTip _toolTip1;
@@ -61,7 +61,7 @@ namespace veldania.med.vbecs.admin.GUI
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(DlgFirstUser));
             this._btnCancel = new System.Windows.Forms.Button();
-            this._btnOk = new veldania.med.vbecs.GUI.controls.VbecsButton();
+            this._btnOk = new renrelio.vbecs.GUI.controls.VbecsButton();
             this.errorProvider1 = new System.Windows.Forms.ErrorProvider(this.components);
             this._helpProvider1 = new System.Windows.Forms.HelpProvider();
             this._toolTip1 = new System.Windows.Forms.ToolTip(this.components);

@@ -3,12 +3,12 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 
-using veldania.med.vbecs.Common;
-using veldania.med.vbecs.Common.StrRes;
-using veldania.med.vbecs.BOL.Models.Facilities;
-using veldania.med.vbecs.DAL;
+using renrelio.vbecs.Common;
+using renrelio.vbecs.Common.StrRes;
+using renrelio.vbecs.BOL.Models.Facilities;
+using renrelio.vbecs.DAL;
 
-namespace veldania.med.vbecs.BOL.Models
+namespace renrelio.vbecs.BOL.Models
 {
     public class DivisionModel
     {

@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using veldania.med.vbecs.Common;
-using veldania.med.vbecs.DAL;
+using renrelio.vbecs.Common;
+using renrelio.vbecs.DAL;
 
-namespace veldania.med.vbecs.BOL.Models
+namespace renrelio.vbecs.BOL.Models
 {
     /// <summary>
     /// Generic, lightweight model for Institution name and info

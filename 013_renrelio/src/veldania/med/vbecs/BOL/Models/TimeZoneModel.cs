@@ -2,9 +2,9 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
-using veldania.med.vbecs.Common;
+using renrelio.vbecs.Common;
 
-namespace veldania.med.vbecs.BOL.Models
+namespace renrelio.vbecs.BOL.Models
 {
     /// <summary>
     /// A time zone with its single-character id, long name and standard time text.

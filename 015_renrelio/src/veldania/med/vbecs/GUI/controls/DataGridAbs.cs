@@ -5,10 +5,10 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
-using veldania.med.vbecs.BOL;
-using veldania.med.vbecs.Common;
+using renrelio.vbecs.BOL;
+using renrelio.vbecs.Common;
 
-namespace veldania.med.vbecs.GUI.controls
+namespace renrelio.vbecs.GUI.controls
 {
 	/// <summary>
 	/// Grid control for entering antibody screen results.
@@ -112,7 +112,7 @@ namespace veldania.med.vbecs.GUI.controls
 			this.btnClear.Name = "btnClear";
 			this.btnClear.Size = new System.Drawing.Size(20, 20);
 			this.btnClear.TabIndex = 44;
-			this.toolTip1.SetToolTip(this.btnClear, veldania.med.vbecs.Common.StrRes.Tooltips.Common.ClearResults().ResString);
+			this.toolTip1.SetToolTip(this.btnClear, renrelio.vbecs.Common.StrRes.Tooltips.Common.ClearResults().ResString);
 			this.btnClear.Click += new System.EventHandler(this.btnClear_Click);
 			// 
 			// toolTip1

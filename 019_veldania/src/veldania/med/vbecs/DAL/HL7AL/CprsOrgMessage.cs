@@ -1,11 +1,11 @@
 using System;
 using System.Text;
-using veldania.med.vbecs.Common;
-using veldania.med.vbecs.DAL.HL7.OpenLibrary;
-using veldania.med.vbecs.DAL.HL7.OpenLibrary.Messages;
-using ApplicationServicesEM = veldania.med.vbecs.ExceptionManagement; 
+using renrelio.vbecs.Common;
+using renrelio.vbecs.DAL.HL7.OpenLibrary;
+using renrelio.vbecs.DAL.HL7.OpenLibrary.Messages;
+using ApplicationServicesEM = renrelio.vbecs.ExceptionManagement; 
 
-namespace veldania.med.vbecs.DAL.HL7AL
+namespace renrelio.vbecs.DAL.HL7AL
 {
 	public class CprsOrgMessage
 	{
@@ -345,4 +345,4 @@ namespace veldania.med.vbecs.DAL.HL7AL
 		#endregion
 
 	} // End class CprsOrgMessage
-} // End namespace veldania.med.vbecs.DAL.HL7AL
+} // End namespace renrelio.vbecs.DAL.HL7AL

@@ -1,9 +1,9 @@
 using System;
-using veldania.med.vbecs.DAL.HL7.OpenLibrary;
-using veldania.med.vbecs.DAL.HL7.OpenLibrary.Messages;
-using ApplicationServicesEM = veldania.med.vbecs.ExceptionManagement; 
+using renrelio.vbecs.DAL.HL7.OpenLibrary;
+using renrelio.vbecs.DAL.HL7.OpenLibrary.Messages;
+using ApplicationServicesEM = renrelio.vbecs.ExceptionManagement; 
 
-namespace veldania.med.vbecs.DAL.HL7AL
+namespace renrelio.vbecs.DAL.HL7AL
 {
 	/// <summary>
 	/// Base class for brokers that connect to Vista via HL7

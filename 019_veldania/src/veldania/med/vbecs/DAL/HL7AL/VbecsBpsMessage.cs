@@ -3,10 +3,10 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Text;
 using System.Collections;
-using Common = veldania.med.vbecs.Common;
-using veldania.med.vbecs.DAL.HL7.OpenLibrary;
+using Common = renrelio.vbecs.Common;
+using renrelio.vbecs.DAL.HL7.OpenLibrary;
 
-namespace veldania.med.vbecs.DAL.HL7AL
+namespace renrelio.vbecs.DAL.HL7AL
 {
     /// <summary>
     /// Builds BPS~O29 blood product dispense messages and queues them in the message log. Callers

@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 
-namespace veldania.med.vbecs.BOL.Models.Users
+namespace renrelio.vbecs.BOL.Models.Users
 {
     /// <summary>
     /// Links one user, by WID, to one role within one division.

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 
 
-namespace veldania.med.vbecs.BOL.Models.Users
+namespace renrelio.vbecs.BOL.Models.Users
 {
     /// <summary>
     /// A user with login names, contact details, active flag and row version.

@@ -1,6 +1,6 @@
-using veldania.med.vbecs.Common;
+using renrelio.vbecs.Common;
 
-namespace veldania.med.vbecs.BOL.Models.Users
+namespace renrelio.vbecs.BOL.Models.Users
 {
     /// <summary>
     /// Holds a role's type and display name; both are fixed at construction.

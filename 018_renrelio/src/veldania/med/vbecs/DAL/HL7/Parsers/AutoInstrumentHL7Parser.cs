@@ -2,13 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using veldania.med.vbecs.Common;
-using veldania.med.vbecs.DAL.HL7;
-using veldania.med.vbecs.DAL.HL7.OpenLibrary;
-using veldania.med.vbecs.DAL.HL7.OpenLibrary.Messages;
-using veldania.med.vbecs.DAL.HL7AL;
+using renrelio.vbecs.Common;
+using renrelio.vbecs.DAL.HL7;
+using renrelio.vbecs.DAL.HL7.OpenLibrary;
+using renrelio.vbecs.DAL.HL7.OpenLibrary.Messages;
+using renrelio.vbecs.DAL.HL7AL;
 
-namespace veldania.med.vbecs.DAL.HL7.Parsers
+namespace renrelio.vbecs.DAL.HL7.Parsers
 {
     /// <summary>
     /// Parses automated instrument HL7 messages and builds the acknowledgment to return. The last

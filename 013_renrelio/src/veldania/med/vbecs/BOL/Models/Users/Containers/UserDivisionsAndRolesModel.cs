@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace veldania.med.vbecs.BOL.Models.Users.Containers
+namespace renrelio.vbecs.BOL.Models.Users.Containers
 {
     /// <summary>
     /// Holds the given role sequence as it is, without copying it.
