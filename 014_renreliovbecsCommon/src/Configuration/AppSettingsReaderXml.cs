@@ -5,7 +5,6 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
-using renrelio.vbecs.Common.Exceptions;
 
 namespace renrelio.vbecs.Common.Configuration
 {
@@ -102,7 +101,7 @@ namespace renrelio.vbecs.Common.Configuration
             if (len > 1)
             {
                 while (val[nones] == '(' && val[len - nones - 1] == ')') nones++;
-                if (nones > 0 && String.Compare(NULL_STRING, 0, val, nones, len - 2 * nones, StringComparison.Ordinal) != 0) nones = 0;
+                if (nones > 0 && (len - 2 * nones != NULL_STRING.Length || String.Compare(NULL_STRING, 0, val, nones, len - 2 * nones, StringComparison.Ordinal) != 0)) nones = 0;
             }
             return nones;
         }

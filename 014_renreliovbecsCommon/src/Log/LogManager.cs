@@ -6,6 +6,7 @@ namespace renrelio.vbecs.Common.Log
 
         private LogManager()
         {
+            LoggerLocator = new Log4NetLoggerLocator();
         }
 
         /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Resources;
-using renrelio.vbecs.Shared;
 
 namespace renrelio.vbecs.Common
 {

@@ -1,0 +1,78 @@
+using System.Resources;
+
+namespace renrelio.vbecs.Common
+{
+	/// <summary>
+	/// The resource sets of the system error messages, tooltips and help topics, each read the
+	/// way ConfMsg and InfoMsg read theirs, and the system error messages that the data layer
+	/// builds.
+	/// </summary>
+	public sealed partial class StrRes
+	{
+		public sealed partial class SysErrMsg
+		{
+			private static readonly ResourceManager _resourceManager;
+
+			private SysErrMsg()
+			{ }
+
+			static SysErrMsg()
+			{
+				_resourceManager = StrRes.CreateResourceManagerInstance("SystemErrorMessages");
+			}
+
+			public sealed partial class Common
+			{
+				/// <summary>
+				/// The data named in the one detail was changed by another user and is not saved.
+				/// </summary>
+				public static StringResourceItem DataNotSaved(object arg0)
+				{
+					return GetStringResourceItem(StringResourceType.SystemError, _resourceManager.GetString("Common.DataNotSaved"), arg0);
+				}
+
+				/// <summary>
+				/// Details: the failing operation, the database's message and its exception.
+				/// </summary>
+				public static StringResourceItem DataSaveError(object arg0, object arg1, object arg2)
+				{
+					return GetStringResourceItem(StringResourceType.SystemError, _resourceManager.GetString("Common.DataSaveError"), arg0, arg1, arg2);
+				}
+
+				/// <summary>
+				/// Details: the stored procedure and the number of rows it returned.
+				/// </summary>
+				public static StringResourceItem InsufficientNumberOfDataRowsFoundWhileExpectingSingleRow(object arg0, object arg1)
+				{
+					return GetStringResourceItem(StringResourceType.SystemError, _resourceManager.GetString("Common.InsufficientNumberOfDataRowsFoundWhileExpectingSingleRow"), arg0, arg1);
+				}
+			}
+		}
+
+		public sealed partial class Tooltips
+		{
+			private static readonly ResourceManager _resourceManager;
+
+			private Tooltips()
+			{ }
+
+			static Tooltips()
+			{
+				_resourceManager = StrRes.CreateResourceManagerInstance("Tooltips");
+			}
+		}
+
+		public sealed partial class HelpFiles
+		{
+			private static readonly ResourceManager _resourceManager;
+
+			private HelpFiles()
+			{ }
+
+			static HelpFiles()
+			{
+				_resourceManager = StrRes.CreateResourceManagerInstance("HelpFileMappings");
+			}
+		}
+	}
+}

@@ -1,0 +1,76 @@
+using System;
+using System.Data;
+using System.Text;
+
+namespace renrelio.vbecs.Common
+{
+	/// <summary>
+	/// Helpers shared by the layers.
+	/// </summary>
+	public sealed class Utility
+	{
+		private Utility()
+		{
+		}
+
+		/// <summary>
+		/// Spells out a method or type name for a message: a space goes before every capital that
+		/// follows a small letter or a digit, so "RunGetDataTable" reads "Run Get Data Table".
+		/// </summary>
+		public static string ParseStringwithSpaces(string text)
+		{
+			if (text == null)
+			{
+				throw new ArgumentNullException("text");
+			}
+
+			StringBuilder result = new StringBuilder(text.Length * 2);
+			for (int i = 0; i < text.Length; i++)
+			{
+				if (i > 0 && Char.IsUpper(text[i]) && (Char.IsLower(text[i - 1]) || Char.IsDigit(text[i - 1])))
+				{
+					result.Append(' ');
+				}
+				result.Append(text[i]);
+			}
+			return result.ToString();
+		}
+
+		/// <summary>
+		/// SQL Server type of a parameter or column that holds values of the given .NET type.
+		/// Types with no SQL counterpart of their own (DBNull among them) map to Variant.
+		/// </summary>
+		public static SqlDbType GetColumnType(Type type)
+		{
+			if (type == null)
+			{
+				throw new ArgumentNullException("type");
+			}
+
+			switch (Type.GetTypeCode(type))
+			{
+				case TypeCode.String: return SqlDbType.VarChar;
+				case TypeCode.Char: return SqlDbType.Char;
+				case TypeCode.Boolean: return SqlDbType.Bit;
+				case TypeCode.Byte: return SqlDbType.TinyInt;
+				case TypeCode.Int16: return SqlDbType.SmallInt;
+				case TypeCode.Int32: return SqlDbType.Int;
+				case TypeCode.Int64: return SqlDbType.BigInt;
+				case TypeCode.Decimal: return SqlDbType.Decimal;
+				case TypeCode.Double: return SqlDbType.Float;
+				case TypeCode.Single: return SqlDbType.Real;
+				case TypeCode.DateTime: return SqlDbType.DateTime;
+			}
+
+			if (type == typeof(Guid))
+			{
+				return SqlDbType.UniqueIdentifier;
+			}
+			if (type == typeof(byte[]))
+			{
+				return SqlDbType.VarBinary;
+			}
+			return SqlDbType.Variant;
+		}
+	}
+}
