@@ -14,7 +14,7 @@ namespace renrelio.vbecs.reports.PatientHistoryReport
 	/// <summary>
 	/// Cache wrapper that lets report viewers build PatientSpecialInstructionsHistory on demand.
 	/// </summary>
-	[ToolboxBitmapAttribute(typeof(ExportOptions), "report.bmp")]
+	[ToolboxBitmapAttribute(typeof(CrystalDecisions.Shared.ExportOptions), "report.bmp")]
 	public class CachedPatientSpecialInstructionsHistory : Component, ICachedReport
 	{
 		public CachedPatientSpecialInstructionsHistory()

@@ -14,7 +14,7 @@ namespace renrelio.vbecs.reports.PatientHistoryReport
 	/// <summary>
 	/// Cache entry point that creates PatientSpecimenHistory for report viewers on demand.
 	/// </summary>
-	[ToolboxBitmapAttribute(typeof(ExportOptions), "report.bmp")]
+	[ToolboxBitmapAttribute(typeof(CrystalDecisions.Shared.ExportOptions), "report.bmp")]
 	public class CachedPatientSpecimenHistory : Component, ICachedReport
 	{
 		public CachedPatientSpecimenHistory()

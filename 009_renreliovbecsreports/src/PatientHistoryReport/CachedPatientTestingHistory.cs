@@ -14,7 +14,7 @@ namespace renrelio.vbecs.reports.PatientHistoryReport
 	/// <summary>
 	/// Cache wrapper that creates PatientTestingHistory on demand for report viewers.
 	/// </summary>
-	[ToolboxBitmapAttribute(typeof(ExportOptions), "report.bmp")]
+	[ToolboxBitmapAttribute(typeof(CrystalDecisions.Shared.ExportOptions), "report.bmp")]
 	public class CachedPatientTestingHistory : Component, ICachedReport
 	{
 		public CachedPatientTestingHistory()

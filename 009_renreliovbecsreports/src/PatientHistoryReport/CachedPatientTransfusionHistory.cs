@@ -14,7 +14,7 @@ namespace renrelio.vbecs.reports.PatientHistoryReport
 	/// <summary>
 	/// Cache wrapper that builds PatientTransfusionHistory on demand for report viewers.
 	/// </summary>
-	[ToolboxBitmapAttribute(typeof(ExportOptions), "report.bmp")]
+	[ToolboxBitmapAttribute(typeof(CrystalDecisions.Shared.ExportOptions), "report.bmp")]
 	public class CachedPatientTransfusionHistory : Component, ICachedReport
 	{
 		public CachedPatientTransfusionHistory()

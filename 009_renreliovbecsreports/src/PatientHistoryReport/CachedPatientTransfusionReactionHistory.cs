@@ -14,7 +14,7 @@ namespace renrelio.vbecs.reports.PatientHistoryReport
 	/// <summary>
 	/// Cache wrapper that creates PatientTransfusionReactionHistory on demand for report viewers.
 	/// </summary>
-	[ToolboxBitmapAttribute(typeof(ExportOptions), "report.bmp")]
+	[ToolboxBitmapAttribute(typeof(CrystalDecisions.Shared.ExportOptions), "report.bmp")]
 	public class CachedPatientTransfusionReactionHistory : Component, ICachedReport
 	{
 		public CachedPatientTransfusionReactionHistory()
