@@ -268,7 +268,7 @@ namespace renrelio.vbecs.DAL.VistALink.OpenLibrary
 
 			#region ServerConnectionInfoPortNumberIsOutOfRange
 			/// <summary>
-			/// ServerConnectionInfo passes the inclusive bounds 0 and 65535 as {0} and {1}.
+			/// ServerConnectionInfo passes the inclusive bounds MinPort and MaxPort as {0} and {1}.
 			/// </summary>
 			public static string ServerConnectionInfoPortNumberIsOutOfRange(object arg0, object arg1)
 			{

@@ -45,16 +45,16 @@ namespace renrelio.vbecs.DAL.VistALink.OpenLibrary
 		/// <param name="IP">IP address of the target server.</param>
 		/// <param name="domain">domain name of the peer server for validation purposes; optional - pass null if not needed.</param>
 		/// <param name="portNumber">The port number used to communicate with the
-		/// server.  This should be an integer value in the range 0..65535.</param>
+		/// server.  This should be an integer value in the range MinPort..MaxPort.</param>
 		public ServerConnectionInfo(string handle, string alias, IPAddress IP, string domain, int portNumber)
 		{
 			// Either the IP or the domain may be null, but not both.
 			if(IP == null && domain == null)
 				throw new ArgumentNullException("IPAddress and Domain name");
 
-			// The bounds are inclusive: 0 and 65535 pass, while -1 and 65536 throw.
-			if(portNumber < 0 || portNumber > 65535)
-				throw new ArgumentOutOfRangeException("portNumber", SR.Exceptions.ServerConnectionInfoPortNumberIsOutOfRange(0, 65535));
+			// The bounds MinPort and MaxPort are inclusive: 1 and 65534 pass, while 0 and 65535 throw.
+			if(portNumber < MinPort || portNumber > MaxPort)
+				throw new ArgumentOutOfRangeException("portNumber", SR.Exceptions.ServerConnectionInfoPortNumberIsOutOfRange(MinPort, MaxPort));
 
 			_handle = handle;
 			_alias = alias;
@@ -134,7 +134,7 @@ namespace renrelio.vbecs.DAL.VistALink.OpenLibrary
 			catch(Exception e)
 			{
 				// Only argument, format and overflow errors are wrapped. Examples are bad IP text,
-				// port "abc", port "99999999999", or a port outside 0..65535. Any other exception
+				// port "abc", port "99999999999", or a port outside MinPort..MaxPort. Any other exception
 				// propagates as is.
 				if(!(e is ArgumentException) && !(e is FormatException) && !(e is OverflowException))
 					throw;

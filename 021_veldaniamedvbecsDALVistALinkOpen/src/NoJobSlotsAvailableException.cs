@@ -1,0 +1,30 @@
+using System;
+
+namespace renrelio.vbecs.DAL.VistALink.OpenLibrary
+{
+	/// <summary>
+	/// The VistA server has no job slots left for a new connection.
+	/// </summary>
+	public class NoJobSlotsAvailableException : VistALinkFaultException
+	{
+		/// <summary>
+		/// Constructs the exception from the fault received.
+		/// </summary>
+		/// <param name="faultInfo"><c>FaultInfo</c> object describing the fault; may be null.</param>
+		public NoJobSlotsAvailableException(FaultInfo faultInfo)
+			: base(faultInfo)
+		{
+		}
+
+		/// <summary>
+		/// The server accepts no more work on this connection.
+		/// </summary>
+		public override bool IsFatal
+		{
+			get
+			{
+				return true;
+			}
+		}
+	}
+}
