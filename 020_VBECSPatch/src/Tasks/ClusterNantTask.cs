@@ -39,7 +39,7 @@ namespace VBECSPatch.Tasks
             // it instead of adding a second entry.
             foreach (NAnt.Core.Tasks.PropertyTask p in overrides)
             {
-                if (p.Name == node_property_)
+                if (p.PropertyName == node_property_)
                 {
                     property = p;
                     break;

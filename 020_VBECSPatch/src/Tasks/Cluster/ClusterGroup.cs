@@ -209,7 +209,7 @@ namespace VBECSPatch.Tasks.Cluster
 			if( mo_ == null ) 
 				throw new ApplicationException( VBECSPatch.Utils.ResourcesUtils.GetString("Code_1007") );
 
-			ManagementBaseObject inParams  = mo_.GetMethodParameters("BringOnline");
+			ManagementBaseObject inParams  = mo_.GetMethodParameters("TakeOffline");
 			inParams["TimeOut"] = "30";
 
 			ManagementBaseObject result = mo_.InvokeMethod("TakeOffline",inParams,null);
