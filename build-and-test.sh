@@ -10,7 +10,8 @@ status=0
 for dll in tests/*/bin/Debug/*.Tests.dll 022_*/bin/Debug/*.UnitTest.dll; do
   [ -f "$dll" ] || continue
   name=$(basename "$dll" .dll)
-  nunit-console -nologo "$dll" -xml="TestResults/$name.xml" || status=1
+  # Under a virtual display: some tests open windows.
+  xvfb-run -a nunit-console -nologo "$dll" -xml="TestResults/$name.xml" || status=1
 done
 python3 - TestResults/*.xml <<'PY'
 import sys, xml.etree.ElementTree as ET

@@ -287,7 +287,6 @@ namespace NAnt.WinForm
 				patch_tab.Controls.Add(property_grid);
 
 				ActionsTab.TabPages.Add(patch_tab);
-				ActionsTab.SelectedIndexChanged += new EventHandler(ActionsTab_SelectedIndexChanged);
 
 				// One controller is added per tab, in tab order, so progress_managers_ can be
 				// indexed by the tab index.
@@ -296,6 +295,7 @@ namespace NAnt.WinForm
 				progressController.AddItem(new VBECSProgressBar(progressBar));
 				progress_managers_.Add(progressController);
 			}
+			ActionsTab.SelectedIndexChanged += new EventHandler(ActionsTab_SelectedIndexChanged);
 
 			base.OnLoad(e);
 		}

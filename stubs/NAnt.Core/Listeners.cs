@@ -55,6 +55,8 @@ namespace NAnt.Core
 	/// </summary>
 	public class DefaultLogger : IBuildLogger
 	{
+		private DateTime _startTime = DateTime.Now;
+
 		public DefaultLogger()
 		{
 			Threshold = Level.Info;
@@ -67,6 +69,7 @@ namespace NAnt.Core
 
 		public virtual void BuildStarted(object sender, BuildEventArgs e)
 		{
+			_startTime = DateTime.Now;
 			Write(Level.Info, "Buildfile: " + e.Project.BuildFile);
 		}
 
@@ -76,6 +79,7 @@ namespace NAnt.Core
 				Write(Level.Info, Environment.NewLine + "BUILD SUCCEEDED");
 			else
 				Write(Level.Error, Environment.NewLine + "BUILD FAILED" + Environment.NewLine + Environment.NewLine + e.Exception.Message);
+			Write(Level.Error, Environment.NewLine + String.Format("Total time: {0:0.0} seconds.", (DateTime.Now - _startTime).TotalSeconds));
 			Flush();
 		}
 
