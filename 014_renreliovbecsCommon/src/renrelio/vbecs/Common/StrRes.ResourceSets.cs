@@ -40,6 +40,14 @@ namespace renrelio.vbecs.Common
 				}
 
 				/// <summary>
+				/// Details: the failing operation, the database's message and its exception.
+				/// </summary>
+				public static StringResourceItem DataRetrieveError(object arg0, object arg1, object arg2)
+				{
+					return GetStringResourceItem(StringResourceType.SystemError, _resourceManager.GetString("Common.DataRetrieveError"), arg0, arg1, arg2);
+				}
+
+				/// <summary>
 				/// Details: the stored procedure and the number of rows it returned.
 				/// </summary>
 				public static StringResourceItem InsufficientNumberOfDataRowsFoundWhileExpectingSingleRow(object arg0, object arg1)

@@ -72,5 +72,19 @@ namespace renrelio.vbecs.Common
 			}
 			return SqlDbType.Variant;
 		}
+
+		/// <summary>
+		/// HL7 dispense status code (table 0510) of a blood product's status: released (RL),
+		/// crossmatched and suitable (CR) or dispensed to the patient (DS).
+		/// </summary>
+		public static string GetHL7BPDispenseStatusStringFromEnum(HL7BPDispenseStatus dispenseStatus)
+		{
+			switch (dispenseStatus)
+			{
+				case HL7BPDispenseStatus.UNITSUITABLE: return "CR";
+				case HL7BPDispenseStatus.ISSUED: return "DS";
+				default: return "RL";
+			}
+		}
 	}
 }

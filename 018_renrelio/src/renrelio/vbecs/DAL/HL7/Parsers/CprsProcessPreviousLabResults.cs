@@ -113,17 +113,17 @@ namespace renrelio.vbecs.DAL.HL7.Parsers
                 newRow["RecordStatusCode"] = "H";
                 newRow["DivisionCode"] = patientOrder.Rows[0]["DivisionCode"];
                 //OBX-14
-                String timestamp = HL7Utility.ConvertString(Message.OBX[14]).Substring(0, 12);
+                String timestamp = HL7Utility.ConvertString(Message.OBX[14]);
                 // Only the first 12 characters of OBX-14 are kept, so seconds are dropped (for
-                // example "20240131142530" becomes "202401311425"); Substring throws if the value
-                // is shorter than 12 characters.
+                // example "20240131142530" becomes "202401311425"); an empty value is stored as
+                // no date, and one shorter than 12 characters is reported as an invalid date.
                 if (timestamp != "")
                 {
                     try
                     {
                         // Any parse failure is rethrown as an HL7Exception so the caller sees one
                         // error for a bad result date whatever went wrong.
-                        DateTime obxDateTime = HL7DateFormat.ConvertHL7DateTime(timestamp);
+                        DateTime obxDateTime = HL7DateFormat.ConvertHL7DateTime(timestamp.Substring(0, 12));
                         newRow["ResultDateTime"] = obxDateTime;
                     }
                     catch (Exception)
@@ -133,7 +133,7 @@ namespace renrelio.vbecs.DAL.HL7.Parsers
                 }
                 else
                 {
-                    newRow["ResultDateTime"] = null;
+                    newRow["ResultDateTime"] = DBNull.Value;
                 }
 
                 patientResultRow.Rows.Add(newRow);
@@ -144,11 +144,11 @@ namespace renrelio.vbecs.DAL.HL7.Parsers
 
                 if (affectedRows > 0)
                 {
-                    return CprsOrgMessage.AckError(Message, AckCodes.Error, "Results Not Accepted");
+                    return CprsOrgMessage.AckError(Message, AckCodes.Accept, "Results Accepted");
                 }
                 else
                 {
-                    return CprsOrgMessage.AckError(Message, AckCodes.Accept, "Results Accepted");
+                    return CprsOrgMessage.AckError(Message, AckCodes.Error, "Results Not Accepted");
                 }
             }
 

@@ -1,8 +1,7 @@
 using System;
 using System.Data;
 using System.Text;
-using VBECS.Services.Common;
-using VBECS.Shared.AppServices;
+using renrelio.vbecs.Common.Log;
 using renrelio.vbecs.Common;
 using renrelio.vbecs.DAL.HL7.OpenLibrary;
 using renrelio.vbecs.DAL.HL7.OpenLibrary.Messages;

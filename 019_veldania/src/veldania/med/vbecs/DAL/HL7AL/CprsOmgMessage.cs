@@ -40,12 +40,12 @@ namespace renrelio.vbecs.DAL.HL7AL
 				// Every failure is published and then rethrown as DataAccessLayerException, so
 				// callers only ever see that type from this method.
 				ExceptionManager.Publish(e);
-				throw new renrelio.vbecs.DAL.DataAccessLayerException(StrRes.SysErrMsg.Common.DataRetrieveError(Common.Utility.ParseStringwithSpaces(MethodInfo.GetCurrentMethod().Name), e.Message, e).ResString);
+				throw new renrelio.vbecs.Common.DataAccessLayerException(StrRes.SysErrMsg.Common.DataRetrieveError(Common.Utility.ParseStringwithSpaces(MethodInfo.GetCurrentMethod().Name), e.Message, e).ResString);
 			}
 			catch (Exception e)
 			{
 				ExceptionManager.Publish(e);
-				throw new renrelio.vbecs.DAL.DataAccessLayerException(StrRes.SysErrMsg.Common.SystemRetrieveError(Common.Utility.ParseStringwithSpaces(MethodInfo.GetCurrentMethod().Name), e.Message, e).ResString);
+				throw new renrelio.vbecs.Common.DataAccessLayerException(StrRes.SysErrMsg.Common.SystemRetrieveError(Common.Utility.ParseStringwithSpaces(MethodInfo.GetCurrentMethod().Name), e.Message, e).ResString);
 			};
 			// Only the first result set is returned, so the procedure must produce at least one
 			// table or Tables[0] throws.
@@ -74,12 +74,12 @@ namespace renrelio.vbecs.DAL.HL7AL
 			catch (SqlException e)
 			{
 				ExceptionManager.Publish(e);
-				throw new renrelio.vbecs.DAL.DataAccessLayerException(StrRes.SysErrMsg.Common.DataRetrieveError(Common.Utility.ParseStringwithSpaces(MethodInfo.GetCurrentMethod().Name), e.Message, e).ResString);
+				throw new renrelio.vbecs.Common.DataAccessLayerException(StrRes.SysErrMsg.Common.DataRetrieveError(Common.Utility.ParseStringwithSpaces(MethodInfo.GetCurrentMethod().Name), e.Message, e).ResString);
 			}
 			catch (Exception e)
 			{
 				ExceptionManager.Publish(e);
-				throw new renrelio.vbecs.DAL.DataAccessLayerException(StrRes.SysErrMsg.Common.SystemRetrieveError(Common.Utility.ParseStringwithSpaces(MethodInfo.GetCurrentMethod().Name), e.Message, e).ResString);
+				throw new renrelio.vbecs.Common.DataAccessLayerException(StrRes.SysErrMsg.Common.SystemRetrieveError(Common.Utility.ParseStringwithSpaces(MethodInfo.GetCurrentMethod().Name), e.Message, e).ResString);
 			}
 		}
 
@@ -102,12 +102,12 @@ namespace renrelio.vbecs.DAL.HL7AL
 			catch (SqlException e)
 			{
 				ExceptionManager.Publish(e);
-				throw new renrelio.vbecs.DAL.DataAccessLayerException(StrRes.SysErrMsg.Common.DataRetrieveError(Common.Utility.ParseStringwithSpaces(MethodInfo.GetCurrentMethod().Name), e.Message, e).ResString);
+				throw new renrelio.vbecs.Common.DataAccessLayerException(StrRes.SysErrMsg.Common.DataRetrieveError(Common.Utility.ParseStringwithSpaces(MethodInfo.GetCurrentMethod().Name), e.Message, e).ResString);
 			}
 			catch (Exception e)
 			{
 				ExceptionManager.Publish(e);
-				throw new renrelio.vbecs.DAL.DataAccessLayerException(StrRes.SysErrMsg.Common.SystemRetrieveError(Common.Utility.ParseStringwithSpaces(MethodInfo.GetCurrentMethod().Name), e.Message, e).ResString);
+				throw new renrelio.vbecs.Common.DataAccessLayerException(StrRes.SysErrMsg.Common.SystemRetrieveError(Common.Utility.ParseStringwithSpaces(MethodInfo.GetCurrentMethod().Name), e.Message, e).ResString);
 			};
 			return dsObject.Tables[0];
 		}

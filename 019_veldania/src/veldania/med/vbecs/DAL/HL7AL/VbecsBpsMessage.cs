@@ -4,6 +4,7 @@ using System.Data.SqlClient;
 using System.Text;
 using System.Collections;
 using Common = renrelio.vbecs.Common;
+using renrelio.vbecs.Common;
 using renrelio.vbecs.DAL.HL7.OpenLibrary;
 
 namespace renrelio.vbecs.DAL.HL7AL

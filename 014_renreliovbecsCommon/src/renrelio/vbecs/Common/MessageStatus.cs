@@ -1,0 +1,13 @@
+namespace renrelio.vbecs.Common
+{
+	/// <summary>
+	/// Processing status of a message in the HL7 message log.
+	/// </summary>
+	public enum MessageStatus
+	{
+		Pending,
+		Validated,
+		Success,
+		Failure
+	}
+}

@@ -1,0 +1,13 @@
+namespace renrelio.vbecs.Common
+{
+	/// <summary>
+	/// The function recorded as LastUpdateFunctionId of the rows it writes.
+	/// </summary>
+	public enum UpdateFunction
+	{
+		ADDUPDATE,
+		ReceiveHl7Message,
+		UpdateHl7MessageLogStatus,
+		ReceiveCprsResults
+	}
+}
