@@ -10,8 +10,16 @@ status=0
 for dll in tests/*/bin/Debug/*.Tests.dll 022_*/bin/Debug/*.UnitTest.dll; do
   [ -f "$dll" ] || continue
   name=$(basename "$dll" .dll)
-  # Under a virtual display: some tests open windows.
-  xvfb-run -a nunit-console -nologo "$dll" -xml="TestResults/$name.xml" || status=1
+  rm -f "TestResults/$name.xml"
+  # Under a virtual display: some tests open windows. nunit-console has been seen, rarely, to stay
+  # up after writing its results; past the time limit the written results stand.
+  timeout 300 xvfb-run -a nunit-console -nologo "$dll" -xml="TestResults/$name.xml"
+  rc=$?
+  if [ $rc -eq 124 ] && [ -s "TestResults/$name.xml" ]; then
+    echo "note: nunit-console did not exit after writing TestResults/$name.xml"
+  elif [ $rc -ne 0 ]; then
+    status=1
+  fi
 done
 python3 - TestResults/*.xml <<'PY'
 import sys, xml.etree.ElementTree as ET
@@ -22,5 +30,7 @@ for f in sys.argv[1:]:
     passed += int(r.get("total")) - bad - int(r.get("inconclusive", 0))
     failed += bad
 print(f"{passed} passed, {failed} failed")
+sys.exit(1 if failed else 0)
 PY
+[ $? -eq 0 ] || status=1
 exit $status
