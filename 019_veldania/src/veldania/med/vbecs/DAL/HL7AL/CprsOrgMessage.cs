@@ -12,7 +12,6 @@ namespace renrelio.vbecs.DAL.HL7AL
 		private const string ACK_MESSAGE_TYPE = @"ORG^O20";
 		private const string MESSAGE_TYPE = @"OMG^O19";
 		private const string CARRIAGE_RETURN = "\r";
-		static readonly string _msgDateTime = DateTime.Now.ToString("yyyyMMddhhmmsszzz").Replace(":", "");
 
 		public static HL7OrgMessage AckError(HL7OmgMessage originalMessage, AckCodes errorCode, string errorText)
 		{
@@ -120,7 +119,7 @@ namespace renrelio.vbecs.DAL.HL7AL
 			ackSegment.Append(intParms.FieldSeparator);
 			ackSegment.Append(intParms.InterfaceFacilityId.Trim());
 			ackSegment.Append(intParms.FieldSeparator);
-			ackSegment.Append(_msgDateTime);                    
+			ackSegment.Append(DateTime.Now.ToString("yyyyMMddHHmmsszzz").Replace(":", ""));
 			ackSegment.Append(intParms.FieldSeparator);
 			ackSegment.Append(intParms.FieldSeparator);
 			ackSegment.Append(ACK_MESSAGE_TYPE); 
