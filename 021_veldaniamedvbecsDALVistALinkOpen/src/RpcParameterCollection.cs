@@ -29,28 +29,12 @@ namespace renrelio.vbecs.DAL.VistALink.OpenLibrary
 			_parameters.Add(parameter.Position.ToInt32(), parameter);
 		}
 
-		/// <summary>
-		/// The parameter at the position; null where there is none.
-		/// </summary>
-		public RpcParameter this[int position]
-		{
-			get
-			{
-				return (RpcParameter)_parameters[position];
-			}
-		}
-
 		public int Count
 		{
 			get
 			{
 				return _parameters.Count;
 			}
-		}
-
-		public void Clear()
-		{
-			_parameters.Clear();
 		}
 
 		public IEnumerator GetEnumerator()

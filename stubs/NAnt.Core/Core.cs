@@ -195,7 +195,6 @@ namespace NAnt.Core
 		{
 			Element = element;
 			Name = element.GetAttribute("name");
-			Description = element.GetAttribute("description");
 			Dependencies = new List<string>();
 			foreach (string dependency in element.GetAttribute("depends").Split(','))
 				if (dependency.Trim().Length > 0)
@@ -203,8 +202,6 @@ namespace NAnt.Core
 		}
 
 		public string Name { get; private set; }
-
-		public string Description { get; private set; }
 
 		public List<string> Dependencies { get; private set; }
 
@@ -346,11 +343,6 @@ namespace NAnt.Core
 		public PropertyDictionary Properties
 		{
 			get { return _properties; }
-		}
-
-		public IDictionary<string, Target> Targets
-		{
-			get { return _targets; }
 		}
 
 		public IList<IBuildListener> BuildListeners

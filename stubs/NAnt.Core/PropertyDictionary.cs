@@ -38,16 +38,6 @@ namespace NAnt.Core
 			return _values.ContainsKey(name);
 		}
 
-		public void Add(string name, string value)
-		{
-			_values.Add(name, value);
-		}
-
-		public void Remove(string name)
-		{
-			_values.Remove(name);
-		}
-
 		public ICollection<string> Names
 		{
 			get { return _values.Keys; }

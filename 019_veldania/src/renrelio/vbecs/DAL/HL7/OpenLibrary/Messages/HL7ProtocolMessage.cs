@@ -41,11 +41,6 @@ namespace renrelio.vbecs.DAL.HL7.OpenLibrary.Messages
 			get { return _delimiters; }
 		}
 
-		public string MessageControlID
-		{
-			get { return GetMessageControlID(); }
-		}
-
 		/// <summary>
 		/// MSH-9 as it stands, as "OMG^O19".
 		/// </summary>
