@@ -7,6 +7,8 @@ namespace renrelio.vbecs.Common
 	/// </summary>
 	public sealed class LogonUser
 	{
+		private static readonly Guid _vbecsSessionGuid = Guid.NewGuid();
+
 		private LogonUser()
 		{
 		}
@@ -19,6 +21,33 @@ namespace renrelio.vbecs.Common
 			get
 			{
 				return Environment.UserName;
+			}
+		}
+
+		/// <summary>
+		/// Code of the division the user works in; null until one is chosen.
+		/// </summary>
+		public static string LogonUserDivisionCode { get; set; }
+
+		/// <summary>
+		/// Identifies this session of VBECS; the locks it takes carry it.
+		/// </summary>
+		public static Guid VbecsSessionGuid
+		{
+			get
+			{
+				return _vbecsSessionGuid;
+			}
+		}
+
+		/// <summary>
+		/// True while no division has been chosen for the user.
+		/// </summary>
+		public static bool NotDefined
+		{
+			get
+			{
+				return LogonUserDivisionCode == null;
 			}
 		}
 	}

@@ -48,6 +48,30 @@ namespace renrelio.vbecs.Common
 				}
 
 				/// <summary>
+				/// Detail: the argument whose value is not valid.
+				/// </summary>
+				public static StringResourceItem InvalidArgument(object arg0)
+				{
+					return GetStringResourceItem(StringResourceType.SystemError, _resourceManager.GetString("Common.InvalidArgument"), arg0);
+				}
+
+				/// <summary>
+				/// Detail: the value whose format is not valid.
+				/// </summary>
+				public static StringResourceItem InvalidFormat(object arg0)
+				{
+					return GetStringResourceItem(StringResourceType.SystemError, _resourceManager.GetString("Common.InvalidFormat"), arg0);
+				}
+
+				/// <summary>
+				/// Detail: what is missing (columns or parameters).
+				/// </summary>
+				public static StringResourceItem InsufficientColumns(object arg0)
+				{
+					return GetStringResourceItem(StringResourceType.SystemError, _resourceManager.GetString("Common.InsufficientColumns"), arg0);
+				}
+
+				/// <summary>
 				/// Details: the stored procedure and the number of rows it returned.
 				/// </summary>
 				public static StringResourceItem InsufficientNumberOfDataRowsFoundWhileExpectingSingleRow(object arg0, object arg1)

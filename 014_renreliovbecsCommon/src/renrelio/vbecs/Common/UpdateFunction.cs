@@ -8,6 +8,7 @@ namespace renrelio.vbecs.Common
 		ADDUPDATE,
 		ReceiveHl7Message,
 		UpdateHl7MessageLogStatus,
-		ReceiveCprsResults
+		ReceiveCprsResults,
+		MarkUnsatisfactory
 	}
 }

@@ -86,5 +86,34 @@ namespace renrelio.vbecs.Common
 				default: return "RL";
 			}
 		}
+
+		/// <summary>
+		/// Stamps the function that writes the table into each row's LastUpdateFunctionId
+		/// (adding the column where it is missing); the stored procedure runner adds the user.
+		/// </summary>
+		public static DataTable AppendLastUpdateInformation(DataTable dataTable, UpdateFunction lastUpdateFunctionId)
+		{
+			if (!dataTable.Columns.Contains("LastUpdateFunctionId"))
+			{
+				dataTable.Columns.Add("LastUpdateFunctionId", typeof(int));
+			}
+			foreach (DataRow row in dataTable.Rows)
+			{
+				row["LastUpdateFunctionId"] = (int)lastUpdateFunctionId;
+			}
+			return dataTable;
+		}
+
+		/// <summary>
+		/// The record status whose one-character code the string holds.
+		/// </summary>
+		public static RecordStatusCode GetRecordStatusCodeFromString(string recordStatusCode)
+		{
+			if (recordStatusCode == null || recordStatusCode.Trim().Length != 1 || !Enum.IsDefined(typeof(RecordStatusCode), (int)recordStatusCode.Trim()[0]))
+			{
+				throw new ArgumentException(StrRes.SysErrMsg.Common.InvalidArgument("record status code").ResString);
+			}
+			return (RecordStatusCode)recordStatusCode.Trim()[0];
+		}
 	}
 }

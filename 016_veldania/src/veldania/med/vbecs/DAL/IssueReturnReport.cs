@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 
 using renrelio.vbecs.Common;
-using renrelio.vbecs.ValueObjects;
 
 namespace renrelio.vbecs.DAL
 {
