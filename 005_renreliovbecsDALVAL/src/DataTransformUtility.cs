@@ -3,7 +3,7 @@ using System.Data;
 using System.IO;
 using renrelio.vbecs.Common;
 using renrelio.vbecs.DAL.VistALink.OpenLibrary;
-using renrelio.vbecs.Common.StrRes;
+using static renrelio.vbecs.Common.StrRes;
 using VBECS.Shared.AppServices;
 using System.Linq;
 

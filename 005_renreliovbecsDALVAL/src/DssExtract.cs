@@ -3,7 +3,7 @@ using System.Data.SqlClient;
 using System.Collections;
 using System.Data;
 using renrelio.vbecs.Common;
-using renrelio.vbecs.Common.StrRes;
+using static renrelio.vbecs.Common.StrRes;
 using renrelio.vbecs.DAL.VistALink.OpenLibrary;
 using VBECS.Shared.AppServices;
 

@@ -5,7 +5,7 @@ namespace renrelio.vbecs.DAL.VAL
 {
     public class HcpcsCodes
     {
-        private const string HCPCS_CODES_LOOKUP_RPC_NAME = "VBECS HCPCS CODES LOOKUP";
+        internal const string HCPCS_CODES_LOOKUP_RPC_NAME = "VBECS HCPCS CODES LOOKUP";
 
         /// <summary>
         /// Serves from cache when it has rows. Otherwise it fills the cache once and reads it

@@ -68,6 +68,62 @@ namespace renrelio.vbecs.DAL.VistALink.OpenLibrary
 			/// </summary>
 			private Exceptions() : base() { }
 			
+			#region VistALinkConnectionAlreadyOpen
+			public static string VistALinkConnectionAlreadyOpen()
+			{
+				return GetFormatString(_resourceManager.GetString("VistALinkConnectionAlreadyOpen"));
+			}
+			#endregion
+
+			#region VistALinkConnectionNotOpen
+			public static string VistALinkConnectionNotOpen()
+			{
+				return GetFormatString(_resourceManager.GetString("VistALinkConnectionNotOpen"));
+			}
+			#endregion
+
+			#region VistALinkServerNotReachable
+			public static string VistALinkServerNotReachable(object arg0, object arg1)
+			{
+				return GetFormatString(_resourceManager.GetString("VistALinkServerNotReachable"), arg0, arg1);
+			}
+			#endregion
+
+			#region VistALinkConnectionLost
+			public static string VistALinkConnectionLost(object arg0, object arg1)
+			{
+				return GetFormatString(_resourceManager.GetString("VistALinkConnectionLost"), arg0, arg1);
+			}
+			#endregion
+
+			#region VistALinkAnswerTimedOut
+			public static string VistALinkAnswerTimedOut(object arg0)
+			{
+				return GetFormatString(_resourceManager.GetString("VistALinkAnswerTimedOut"), arg0);
+			}
+			#endregion
+
+			#region VistALinkUnexpectedAnswer
+			public static string VistALinkUnexpectedAnswer(object arg0, object arg1)
+			{
+				return GetFormatString(_resourceManager.GetString("VistALinkUnexpectedAnswer"), arg0, arg1);
+			}
+			#endregion
+
+			#region VistALinkLogonRefused
+			public static string VistALinkLogonRefused(object arg0)
+			{
+				return GetFormatString(_resourceManager.GetString("VistALinkLogonRefused"), arg0);
+			}
+			#endregion
+
+			#region VistALinkDivisionNotOffered
+			public static string VistALinkDivisionNotOffered(object arg0)
+			{
+				return GetFormatString(_resourceManager.GetString("VistALinkDivisionNotOffered"), arg0);
+			}
+			#endregion
+
 			#region SecSetupAndInroInvalidResponseStatus
 			/// <summary>
 			/// The key passed to GetString must match the resx entry exactly. Changing the method

@@ -81,6 +81,31 @@ namespace renrelio.vbecs.Common
 			}
 		}
 
+		public sealed partial class SysErrMsg
+		{
+			/// <summary>
+			/// The system error messages of the VistA lookups (VBECS.VAL).
+			/// </summary>
+			public sealed class VAL
+			{
+				/// <summary>
+				/// Detail: the number of tables the VistA reply gave.
+				/// </summary>
+				public static StringResourceItem DTUInvalidNumberOfDataTablesFoundAfterXmlConversion(object arg0)
+				{
+					return GetStringResourceItem(StringResourceType.SystemError, _resourceManager.GetString("VAL.DTUInvalidNumberOfDataTablesFoundAfterXmlConversion"), arg0);
+				}
+
+				/// <summary>
+				/// Detail: the name of the table the VistA reply lacks.
+				/// </summary>
+				public static StringResourceItem DTUNamedDataTableNotFoundAfterXmlConversion(object arg0)
+				{
+					return GetStringResourceItem(StringResourceType.SystemError, _resourceManager.GetString("VAL.DTUNamedDataTableNotFoundAfterXmlConversion"), arg0);
+				}
+			}
+		}
+
 		public sealed partial class Tooltips
 		{
 			private static readonly ResourceManager _resourceManager;
