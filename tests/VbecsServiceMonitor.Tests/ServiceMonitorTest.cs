@@ -1,0 +1,140 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using NUnit.Framework;
+using VistALink.Listener.WinService;
+
+namespace VbecsServiceMonitor.Tests
+{
+	/// <summary>
+	/// The monitor as its service starts it, watching two VistALink listener services: one
+	/// whose port 007's listener serves, one whose port nobody serves. The event log goes to
+	/// files (MONO_EVENTLOG_TYPE) and the warning mail to an SMTP sink of the test.
+	/// </summary>
+	[TestFixture]
+	public class ServiceMonitorTest
+	{
+		private class StartableListener : VistALinkXmlRpcService
+		{
+			public void Start() { OnStart(new string[0]); }
+			public new void Stop() { OnStop(); }
+		}
+
+		private class StartableMonitor : ServiceMonitor
+		{
+			public void Start() { OnStart(new string[0]); }
+			public new void Stop() { OnStop(); }
+		}
+
+		private StartableListener _listener;
+		private StartableMonitor _monitor;
+		private TcpListener _smtpSink;
+		private string _mail;
+
+		[TestFixtureSetUp]
+		public void StartServices()
+		{
+			string eventLogDirectory = Path.Combine(Path.GetTempPath(), "vbecs-monitor-test-" + Guid.NewGuid().ToString("N"));
+			Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", "local:" + eventLogDirectory);
+			WriteServiceConfig("VistALinkListener", "VistALink RPC XML Listener", 18021);
+			WriteServiceConfig("StoppedListener", "Stopped VistALink Listener", 18022);
+
+			_smtpSink = new TcpListener(IPAddress.Loopback, 25);
+			_smtpSink.Start();
+			new Thread(ReceiveMail) { IsBackground = true }.Start();
+
+			_listener = new StartableListener();
+			_listener.Start();
+			_monitor = new StartableMonitor();
+			_monitor.Start();
+
+			for (int i = 0; i < 100 && _mail == null; i++)
+				Thread.Sleep(100);
+			Thread.Sleep(500);
+		}
+
+		[TestFixtureTearDown]
+		public void StopServices()
+		{
+			_monitor.Stop();
+			_listener.Stop();
+			_smtpSink.Stop();
+		}
+
+		private static void WriteServiceConfig(string folder, string serviceName, int port)
+		{
+			string directory = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WinServices", folder);
+			Directory.CreateDirectory(directory);
+			File.WriteAllText(Path.Combine(directory, "VistALink.Listener.WinService.exe.config"),
+				"<configuration><appSettings>" +
+				"<add key=\"serviceName\" value=\"" + serviceName + "\" />" +
+				"<add key=\"PrimaryDbConnectionString\" value=\"Data Source=127.0.0.1,1\" />" +
+				"<add key=\"listenerIpAddress\" value=\"127.0.0.1\" /><add key=\"listenerPortNumber\" value=\"" + port + "\" />" +
+				"<add key=\"MonitorService\" value=\"true\" /><add key=\"AllowPing\" value=\"true\" />" +
+				"<add key=\"MonitorInterval\" value=\"300\" /><add key=\"MonitorMaxRetries\" value=\"1\" />" +
+				"</appSettings><VistALink><RpcList /></VistALink></configuration>");
+		}
+
+		/// <summary>
+		/// A one-mail SMTP server: it takes the dialog and keeps the message.
+		/// </summary>
+		private void ReceiveMail()
+		{
+			using (TcpClient client = _smtpSink.AcceptTcpClient())
+			{
+				StreamReader reader = new StreamReader(client.GetStream(), Encoding.ASCII);
+				StreamWriter writer = new StreamWriter(client.GetStream(), Encoding.ASCII) { AutoFlush = true, NewLine = "\r\n" };
+				writer.WriteLine("220 sink");
+				StringBuilder data = new StringBuilder();
+				string line;
+				bool inData = false;
+				while ((line = reader.ReadLine()) != null)
+				{
+					if (inData)
+					{
+						if (line == ".") { inData = false; _mail = data.ToString(); writer.WriteLine("250 queued"); }
+						else data.AppendLine(line);
+					}
+					else if (line.StartsWith("DATA")) { inData = true; writer.WriteLine("354 go on"); }
+					else if (line.StartsWith("QUIT")) { writer.WriteLine("221 bye"); break; }
+					else writer.WriteLine("250 ok");
+				}
+			}
+		}
+
+		private static EventLogEntry[] EntriesOf(string serviceName)
+		{
+			return Array.FindAll(new EventLog("Application").Entries.Cast(),
+				entry => entry.Source == "VbecsServiceMonitor.TestServiceController: " + serviceName);
+		}
+
+		[Test]
+		public void ServedListenerIsPingedSilently()
+		{
+			Assert.AreEqual(0, EntriesOf("VistALink RPC XML Listener").Length);
+		}
+
+		[Test]
+		public void StoppedListenerIsLoggedAndMailed()
+		{
+			EventLogEntry[] entries = EntriesOf("Stopped VistALink Listener");
+			Assert.IsTrue(Array.Exists(entries, entry => entry.EntryType == EventLogEntryType.Error && entry.Message.Contains("SocketException")));
+			Assert.IsTrue(Array.Exists(entries, entry => entry.Message.Contains("Unable to ping service after 1 attempts.")));
+			StringAssert.Contains("Warning for service: Stopped VistALink Listener on computer: testhost", _mail);
+		}
+	}
+
+	internal static class EntryCollectionExtensions
+	{
+		public static EventLogEntry[] Cast(this EventLogEntryCollection entries)
+		{
+			EventLogEntry[] result = new EventLogEntry[entries.Count];
+			entries.CopyTo(result, 0);
+			return result;
+		}
+	}
+}
