@@ -11,7 +11,6 @@ using renrelio.vbecs.DAL;
 using System.Management;
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
-using renrelio.vbecs.BOL.VisuallyImpaired;
 using System.Security.Permissions;
 using VBECS.Shared.AppServices;
 
@@ -439,8 +438,8 @@ namespace renrelio.vbecs.BOL
 
                 //Enable sound alerts.
                 Utility.EnableSound();
-                ((VBECS.Shared.AppServices.VbecsUser)GlobalContext.Instance().CurrentVbecsUser).UserDuz = loggedOnUser.UserDuz;
-                ((VBECS.Shared.AppServices.VbecsUser)GlobalContext.Instance().CurrentVbecsUser).UserVistAName = loggedOnUser.VistAUserName;
+                ((renrelio.vbecs.Common.Configuration.VbecsUser)GlobalContext.Instance().CurrentVbecsUser).UserDuz = loggedOnUser.UserDuz;
+                ((renrelio.vbecs.Common.Configuration.VbecsUser)GlobalContext.Instance().CurrentVbecsUser).UserVistAName = loggedOnUser.VistAUserName;
                 return loggedOnUser;
             }                
         }

@@ -8,6 +8,7 @@ namespace renrelio.vbecs.Common
 	public sealed class LogonUser
 	{
 		private static readonly Guid _vbecsSessionGuid = Guid.NewGuid();
+		private static bool _notDefined = true;
 
 		private LogonUser()
 		{
@@ -41,14 +42,28 @@ namespace renrelio.vbecs.Common
 		}
 
 		/// <summary>
-		/// True while no division has been chosen for the user.
+		/// True until a user has logged on to a division.
 		/// </summary>
 		public static bool NotDefined
 		{
 			get
 			{
-				return LogonUserDivisionCode == null;
+				return _notDefined;
+			}
+			set
+			{
+				_notDefined = value;
 			}
 		}
+
+		/// <summary>
+		/// VistA id (DUZ) of the user logged on to a division.
+		/// </summary>
+		public static string LogonUserDUZ { get; set; }
+
+		/// <summary>
+		/// True when the user's role in the division is a visually impaired one.
+		/// </summary>
+		public static bool IsVisuallyImpairedUser { get; set; }
 	}
 }

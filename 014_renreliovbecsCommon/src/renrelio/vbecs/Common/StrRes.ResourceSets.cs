@@ -48,6 +48,22 @@ namespace renrelio.vbecs.Common
 				}
 
 				/// <summary>
+				/// Details: the business object's type and the method that loaded the row.
+				/// </summary>
+				public static StringResourceItem InvalidDataLoadedFromDataRowIntoBusinessObject(object arg0, object arg1)
+				{
+					return GetStringResourceItem(StringResourceType.SystemError, _resourceManager.GetString("Common.InvalidDataLoadedFromDataRowIntoBusinessObject"), arg0, arg1);
+				}
+
+				/// <summary>
+				/// Detail: the business object's type.
+				/// </summary>
+				public static StringResourceItem NewBusinessObjectCannotBeRestoredFromDb(object arg0)
+				{
+					return GetStringResourceItem(StringResourceType.SystemError, _resourceManager.GetString("Common.NewBusinessObjectCannotBeRestoredFromDb"), arg0);
+				}
+
+				/// <summary>
 				/// Detail: the argument whose value is not valid.
 				/// </summary>
 				public static StringResourceItem InvalidArgument(object arg0)
@@ -102,6 +118,69 @@ namespace renrelio.vbecs.Common
 				public static StringResourceItem DTUNamedDataTableNotFoundAfterXmlConversion(object arg0)
 				{
 					return GetStringResourceItem(StringResourceType.SystemError, _resourceManager.GetString("VAL.DTUNamedDataTableNotFoundAfterXmlConversion"), arg0);
+				}
+			}
+		}
+
+		public sealed partial class SysErrMsg
+		{
+			/// <summary>
+			/// The logon messages of UC018 that the business layer raises.
+			/// </summary>
+			public sealed partial class UC018
+			{
+				public static StringResourceItem UserNotFound()
+				{
+					return GetStringResourceItem(StringResourceType.SystemError, _resourceManager.GetString("UC018.UserNotFound"));
+				}
+
+				public static StringResourceItem UserRecordInactivated()
+				{
+					return GetStringResourceItem(StringResourceType.SystemError, _resourceManager.GetString("UC018.UserRecordInactivated"));
+				}
+
+				public static StringResourceItem UserIsNotAuthorizedToAccessDivisionOrItDoesNotExist(object arg0)
+				{
+					return GetStringResourceItem(StringResourceType.SystemError, _resourceManager.GetString("UC018.UserIsNotAuthorizedToAccessDivisionOrItDoesNotExist"), arg0);
+				}
+
+				public static StringResourceItem UserDivisionRoleInactivated(object arg0)
+				{
+					return GetStringResourceItem(StringResourceType.SystemError, _resourceManager.GetString("UC018.UserDivisionRoleInactivated"), arg0);
+				}
+
+				public static StringResourceItem VbecsWindowsGroupDoesNotExist(object arg0)
+				{
+					return GetStringResourceItem(StringResourceType.SystemError, _resourceManager.GetString("UC018.VbecsWindowsGroupDoesNotExist"), arg0);
+				}
+
+				public static StringResourceItem UserIsNotAMemberVbecsGroup(object arg0)
+				{
+					return GetStringResourceItem(StringResourceType.SystemError, _resourceManager.GetString("UC018.UserIsNotAMemberVbecsGroup"), arg0);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Texts that are neither messages nor tooltips, such as names shown in lists.
+		/// </summary>
+		public sealed class OtherMsg
+		{
+			private static readonly ResourceManager _resourceManager = StrRes.CreateResourceManagerInstance("OtherMessages");
+
+			private OtherMsg()
+			{ }
+
+			public sealed class Common
+			{
+				public static StringResourceItem DivisionServiceTypeFull()
+				{
+					return GetStringResourceItem(StringResourceType.Other, _resourceManager.GetString("Common.DivisionServiceTypeFull"));
+				}
+
+				public static StringResourceItem DivisionServiceTypeTransfusionOnly()
+				{
+					return GetStringResourceItem(StringResourceType.Other, _resourceManager.GetString("Common.DivisionServiceTypeTransfusionOnly"));
 				}
 			}
 		}

@@ -9,6 +9,8 @@ namespace renrelio.vbecs.Common
 		ReceiveHl7Message,
 		UpdateHl7MessageLogStatus,
 		ReceiveCprsResults,
-		MarkUnsatisfactory
+		MarkUnsatisfactory,
+		VbecsEditUsers,
+		VbecsUpdateEndPoint
 	}
 }

@@ -9,6 +9,8 @@ namespace renrelio.vbecs.Common
 	/// </summary>
 	public sealed class Utility
 	{
+		private static bool _soundEnabled;
+
 		private Utility()
 		{
 		}
@@ -114,6 +116,73 @@ namespace renrelio.vbecs.Common
 				throw new ArgumentException(StrRes.SysErrMsg.Common.InvalidArgument("record status code").ResString);
 			}
 			return (RecordStatusCode)recordStatusCode.Trim()[0];
+		}
+
+		/// <summary>
+		/// The record status character of an active (A) or inactive (X) record.
+		/// </summary>
+		public static char GetRecordStatusCodeCharFromBoolean(bool isActive)
+		{
+			return GetRecordStatusCodeCharFromEnum(isActive ? RecordStatusCode.Active : RecordStatusCode.Inactive);
+		}
+
+		public static char GetRecordStatusCodeCharFromEnum(RecordStatusCode recordStatusCode)
+		{
+			return (char)recordStatusCode;
+		}
+
+		/// <summary>
+		/// A record is active unless its status code is the inactive one.
+		/// </summary>
+		public static bool GetIsActiveStatusByStatusCode(object recordStatusCode)
+		{
+			return GetRecordStatusCodeFromString(Convert.ToString(recordStatusCode)) != RecordStatusCode.Inactive;
+		}
+
+		/// <summary>
+		/// Throws an ArgumentException when the row's table lacks one of the columns.
+		/// </summary>
+		public static void RequireColumns(DataRow dataRow, params string[] columnNames)
+		{
+			foreach (string columnName in columnNames)
+			{
+				if (!dataRow.Table.Columns.Contains(columnName))
+				{
+					throw new ArgumentException(StrRes.SysErrMsg.Common.InsufficientColumns(columnName).ResString);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Like RequireColumns, and throws too when one of the columns is null in the row.
+		/// </summary>
+		public static void RequireNonNullColumns(DataRow dataRow, params string[] columnNames)
+		{
+			RequireColumns(dataRow, columnNames);
+			foreach (string columnName in columnNames)
+			{
+				if (dataRow.IsNull(columnName))
+				{
+					throw new ArgumentException(StrRes.SysErrMsg.Common.UnexpectedNullValueFoundInDataRow(columnName).ResString);
+				}
+			}
+		}
+
+		/// <summary>
+		/// The logical AND of conditions that were all evaluated, each for its side effects,
+		/// before the call.
+		/// </summary>
+		public static bool ForcedCheckLogicAnd(params bool[] conditions)
+		{
+			return Array.TrueForAll(conditions, delegate(bool condition) { return condition; });
+		}
+
+		/// <summary>
+		/// Turns on the sound alerts of this session (a logged-on user hears them).
+		/// </summary>
+		public static void EnableSound()
+		{
+			_soundEnabled = true;
 		}
 	}
 }

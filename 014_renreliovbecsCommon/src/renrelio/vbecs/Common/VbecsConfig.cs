@@ -60,5 +60,27 @@ namespace renrelio.vbecs.Common
 				return value == null ? DEFAULT_DB_QUERY_TIMEOUT_SECONDS : Int32.Parse(value, CultureInfo.InvariantCulture);
 			}
 		}
+
+		/// <summary>
+		/// Windows group whose members may use VBECS.
+		/// </summary>
+		public string VbecsUserDomainGroupName
+		{
+			get
+			{
+				return ConfigurationManager.AppSettings["VbecsUserDomainGroupName"];
+			}
+		}
+
+		/// <summary>
+		/// Windows group whose members administer VBECS.
+		/// </summary>
+		public string VbecsAdminDomainGroupName
+		{
+			get
+			{
+				return ConfigurationManager.AppSettings["VbecsAdminDomainGroupName"];
+			}
+		}
 	}
 }

@@ -6,6 +6,7 @@ using System.Data.SqlClient;
 using System.Globalization;
 using renrelio.vbecs.Common;
 using VBECS.Shared.AppServices;
+using renrelio.vbecs.Common.Configuration;
 using VBECS.Shared.Contracts;
 
 namespace renrelio.vbecs.BOL.Configuration

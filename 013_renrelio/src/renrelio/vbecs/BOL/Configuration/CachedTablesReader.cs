@@ -4,6 +4,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Reflection;
 using renrelio.vbecs.Common;
+using renrelio.vbecs.Common.Log;
 using VBECS.Shared.AppServices;
 
 namespace renrelio.vbecs.BOL.Configuration

@@ -1,6 +1,6 @@
 using System;
 using renrelio.vbecs.Common;
-using VBECS.DAL;
+using renrelio.vbecs.DAL;
 
 namespace renrelio.vbecs.BOL.Models.Modify
 {

@@ -3,9 +3,9 @@ using System.Linq;
 using renrelio.vbecs.BOL.Models.Users;
 using renrelio.vbecs.BOL.Models.Users.Containers;
 using renrelio.vbecs.Common;
-using renrelio.vbecs.Common.AppServices;
+using VBECS.Shared.AppServices;
 using renrelio.vbecs.Common.Configuration;
-using renrelio.vbecs.Common.StrRes;
+using static renrelio.vbecs.Common.StrRes;
 using renrelio.vbecs.DAL;
 using renrelio.vbecs.DAL.VAL;
 

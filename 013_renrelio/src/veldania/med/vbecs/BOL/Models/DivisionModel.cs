@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Data;
 
 using renrelio.vbecs.Common;
-using renrelio.vbecs.Common.StrRes;
+using static renrelio.vbecs.Common.StrRes;
 using renrelio.vbecs.BOL.Models.Facilities;
 using renrelio.vbecs.DAL;
 

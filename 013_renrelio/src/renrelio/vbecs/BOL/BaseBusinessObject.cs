@@ -1,0 +1,120 @@
+using System;
+using System.Collections;
+using System.Data;
+using System.IO;
+using System.Text;
+using System.Xml;
+using renrelio.vbecs.Common;
+
+namespace renrelio.vbecs.BOL
+{
+	/// <summary>
+	/// Base of the business objects: new and dirty flags, the row version, and the broken rules
+	/// that tell whether the object may be saved. A form's rule set starts with the rules that
+	/// BrokenRules.xml lists broken; after that a rule is broken or not as its setter finds. The
+	/// object is valid while no rule is broken.
+	/// </summary>
+	public abstract class BaseBusinessObject
+	{
+		private static readonly XmlDocument _ruleDefinitions = LoadRuleDefinitions();
+
+		private readonly Hashtable _brokenRules = new Hashtable();
+		private bool _isNew;
+		private bool _isDirty;
+
+		/// <summary>
+		/// The form and rule set the rules are checked for.
+		/// </summary>
+		protected string BrokenRulesFormName { get; private set; }
+
+		protected string BrokenRulesRuleSet { get; private set; }
+
+		/// <summary>
+		/// Starts the rules of the form's rule set afresh, with the rules BrokenRules.xml lists
+		/// for it broken.
+		/// </summary>
+		public virtual void SetInitialBrokenRules(string formName, string ruleSet)
+		{
+			BrokenRulesFormName = formName;
+			BrokenRulesRuleSet = ruleSet;
+			_brokenRules.Clear();
+			foreach (XmlElement rule in _ruleDefinitions.SelectNodes(String.Format("/BrokenRules/Form[@name='{0}']/RuleSet[@name='{1}']/Rule", formName, ruleSet)))
+			{
+				_brokenRules[rule.GetAttribute("name")] = rule.InnerText;
+			}
+		}
+
+		/// <summary>
+		/// Marks the rule broken or kept and gives back whether it is broken.
+		/// </summary>
+		public bool RuleBroken(string ruleName, bool isBroken)
+		{
+			if (isBroken && !_brokenRules.ContainsKey(ruleName))
+				_brokenRules[ruleName] = RuleText(ruleName);
+			else
+				_brokenRules.Remove(ruleName);
+			return isBroken;
+		}
+
+		/// <summary>
+		/// The texts of the broken rules, one line each: a rule's text in BrokenRules.xml, or its
+		/// name spelt out in words.
+		/// </summary>
+		public string GetBrokenRulesMessage(string formName)
+		{
+			ArrayList texts = new ArrayList(_brokenRules.Values);
+			texts.Sort();
+			StringBuilder message = new StringBuilder();
+			foreach (string text in texts)
+			{
+				message.Append(text).Append(Environment.NewLine);
+			}
+			return message.ToString();
+		}
+
+		private string RuleText(string ruleName)
+		{
+			XmlNode rule = _ruleDefinitions.SelectSingleNode(String.Format("/BrokenRules/Form[@name='{0}']/RuleSet/Rule[@name='{1}']", BrokenRulesFormName, ruleName));
+			return rule == null ? Utility.ParseStringwithSpaces(ruleName) : rule.InnerText;
+		}
+
+		private static XmlDocument LoadRuleDefinitions()
+		{
+			XmlDocument definitions = new XmlDocument();
+			using (Stream stream = typeof(BaseBusinessObject).Assembly.GetManifestResourceStream("renrelio.vbecs.BOL.BrokenRules.xml"))
+			{
+				definitions.Load(stream);
+			}
+			return definitions;
+		}
+
+		public bool IsValid
+		{
+			get { return _brokenRules.Count == 0; }
+		}
+
+		public virtual bool IsNew
+		{
+			get { return _isNew; }
+			set { _isNew = value; }
+		}
+
+		public virtual bool IsDirty
+		{
+			get { return _isDirty; }
+			set { _isDirty = value; }
+		}
+
+		public byte[] RowVersion { get; set; }
+
+		/// <summary>
+		/// Sets the object's values from the row.
+		/// </summary>
+		protected abstract void LoadFromDataRow(DataRow dtRow);
+
+		/// <summary>
+		/// Writes the object's values into the row and gives it back.
+		/// </summary>
+		public abstract DataRow LoadDataRowFromThis(DataRow dtRow);
+	}
+}

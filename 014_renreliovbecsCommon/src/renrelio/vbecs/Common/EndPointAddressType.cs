@@ -1,0 +1,10 @@
+namespace renrelio.vbecs.Common
+{
+	/// <summary>
+	/// The kind of network end point VBECS sends to.
+	/// </summary>
+	public enum EndPointAddressType
+	{
+		LABELPRINTER
+	}
+}
