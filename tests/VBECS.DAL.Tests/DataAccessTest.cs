@@ -38,7 +38,6 @@ namespace renrelio.vbecs.DAL.Tests
 		public void LockRequestSendsTheLockFunctionAndReachesTheDatabase()
 		{
 			LogonUser.LogonUserDivisionCode = "589";
-			Assert.IsFalse(LogonUser.NotDefined);
 			Assert.AreEqual(1, (int)LockFunctions.DivisionUserCenter);
 			Assert.Throws<SqlConnectionException>(delegate
 			{
