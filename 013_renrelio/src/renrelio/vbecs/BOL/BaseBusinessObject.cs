@@ -56,6 +56,11 @@ namespace renrelio.vbecs.BOL
 			return isBroken;
 		}
 
+		public int BrokenRulesCount
+		{
+			get { return _brokenRules.Count; }
+		}
+
 		/// <summary>
 		/// The texts of the broken rules, one line each: a rule's text in BrokenRules.xml, or its
 		/// name spelt out in words.

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Data;
 
 namespace renrelio.vbecs.BOL
@@ -7,12 +9,46 @@ namespace renrelio.vbecs.BOL
 	/// </summary>
 	public class ReferenceData
 	{
+		private static DataTable _bloodProducts;
+		private static List<DonationType> _donationTypes;
+
 		/// <summary>
 		/// The user roles (UserRoleId, UserRoleName).
 		/// </summary>
 		public static DataTable GetUserRoleList()
 		{
 			return DAL.ReferenceData.GetUserRoleList();
+		}
+
+		/// <summary>
+		/// The blood product of the GUID, from the products read once per program.
+		/// </summary>
+		public static DataRow GetBloodProductFromCache(Guid bloodProductGuid)
+		{
+			if (_bloodProducts == null)
+			{
+				_bloodProducts = DAL.ReferenceData.GetBloodProducts();
+				_bloodProducts.PrimaryKey = new DataColumn[] { _bloodProducts.Columns["BloodProductGuid"] };
+			}
+			return _bloodProducts.Rows.Find(bloodProductGuid);
+		}
+
+		/// <summary>
+		/// The donation types of every product category, read once per program.
+		/// </summary>
+		public static List<DonationType> DonationTypeList
+		{
+			get
+			{
+				if (_donationTypes == null)
+				{
+					List<DonationType> donationTypes = new List<DonationType>();
+					foreach (DataRow donationType in DAL.ReferenceData.GetDonationTypeLookupList().Rows)
+						donationTypes.Add(new DonationType(donationType));
+					_donationTypes = donationTypes;
+				}
+				return _donationTypes;
+			}
 		}
 	}
 }

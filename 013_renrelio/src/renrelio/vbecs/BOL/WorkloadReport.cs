@@ -2,9 +2,8 @@ using System;
 using System.Data;
 using System.Reflection;
 using Microsoft.Reporting.WinForms;
-using VBECS.DAL;
+using renrelio.vbecs.DAL;
 using renrelio.vbecs.Common;
-using renrelio.vbecs.VAL.Utilities;
 
 namespace renrelio.vbecs.BOL
 {

@@ -184,5 +184,45 @@ namespace renrelio.vbecs.Common
 		{
 			_soundEnabled = true;
 		}
+
+		public static char GetTaskStatusCodeFromEnum(TaskStatus taskStatus)
+		{
+			return (char)taskStatus;
+		}
+
+		public static char GetProductModificationCharFromEnum(ProductModification productModification)
+		{
+			return (char)productModification;
+		}
+
+		public static char GetUnitStatusCodeCharFromEnum(UnitStatusCode unitStatusCode)
+		{
+			return (char)unitStatusCode;
+		}
+
+		/// <summary>
+		/// The reactivity phase of its stored character.
+		/// </summary>
+		public static ReactivityPhase GetReactivityPhaseCodeFromChar(char reactivityPhaseCode)
+		{
+			if (!Enum.IsDefined(typeof(ReactivityPhase), (int)reactivityPhaseCode))
+			{
+				throw new ArgumentException(StrRes.SysErrMsg.Common.InvalidArgument("reactivity phase code").ResString);
+			}
+			return (ReactivityPhase)reactivityPhaseCode;
+		}
+
+		/// <summary>
+		/// The barcode type of a label type code: C (Codabar) is read by eye, I (ISBT 128) by label.
+		/// </summary>
+		public static BarcodeType GetBarcodeTypeFromString(string labelTypeCode)
+		{
+			switch (labelTypeCode == null ? null : labelTypeCode.Trim().ToUpper())
+			{
+				case "C": return BarcodeType.Eye;
+				case "I": return BarcodeType.Label;
+			}
+			throw new ArgumentException(StrRes.SysErrMsg.Common.InvalidArgument("label type code").ResString);
+		}
 	}
 }

@@ -22,6 +22,19 @@ namespace renrelio.vbecs.Common
 		}
 
 		/// <summary>
+		/// A date, as a DateTime or a column value, in <see cref="DateFormat"/>; no value (null
+		/// or DBNull) gives an empty string.
+		/// </summary>
+		public static string FormatDateString(object date)
+		{
+			if (date == null || date == DBNull.Value)
+			{
+				return string.Empty;
+			}
+			return Convert.ToDateTime(date).ToString(DateFormat);
+		}
+
+		/// <summary>
 		/// A date and time, as a DateTime or a column value, in <see cref="DateTimeFormat"/>;
 		/// no value (null or DBNull) gives an empty string.
 		/// </summary>

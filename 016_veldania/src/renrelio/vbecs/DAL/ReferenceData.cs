@@ -1,3 +1,4 @@
+using System;
 using System.Data;
 
 using renrelio.vbecs.Common;
@@ -23,6 +24,36 @@ namespace renrelio.vbecs.DAL
 		public static DataTable GetUserRoleList()
 		{
 			return StoredProcedure.GetDataTable("dbo.spGetUserRoleList");
+		}
+
+		public static DataTable GetEnhancementMedia()
+		{
+			return StoredProcedure.GetDataTable("dbo.spGetEnhancementMedia");
+		}
+
+		/// <summary>
+		/// The donation types of each product category (DonationTypeId, ProductCategoryId and the
+		/// allogeneic, autologous and directed indicators).
+		/// </summary>
+		public static DataTable GetDonationTypeLookupList()
+		{
+			return StoredProcedure.GetDataTable("dbo.spGetDonationTypeLookupList");
+		}
+
+		/// <summary>
+		/// The blood products (BloodProductGuid, ProductCategoryId, ...).
+		/// </summary>
+		public static DataTable GetBloodProducts()
+		{
+			return StoredProcedure.GetDataTable("dbo.spGetBloodProducts");
+		}
+
+		/// <summary>
+		/// The kinds of order alert a division can print.
+		/// </summary>
+		public static DataTable GetOrderAlertTypes()
+		{
+			return StoredProcedure.GetDataTable("dbo.spGetOrderAlertTypes");
 		}
 	}
 }

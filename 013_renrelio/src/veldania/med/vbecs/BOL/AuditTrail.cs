@@ -6,7 +6,7 @@ using System.Reflection;
 using System.Data;
 using Microsoft.Reporting.WinForms;
 using VBECS.Shared.AppServices;
-using VBECS.Shared.Extensions;
+using renrelio.vbecs.Common.Extensions;
 
 namespace renrelio.vbecs.BOL
 {
@@ -3455,7 +3455,7 @@ namespace renrelio.vbecs.BOL
                     continue;
                 // Confirmation rows are never listed on their own. They are only looked up to
                 // finish an ABO/Rh result.
-                if ((int)dt.Rows[i]["BloodTestTypeId"] == (int)BloodTestType.Confirmation) continue;
+                if ((int)dt.Rows[i]["BloodTestTypeId"] == (int)Common.BloodTestType.Confirmation) continue;
 
                 // The last record has nothing to compare with
                 if (i == dt.Rows.Count - 1)
@@ -3518,7 +3518,7 @@ namespace renrelio.vbecs.BOL
 
                     // For example, "Rh Repeat Interp" shows as "Rh" after "Repeat" and "Interp"
                     // are removed and the result trimmed.
-                    if ((int)dt.Rows[i]["BloodTestTypeId"] == (int)BloodTestType.ConfirmationABORh) dr["ChangedFieldName"] = "Unit ABO/Rh Confirmation Test/Invalidation Indicator";
+                    if ((int)dt.Rows[i]["BloodTestTypeId"] == (int)Common.BloodTestType.ConfirmationABORh) dr["ChangedFieldName"] = "Unit ABO/Rh Confirmation Test/Invalidation Indicator";
                     else dr["ChangedFieldName"] = "Unit Antigen Typing Test/Invalidation Indicator (" + dt.Rows[i]["BloodTestName"].ToString().Replace("Repeat", "").Replace("Interp", "").Trim() + ")";
 
                     if (currentChange == false)
@@ -3531,7 +3531,7 @@ namespace renrelio.vbecs.BOL
                         // result was.
                         if (dt.Rows[i + 1]["RecordStatusCode"].ToString() == Convert.ToString(Utility.GetRecordStatusCodeCharFromEnum(RecordStatusCode.TestResultInvalidated)))
                         { dr["OldValue"] = "Test Result Invalid"; }
-                        else if ((int)dt.Rows[i + 1]["BloodTestTypeId"] == (int)BloodTestType.ConfirmationABORh)
+                        else if ((int)dt.Rows[i + 1]["BloodTestTypeId"] == (int)Common.BloodTestType.ConfirmationABORh)
                         {
                             // The ABO result is joined with the Rh confirmation from the same
                             // worklist unit. For example, "A" and "P" give "A Pos". If no
@@ -3559,7 +3559,7 @@ namespace renrelio.vbecs.BOL
 
                     if (dt.Rows[i]["RecordStatusCode"].ToString() == Convert.ToString(Utility.GetRecordStatusCodeCharFromEnum(RecordStatusCode.TestResultInvalidated)))
                     { dr["NewValue"] = "Test Result Invalid"; }
-                    else if ((int)dt.Rows[i]["BloodTestTypeId"] == (int)BloodTestType.ConfirmationABORh)
+                    else if ((int)dt.Rows[i]["BloodTestTypeId"] == (int)Common.BloodTestType.ConfirmationABORh)
                     {
                         String confResult = dt.Rows[i]["TestResultId"].ToString().Trim();
                         System.Data.DataRow[] selRow;
@@ -4123,7 +4123,7 @@ namespace renrelio.vbecs.BOL
                                 }
                                 else
                                 {
-                                    if ((int)dt.Rows[i + 1]["BloodTestTypeId"] == (int)BloodTestType.ABORh || (int)dt.Rows[i + 1]["BloodTestTypeId"] == (int)BloodTestType.ABOConfirmation)
+                                    if ((int)dt.Rows[i + 1]["BloodTestTypeId"] == (int)Common.BloodTestType.ABORh || (int)dt.Rows[i + 1]["BloodTestTypeId"] == (int)Common.BloodTestType.ABOConfirmation)
                                     {
                                         // The old ABO/Rh comes from the patient's test history at
                                         // the older row's test date. It needs at least two history
@@ -4170,7 +4170,7 @@ namespace renrelio.vbecs.BOL
                                 }
                                 else
                                 {
-                                    if ((int)dt.Rows[i]["BloodTestTypeId"] == (int)BloodTestType.ABORh || (int)dt.Rows[i]["BloodTestTypeId"] == (int)BloodTestType.ABOConfirmation)
+                                    if ((int)dt.Rows[i]["BloodTestTypeId"] == (int)Common.BloodTestType.ABORh || (int)dt.Rows[i]["BloodTestTypeId"] == (int)Common.BloodTestType.ABOConfirmation)
                                     {
                                         // The new ABO result is joined with a confirmation or
                                         // repeat confirmation of the same ordered test and change

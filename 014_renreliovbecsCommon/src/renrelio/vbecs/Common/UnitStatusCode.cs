@@ -1,0 +1,10 @@
+namespace renrelio.vbecs.Common
+{
+	/// <summary>
+	/// The status of a blood unit, stored as one character; each value is that character's code.
+	/// </summary>
+	public enum UnitStatusCode
+	{
+		Transfused = 'T'
+	}
+}
