@@ -64,6 +64,19 @@ namespace renrelio.vbecs.Common
 				}
 
 				/// <summary>
+				/// Detail: where the user guide was looked for.
+				/// </summary>
+				public static StringResourceItem NoRecordsFoundException(object arg0)
+				{
+					return GetStringResourceItem(StringResourceType.SystemError, _resourceManager.GetString("Common.NoRecordsFoundException"), arg0);
+				}
+
+				public static StringResourceItem DataWasNotSavedBecauseOfRowversionViolation()
+				{
+					return GetStringResourceItem(StringResourceType.SystemError, _resourceManager.GetString("Common.DataWasNotSavedBecauseOfRowversionViolation"));
+				}
+
+				/// <summary>
 				/// Detail: the argument whose value is not valid.
 				/// </summary>
 				public static StringResourceItem InvalidArgument(object arg0)
@@ -157,6 +170,75 @@ namespace renrelio.vbecs.Common
 				public static StringResourceItem UserIsNotAMemberVbecsGroup(object arg0)
 				{
 					return GetStringResourceItem(StringResourceType.SystemError, _resourceManager.GetString("UC018.UserIsNotAMemberVbecsGroup"), arg0);
+				}
+			}
+		}
+
+		public sealed partial class SysErrMsg
+		{
+			/// <summary>
+			/// The messages of a lost or slow database.
+			/// </summary>
+			public sealed class Database
+			{
+				public static StringResourceItem DbConnectivityFailureGeneral()
+				{
+					return GetStringResourceItem(StringResourceType.SystemError, _resourceManager.GetString("Database.DbConnectivityFailureGeneral"));
+				}
+
+				public static StringResourceItem DbQueryTimeout()
+				{
+					return GetStringResourceItem(StringResourceType.SystemError, _resourceManager.GetString("Database.DbQueryTimeout"));
+				}
+			}
+
+			/// <summary>
+			/// The messages of an interrupted VistALink call.
+			/// </summary>
+			public sealed class VistALink
+			{
+				public static StringResourceItem Interupted()
+				{
+					return GetStringResourceItem(StringResourceType.SystemError, _resourceManager.GetString("VistALink.Interupted"));
+				}
+			}
+		}
+
+		/// <summary>
+		/// The titles of the message boxes.
+		/// </summary>
+		public sealed class MessageTitles
+		{
+			private static readonly ResourceManager _resourceManager = StrRes.CreateResourceManagerInstance("MessageTitles");
+
+			private MessageTitles()
+			{ }
+
+			public sealed class GuiMessageTitle
+			{
+				public static StringResourceItem SystemError()
+				{
+					return GetStringResourceItem(StringResourceType.Title, _resourceManager.GetString("GuiMessageTitle.SystemError"));
+				}
+
+				public static StringResourceItem Validation()
+				{
+					return GetStringResourceItem(StringResourceType.Title, _resourceManager.GetString("GuiMessageTitle.Validation"));
+				}
+
+				public static StringResourceItem Information()
+				{
+					return GetStringResourceItem(StringResourceType.Title, _resourceManager.GetString("GuiMessageTitle.Information"));
+				}
+
+				public static StringResourceItem Confirmation()
+				{
+					return GetStringResourceItem(StringResourceType.Title, _resourceManager.GetString("GuiMessageTitle.Confirmation"));
+				}
+
+				public static StringResourceItem Other()
+				{
+					return GetStringResourceItem(StringResourceType.Title, _resourceManager.GetString("GuiMessageTitle.Other"));
 				}
 			}
 		}

@@ -20,6 +20,7 @@ namespace renrelio.vbecs.Common
 		/// The same value as Tooltip, so either spelling tells a tooltip.
 		/// </summary>
 		ToolTip = Tooltip,
+		Error_Tooltip,
 		HelpFileMappings,
 		Title
 	}

@@ -224,5 +224,58 @@ namespace renrelio.vbecs.Common
 			}
 			throw new ArgumentException(StrRes.SysErrMsg.Common.InvalidArgument("label type code").ResString);
 		}
+
+		/// <summary>
+		/// Beeps, where sound alerts are on.
+		/// </summary>
+		public static void MessageBeep()
+		{
+			if (_soundEnabled)
+			{
+				System.Media.SystemSounds.Beep.Play();
+			}
+		}
+
+		/// <summary>
+		/// Reads the text out (for visually impaired users).
+		/// </summary>
+		public static void Speak(string text)
+		{
+			using (System.Speech.Synthesis.SpeechSynthesizer synthesizer = new System.Speech.Synthesis.SpeechSynthesizer())
+			{
+				synthesizer.Speak(text);
+			}
+		}
+
+		/// <summary>
+		/// True for an error (or an error behind it) of a database that cannot be reached.
+		/// </summary>
+		public static bool IsDbConnectivityError(object exceptionObject)
+		{
+			for (Exception error = exceptionObject as Exception; error != null; error = error.InnerException)
+			{
+				if (error is ExceptionManagement.SqlConnectionException)
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
+		/// <summary>
+		/// The message of a database error: the query timeout's, or the lost connection's.
+		/// </summary>
+		public static StrRes.StringResourceItem FormErrorMessageBasedOnDbConnectivityErrorObject(object exceptionObject)
+		{
+			return exceptionObject is ExceptionManagement.SqlTimeoutException ? StrRes.SysErrMsg.Database.DbQueryTimeout() : StrRes.SysErrMsg.Database.DbConnectivityFailureGeneral();
+		}
+
+		/// <summary>
+		/// The number of VBECS sessions the user has open.
+		/// </summary>
+		public static int GetVbecsSessionCount(string userName)
+		{
+			return new StoredProcedure().GetIntReturnValue("dbo.spGetVbecsSessionCount", StoredProcedure.MakeParameter("@lastupdateuser", userName));
+		}
 	}
 }

@@ -82,5 +82,16 @@ namespace renrelio.vbecs.Common
 				return ConfigurationManager.AppSettings["VbecsAdminDomainGroupName"];
 			}
 		}
+
+		/// <summary>
+		/// Where the VBECS user guide (the forms' help) is.
+		/// </summary>
+		public string VBECSUserGuideURL
+		{
+			get
+			{
+				return ConfigurationManager.AppSettings["VBECSUserGuideURL"];
+			}
+		}
 	}
 }

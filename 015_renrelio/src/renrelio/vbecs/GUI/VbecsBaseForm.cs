@@ -17,13 +17,6 @@ using renrelio.vbecs.Common;
 using System.Linq;
 using System.IO;
 
-using WPFApp = System.Windows.Application;
-using WPFWindow = System.Windows.Window;
-using WPFRadioButton = System.Windows.Controls.RadioButton;
-using WPFGroupBox = System.Windows.Controls.GroupBox;
-using WPFTextBox = System.Windows.Controls.TextBox;
-using WPFComboBox = System.Windows.Controls.ComboBox;
-using WPFLabel = System.Windows.Controls.Label;
 
 #endregion
 
@@ -1802,7 +1795,7 @@ namespace renrelio.vbecs.GUI
             // Login ids are compared without regard to case.
             if (tmpLock.UserNTLoginId.ToUpper() != LogonUser.LogonUserName.ToUpper())
             {
-                throw new LockRecordException(StrRes.SysErrMsg.Locking.RecordAlreadyLocked(tmpLock.UserName, VBECSDateTime.FormatDateTimeString(tmpLock.LockCreatedTime)).ResString);
+                throw new LockRecordException(StrRes.SysErrMsg.Locking.RecordAlreadyLocked(tmpLock.UserName, Common.VBECSDateTime.FormatDateTimeString(tmpLock.LockCreatedTime)).ResString);
             }
 
 			if (tmpLock.LockFunctionId == this.LockController.LockFunction 
@@ -1812,7 +1805,7 @@ namespace renrelio.vbecs.GUI
 				// user.
 				if (tmpLock.LockFunctionId == LockFunctions.DivisionUserCenter)
 				{
-					throw new LockRecordException(StrRes.SysErrMsg.Locking.RecordLockedInDifferentArea(VBECSDateTime.FormatDateTimeString(tmpLock.LockCreatedTime)).ResString);
+					throw new LockRecordException(StrRes.SysErrMsg.Locking.RecordLockedInDifferentArea(Common.VBECSDateTime.FormatDateTimeString(tmpLock.LockCreatedTime)).ResString);
 				}
 				else
 				{
@@ -1820,13 +1813,13 @@ namespace renrelio.vbecs.GUI
 					// within the same session.
 					if (tmpLock.SessionGuid != LogonUser.VbecsSessionGuid)
 					{
-						throw new LockRecordException(StrRes.SysErrMsg.Locking.RecordLockedInDifferentArea(VBECSDateTime.FormatDateTimeString(tmpLock.LockCreatedTime)).ResString);
+						throw new LockRecordException(StrRes.SysErrMsg.Locking.RecordLockedInDifferentArea(Common.VBECSDateTime.FormatDateTimeString(tmpLock.LockCreatedTime)).ResString);
 					}
 				}
 			}
 			else
 			{
-				throw new LockRecordException(StrRes.SysErrMsg.Locking.RecordLockedInDifferentArea(VBECSDateTime.FormatDateTimeString(tmpLock.LockCreatedTime)).ResString);
+				throw new LockRecordException(StrRes.SysErrMsg.Locking.RecordLockedInDifferentArea(Common.VBECSDateTime.FormatDateTimeString(tmpLock.LockCreatedTime)).ResString);
 			}
 		}
 

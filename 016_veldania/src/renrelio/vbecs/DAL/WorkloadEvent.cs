@@ -22,5 +22,15 @@ namespace renrelio.vbecs.DAL
 				StoredProcedure.MakeParameter(VbecsStoredProcs.GetDivisionWorkloadReport.enddate, endDate),
 				StoredProcedure.MakeParameter(VbecsStoredProcs.GetDivisionWorkloadReport.divisioncode, divisionCode));
 		}
+
+		/// <summary>
+		/// The workload processes defined for the process id in the logged-on division.
+		/// </summary>
+		public static DataTable GetWorkloadProcessGuidByProcessID(int workloadProcessId)
+		{
+			return StoredProcedure.GetDataTable("dbo.spGetWorkloadProcessGuidByProcessId",
+				StoredProcedure.MakeParameter("@workloadprocessid", workloadProcessId),
+				StoredProcedure.MakeParameter("@divisioncode", LogonUser.LogonUserDivisionCode));
+		}
 	}
 }

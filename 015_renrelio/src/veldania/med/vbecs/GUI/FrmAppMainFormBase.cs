@@ -3,13 +3,14 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Reflection;
 using System.Windows.Forms;
-using VBECS.Shared.Extensions;
+using renrelio.vbecs.Common.Extensions;
 
 namespace renrelio.vbecs.GUI
 {
     using renrelio.vbecs.BOL;
     using renrelio.vbecs.Common;
-    using renrelio.vbecs.Common.StrRes;
+    using renrelio.vbecs.Common.Log;
+    using static renrelio.vbecs.Common.StrRes;
     using renrelio.vbecs.DAL.VistALink.Client;
     using renrelio.vbecs.ExceptionManagement;
     using renrelio.vbecs.GUI.controls;
