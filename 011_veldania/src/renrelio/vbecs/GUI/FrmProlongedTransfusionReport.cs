@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using CrystalDecisions.CrystalReports.Engine;
 using renrelio.vbecs.BOL;
-using renrelio.vbecs.Common.StrRes;
+using static renrelio.vbecs.Common.StrRes;
 using renrelio.vbecs.reports.ProlongedTransfusionTime;
 
 

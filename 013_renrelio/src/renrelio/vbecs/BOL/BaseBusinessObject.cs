@@ -23,6 +23,18 @@ namespace renrelio.vbecs.BOL
 		private bool _isDirty;
 
 		/// <summary>
+		/// Raised when the object becomes valid (its last broken rule is kept).
+		/// </summary>
+		public event EventHandler Valid;
+
+		/// <summary>
+		/// Raised when the object becomes invalid (a rule breaks).
+		/// </summary>
+		public event EventHandler Invalid;
+
+		public event EventHandler IsDirtyChanged;
+
+		/// <summary>
 		/// The form and rule set the rules are checked for.
 		/// </summary>
 		protected string BrokenRulesFormName { get; private set; }
@@ -37,11 +49,13 @@ namespace renrelio.vbecs.BOL
 		{
 			BrokenRulesFormName = formName;
 			BrokenRulesRuleSet = ruleSet;
+			bool wasValid = IsValid;
 			_brokenRules.Clear();
 			foreach (XmlElement rule in _ruleDefinitions.SelectNodes(String.Format("/BrokenRules/Form[@name='{0}']/RuleSet[@name='{1}']/Rule", formName, ruleSet)))
 			{
 				_brokenRules[rule.GetAttribute("name")] = rule.InnerText;
 			}
+			OnValidityChanged(wasValid);
 		}
 
 		/// <summary>
@@ -49,11 +63,20 @@ namespace renrelio.vbecs.BOL
 		/// </summary>
 		public bool RuleBroken(string ruleName, bool isBroken)
 		{
-			if (isBroken && !_brokenRules.ContainsKey(ruleName))
-				_brokenRules[ruleName] = RuleText(ruleName);
-			else
+			bool wasValid = IsValid;
+			if (!isBroken)
 				_brokenRules.Remove(ruleName);
+			else if (!_brokenRules.ContainsKey(ruleName))
+				_brokenRules[ruleName] = RuleText(ruleName);
+			OnValidityChanged(wasValid);
 			return isBroken;
+		}
+
+		private void OnValidityChanged(bool wasValid)
+		{
+			EventHandler handler = IsValid ? Valid : Invalid;
+			if (IsValid != wasValid && handler != null)
+				handler(this, EventArgs.Empty);
 		}
 
 		public int BrokenRulesCount
@@ -79,7 +102,7 @@ namespace renrelio.vbecs.BOL
 
 		private string RuleText(string ruleName)
 		{
-			XmlNode rule = _ruleDefinitions.SelectSingleNode(String.Format("/BrokenRules/Form[@name='{0}']/RuleSet/Rule[@name='{1}']", BrokenRulesFormName, ruleName));
+			XmlNode rule = _ruleDefinitions.SelectSingleNode(String.Format("/BrokenRules/Form[@name='{0}']/RuleSet[@name='{1}']/Rule[@name='{2}']", BrokenRulesFormName, BrokenRulesRuleSet, ruleName));
 			return rule == null ? Utility.ParseStringwithSpaces(ruleName) : rule.InnerText;
 		}
 
@@ -107,7 +130,13 @@ namespace renrelio.vbecs.BOL
 		public virtual bool IsDirty
 		{
 			get { return _isDirty; }
-			set { _isDirty = value; }
+			set
+			{
+				bool changed = _isDirty != value;
+				_isDirty = value;
+				if (changed && IsDirtyChanged != null)
+					IsDirtyChanged(this, EventArgs.Empty);
+			}
 		}
 
 		public byte[] RowVersion { get; set; }

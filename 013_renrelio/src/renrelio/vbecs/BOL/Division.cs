@@ -7,10 +7,15 @@ using renrelio.vbecs.Common;
 namespace renrelio.vbecs.BOL
 {
 	/// <summary>
-	/// A division of the blood bank: its code, name, printer and status.
+	/// A division of the blood bank: its code, name, printer, status, the settings its users
+	/// maintain (lock timeout, medical director, login message, reactivity phases) and its
+	/// order alert settings.
 	/// </summary>
 	public class Division : BaseBusinessObject
 	{
+		private int _lockInactivityTimeoutMin;
+		private ReactivityPhase _reactivityPhaseCode;
+
 		/// <summary>
 		/// The service that lists the divisions for the admin screens.
 		/// </summary>
@@ -28,7 +33,8 @@ namespace renrelio.vbecs.BOL
 		}
 
 		/// <summary>
-		/// The division of a row holding the division's columns.
+		/// The division of a row holding the division's columns (settings and alert columns
+		/// the row lacks keep their defaults).
 		/// </summary>
 		public Division(DataRow dtRow)
 		{
@@ -51,6 +57,79 @@ namespace renrelio.vbecs.BOL
 		/// </summary>
 		public bool ServiceTypeIndicator { get; private set; }
 
+		public string MedicalDirectorName
+		{
+			get { return _medicalDirectorName; }
+			set
+			{
+				_medicalDirectorName = value;
+				RuleBroken("MedicalDirectorNameTooLong", value != null && value.Length > 50);
+				IsDirty = true;
+			}
+		}
+		private string _medicalDirectorName;
+
+		public string LoginMessageText
+		{
+			get { return _loginMessageText; }
+			set
+			{
+				_loginMessageText = value;
+				IsDirty = true;
+			}
+		}
+		private string _loginMessageText;
+
+		/// <summary>
+		/// Minutes of inactivity after which a user's record locks expire: 5 to 15.
+		/// </summary>
+		public int LockInactivityTimeoutMin
+		{
+			get { return _lockInactivityTimeoutMin; }
+			set
+			{
+				if (value < 5 || value > 15)
+					throw new BusinessObjectException(StrRes.SysErrMsg.Common.RangeError("The lock timeout", 5, 15).ResString);
+				_lockInactivityTimeoutMin = value;
+				IsDirty = true;
+			}
+		}
+
+		/// <summary>
+		/// The phases the division reads antibody screens and crossmatches in.
+		/// </summary>
+		public ReactivityPhase ReactivityPhaseCode
+		{
+			get { return _reactivityPhaseCode; }
+			set
+			{
+				_reactivityPhaseCode = value;
+				IsDirty = true;
+			}
+		}
+
+		public DivisionAlerts DivisionAlerts { get; private set; }
+
+		public override bool IsDirty
+		{
+			get { return base.IsDirty || (DivisionAlerts != null && DivisionAlerts.IsDirty); }
+			set { base.IsDirty = value; }
+		}
+
+		/// <summary>
+		/// Saves the division's settings and its alert settings.
+		/// </summary>
+		public void Persist(UpdateFunction lastUpdateFunction)
+		{
+			DataTable division = new DataTable("Division");
+			foreach (string column in new string[] { "DivisionCode", "MedicalDirectorName", "LoginMessageText", "ReactivityPhaseCode", "LockInactivityTimeoutMin", "RowVersion" })
+				division.Columns.Add(column, column == "RowVersion" ? typeof(byte[]) : column == "LockInactivityTimeoutMin" ? typeof(int) : typeof(string));
+			division.Rows.Add(LoadDataRowFromThis(division.NewRow()));
+			DataTable alerts = DivisionAlerts.GetSaveTable(DivisionCode);
+			DAL.Division.UpdateDivision(division, alerts, lastUpdateFunction);
+			IsDirty = DivisionAlerts.IsDirty = false;
+		}
+
 		protected override void LoadFromDataRow(DataRow dtRow)
 		{
 			if (dtRow == null)
@@ -60,18 +139,37 @@ namespace renrelio.vbecs.BOL
 			DivisionCode = dtRow["DivisionCode"].ToString().Trim();
 			DivisionName = dtRow["DivisionName"].ToString().Trim();
 			IsActive = Utility.GetIsActiveStatusByStatusCode(dtRow["RecordStatusCode"]);
-			PrinterName = dtRow.Table.Columns.Contains("PrinterName") ? StDbNullConvert.ToString(dtRow["PrinterName"]) : null;
-			ServiceTypeIndicator = !dtRow.Table.Columns.Contains("ServiceTypeIndicator") || StDbNullConvert.ToBool(dtRow["ServiceTypeIndicator"], true);
-			RowVersion = dtRow.Table.Columns.Contains("RowVersion") ? StDbNullConvert.ToRowversion(dtRow["RowVersion"]) : null;
+			PrinterName = StDbNullConvert.ToString(Value(dtRow, "PrinterName"));
+			ServiceTypeIndicator = StDbNullConvert.ToBool(Value(dtRow, "ServiceTypeIndicator"), true);
+			_medicalDirectorName = StDbNullConvert.ToString(Value(dtRow, "MedicalDirectorName"));
+			_loginMessageText = StDbNullConvert.ToString(Value(dtRow, "LoginMessageText"));
+			_lockInactivityTimeoutMin = StDbNullConvert.ToInt32(Value(dtRow, "LockInactivityTimeoutMin") == DBNull.Value ? 5 : dtRow["LockInactivityTimeoutMin"]);
+			_reactivityPhaseCode = (ReactivityPhase)StDbNullConvert.ToChar(Value(dtRow, "ReactivityPhaseCode") == DBNull.Value ? (object)(char)ReactivityPhase.AllPhases : dtRow["ReactivityPhaseCode"]);
+			RowVersion = StDbNullConvert.ToRowversion(Value(dtRow, "RowVersion"));
+			DivisionAlerts = new DivisionAlerts(dtRow);
 			IsNew = IsDirty = false;
+		}
+
+		/// <summary>
+		/// The column's value; DBNull where the row has no such column.
+		/// </summary>
+		internal static object Value(DataRow dtRow, string columnName)
+		{
+			return dtRow.Table.Columns.Contains(columnName) ? dtRow[columnName] : DBNull.Value;
 		}
 
 		public override DataRow LoadDataRowFromThis(DataRow dtRow)
 		{
-			Utility.RequireColumns(dtRow, "DivisionCode", "DivisionName", "RecordStatusCode");
+			Utility.RequireColumns(dtRow, "DivisionCode");
 			dtRow["DivisionCode"] = DivisionCode;
-			dtRow["DivisionName"] = DivisionName;
-			dtRow["RecordStatusCode"] = Utility.GetRecordStatusCodeCharFromBoolean(IsActive);
+			if (dtRow.Table.Columns.Contains("MedicalDirectorName"))
+			{
+				dtRow["MedicalDirectorName"] = StDbNullConvert.From(MedicalDirectorName);
+				dtRow["LoginMessageText"] = StDbNullConvert.From(LoginMessageText);
+				dtRow["ReactivityPhaseCode"] = ((char)ReactivityPhaseCode).ToString();
+				dtRow["LockInactivityTimeoutMin"] = LockInactivityTimeoutMin;
+				dtRow["RowVersion"] = StDbNullConvert.From(RowVersion);
+			}
 			return dtRow;
 		}
 	}

@@ -50,5 +50,13 @@ namespace renrelio.vbecs.BOL
 				return _donationTypes;
 			}
 		}
+
+		/// <summary>
+		/// The test results (TestResultId, TestResultText).
+		/// </summary>
+		public static DataTable GetTestResultList()
+		{
+			return DAL.ReferenceData.GetTestResults();
+		}
 	}
 }

@@ -7,6 +7,7 @@ namespace renrelio.vbecs.Common
 	public enum LockFunctions
 	{
 		BaseFormLock = 0,
-		DivisionUserCenter = 1
+		DivisionUserCenter = 1,
+		TransfusionReactionWorkup = 2
 	}
 }

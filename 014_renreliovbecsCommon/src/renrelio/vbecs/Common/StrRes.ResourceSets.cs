@@ -291,6 +291,38 @@ namespace renrelio.vbecs.Common
 			{
 				_resourceManager = StrRes.CreateResourceManagerInstance("HelpFileMappings");
 			}
+
+			public sealed class UC009
+			{
+				public static StringResourceItem DlgMaintainDivision()
+				{
+					return GetStringResourceItem(StringResourceType.HelpFileMappings, _resourceManager.GetString("UC009.DlgMaintainDivision"));
+				}
+			}
+
+			public sealed class UC010
+			{
+				public static StringResourceItem DlgMaintainDivision()
+				{
+					return GetStringResourceItem(StringResourceType.HelpFileMappings, _resourceManager.GetString("UC010.DlgMaintainDivision"));
+				}
+			}
+
+			public sealed class UC021
+			{
+				public static StringResourceItem FrmTransfusionReactionWorkup()
+				{
+					return GetStringResourceItem(StringResourceType.HelpFileMappings, _resourceManager.GetString("UC021.FrmTransfusionReactionWorkup"));
+				}
+			}
+
+			public sealed class UC055
+			{
+				public static StringResourceItem DlgMaintainDivision()
+				{
+					return GetStringResourceItem(StringResourceType.HelpFileMappings, _resourceManager.GetString("UC055.DlgMaintainDivision"));
+				}
+			}
 		}
 	}
 }

@@ -11,6 +11,8 @@ namespace renrelio.vbecs.Common
 		ReceiveCprsResults,
 		MarkUnsatisfactory,
 		VbecsEditUsers,
-		VbecsUpdateEndPoint
+		VbecsUpdateEndPoint,
+		TransfusionReactionWorkup,
+		MaintainDivision
 	}
 }

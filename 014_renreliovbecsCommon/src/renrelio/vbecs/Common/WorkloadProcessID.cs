@@ -5,5 +5,6 @@ namespace renrelio.vbecs.Common
 	/// </summary>
 	public enum WorkloadProcessID
 	{
+		TransfusionReactionWorkup = 21
 	}
 }

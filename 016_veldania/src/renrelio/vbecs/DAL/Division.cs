@@ -53,5 +53,24 @@ namespace renrelio.vbecs.DAL
 		{
 			return StoredProcedure.GetDataTable("dbo.spGetAssociatedInstitutionsByDivision", StoredProcedure.MakeParameter("@divisioncode", divisionCode));
 		}
+
+		/// <summary>
+		/// Saves the division's settings and its alert settings in one transaction.
+		/// </summary>
+		public static void UpdateDivision(DataTable division, DataTable divisionAlerts, UpdateFunction lastUpdateFunction)
+		{
+			new StoredProcedure().TransactionalGetValue(
+				new string[] { "dbo.spUpdateDivision", "dbo.spUpdateDivisionAlerts" },
+				new DataTable[] { Utility.AppendLastUpdateInformation(division, lastUpdateFunction), Utility.AppendLastUpdateInformation(divisionAlerts, lastUpdateFunction) });
+		}
+
+		/// <summary>
+		/// The product modifications the division does and their costs.
+		/// </summary>
+		public static DataTable GetDivisionProductModifications(string divisionCode)
+		{
+			return StoredProcedure.GetDataTable(VbecsStoredProcs.GetDivisionProductModifications.StoredProcName,
+				StoredProcedure.MakeParameter(VbecsStoredProcs.GetDivisionProductModifications.divisioncode, divisionCode));
+		}
 	}
 }

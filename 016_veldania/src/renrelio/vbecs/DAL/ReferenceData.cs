@@ -55,5 +55,13 @@ namespace renrelio.vbecs.DAL
 		{
 			return StoredProcedure.GetDataTable("dbo.spGetOrderAlertTypes");
 		}
+
+		/// <summary>
+		/// The test results (TestResultId, TestResultText).
+		/// </summary>
+		public static DataTable GetTestResults()
+		{
+			return StoredProcedure.GetDataTable("dbo.spGetTestResultList");
+		}
 	}
 }
