@@ -57,6 +57,15 @@ namespace renrelio.vbecs.BOL
 		/// </summary>
 		public bool ServiceTypeIndicator { get; private set; }
 
+		/// <summary>
+		/// How the division tests patients: as a full service or as a transfusion service only
+		/// (ServiceTypeIndicator).
+		/// </summary>
+		public PatientTestingConfiguration PatientTestingConfiguration
+		{
+			get { return ServiceTypeIndicator ? PatientTestingConfiguration.FullService : PatientTestingConfiguration.TransfusionService; }
+		}
+
 		public string MedicalDirectorName
 		{
 			get { return _medicalDirectorName; }

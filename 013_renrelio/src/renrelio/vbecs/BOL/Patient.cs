@@ -19,6 +19,25 @@ namespace renrelio.vbecs.BOL
 				patientRow["PatientLastName"].ToString().Trim(), patientRow["PatientNameSuffix"].ToString().Trim());
 			string ssn = patientRow["PatientSsn"].ToString().Trim();
 			DisplayPatientID = ssn.Length == 9 ? ssn.Substring(0, 3) + "-" + ssn.Substring(3, 2) + "-" + ssn.Substring(5) : ssn;
+			object patientGuid = Division.Value(patientRow, "PatientGuid");
+			PatientGuid = patientGuid == DBNull.Value ? Guid.Empty : (Guid)patientGuid;
+		}
+
+		/// <summary>
+		/// The patient, read from the database.
+		/// </summary>
+		public Patient(Guid patientGuid) : this(DAL.Patient.GetPatient(patientGuid))
+		{
+		}
+
+		public Guid PatientGuid { get; private set; }
+
+		/// <summary>
+		/// The patient's ABO/Rh tests up to the division's current time, newest first.
+		/// </summary>
+		public DataTable GetPatientAboRHHistory()
+		{
+			return DAL.Patient.GetAboRHTestHistory(PatientGuid, VBECSDateTime.GetDivisionCurrentDateTime());
 		}
 
 		/// <summary>

@@ -8,6 +8,13 @@ namespace renrelio.vbecs.BOL
 	/// </summary>
 	public class Rack
 	{
+		public Rack(Guid rackGuid)
+		{
+			RackName = DAL.Rack.GetRack(rackGuid)["RackName"].ToString().Trim();
+		}
+
+		public string RackName { get; private set; }
+
 		/// <summary>
 		/// The racks with daily QC at the time (RackName, ...).
 		/// </summary>

@@ -267,6 +267,80 @@ namespace renrelio.vbecs.Common
 			}
 		}
 
+		public sealed partial class SysErrMsg
+		{
+			public sealed class UC052
+			{
+				public static StringResourceItem InconclusiveABORhTyping()
+				{
+					return GetStringResourceItem(StringResourceType.SystemError, _resourceManager.GetString("UC052.InconclusiveABORhTyping"));
+				}
+			}
+
+			public sealed class UC054
+			{
+				public static StringResourceItem InvalidEntry()
+				{
+					return GetStringResourceItem(StringResourceType.SystemError, _resourceManager.GetString("UC054.InvalidEntry"));
+				}
+			}
+
+			public sealed class UC056
+			{
+				public static StringResourceItem ABOAndRhMustBeEntered()
+				{
+					return GetStringResourceItem(StringResourceType.SystemError, _resourceManager.GetString("UC056.ABOAndRhMustBeEntered"));
+				}
+
+				public static StringResourceItem EmergencyUnitsIssued()
+				{
+					return GetStringResourceItem(StringResourceType.SystemError, _resourceManager.GetString("UC056.EmergencyUnitsIssued"));
+				}
+			}
+		}
+
+		/// <summary>
+		/// The messages that tell a user what he entered is not accepted.
+		/// </summary>
+		public sealed class ValidMsg
+		{
+			private static readonly ResourceManager _resourceManager = StrRes.CreateResourceManagerInstance("ValidationMessages");
+
+			private ValidMsg()
+			{ }
+
+			public sealed class Common
+			{
+				public static StringResourceItem DataGridAboRh()
+				{
+					return GetStringResourceItem(StringResourceType.Validation, _resourceManager.GetString("Common.DataGridAboRh"));
+				}
+
+				public static StringResourceItem DataGridInvalidKeyLngMsg()
+				{
+					return GetStringResourceItem(StringResourceType.Validation, _resourceManager.GetString("Common.DataGridInvalidKeyLngMsg"));
+				}
+
+				public static StringResourceItem InvalidKeyPressed()
+				{
+					return GetStringResourceItem(StringResourceType.Validation, _resourceManager.GetString("Common.InvalidKeyPressed"));
+				}
+			}
+
+			public sealed class UC041
+			{
+				public static StringResourceItem AntigenTypingWeakD()
+				{
+					return GetStringResourceItem(StringResourceType.Validation, _resourceManager.GetString("UC041.AntigenTypingWeakD"));
+				}
+
+				public static StringResourceItem AntiseraExpire()
+				{
+					return GetStringResourceItem(StringResourceType.Validation, _resourceManager.GetString("UC041.AntiseraExpire"));
+				}
+			}
+		}
+
 		public sealed partial class Tooltips
 		{
 			private static readonly ResourceManager _resourceManager;
@@ -277,6 +351,40 @@ namespace renrelio.vbecs.Common
 			static Tooltips()
 			{
 				_resourceManager = StrRes.CreateResourceManagerInstance("Tooltips");
+			}
+
+			public sealed class Common
+			{
+				public static StringResourceItem ClearResults()
+				{
+					return GetStringResourceItem(StringResourceType.Tooltip, _resourceManager.GetString("Common.ClearResults"));
+				}
+
+				public static StringResourceItem InterpretationNotMatch()
+				{
+					return GetStringResourceItem(StringResourceType.Tooltip, _resourceManager.GetString("Common.InterpretationNotMatch"));
+				}
+			}
+
+			public sealed class UC041
+			{
+				public static StringResourceItem ExpiredAntiserum(object arg0)
+				{
+					return GetStringResourceItem(StringResourceType.Tooltip, _resourceManager.GetString("UC041.ExpiredAntiserum"), arg0);
+				}
+			}
+
+			public sealed class UC098
+			{
+				public static StringResourceItem HistoricalMismatch()
+				{
+					return GetStringResourceItem(StringResourceType.Tooltip, _resourceManager.GetString("UC098.HistoricalMismatch"));
+				}
+
+				public static StringResourceItem ISOnlyResults()
+				{
+					return GetStringResourceItem(StringResourceType.Tooltip, _resourceManager.GetString("UC098.ISOnlyResults"));
+				}
 			}
 		}
 

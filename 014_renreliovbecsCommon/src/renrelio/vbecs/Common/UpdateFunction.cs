@@ -13,6 +13,10 @@ namespace renrelio.vbecs.Common
 		VbecsEditUsers,
 		VbecsUpdateEndPoint,
 		TransfusionReactionWorkup,
-		MaintainDivision
+		MaintainDivision,
+		ClearRack,
+		ClearResults,
+		InactivateTestResults,
+		InactivateTestsFailedQCHigh
 	}
 }

@@ -203,6 +203,48 @@ namespace renrelio.vbecs.Common
 		/// <summary>
 		/// The reactivity phase of its stored character.
 		/// </summary>
+		/// <summary>
+		/// The phases a test result's phase code (1 to 7) reads: IS; IS and RT; IS and 37; AHG and
+		/// its check cells (CC); QC; Tube; Solid Phase/Gel. An unknown code reads none.
+		/// </summary>
+		public static string GetReactivityPhaseTextFromCode(string reactivityPhaseCode)
+		{
+			switch (reactivityPhaseCode.Trim())
+			{
+				case "1": return "IS";
+				case "2": return "IS/RT";
+				case "3": return "IS/37";
+				case "4": return "AHG/CC";
+				case "5": return "QC";
+				case "6": return "Tube";
+				case "7": return "Solid Phase/Gel";
+				default: return string.Empty;
+			}
+		}
+
+		/// <summary>
+		/// The ABO group of its interpretation text (O, A, B, AB, I); any other text is NA.
+		/// </summary>
+		public static ABO GetAboFromString(string abo)
+		{
+			ABO result;
+			return abo.Trim().Length > 0 && Enum.TryParse(abo.Trim(), false, out result) ? result : ABO.NA;
+		}
+
+		/// <summary>
+		/// The Rh type of its interpretation text (P, N, I, or the words Pos and Neg); any other text is NA.
+		/// </summary>
+		public static RH GetRhFromString(string rh)
+		{
+			switch (rh.Trim().ToUpper())
+			{
+				case "P": case "POS": return RH.Positive;
+				case "N": case "NEG": return RH.Negative;
+				case "I": return RH.Inconclusive;
+				default: return RH.NA;
+			}
+		}
+
 		public static ReactivityPhase GetReactivityPhaseCodeFromChar(char reactivityPhaseCode)
 		{
 			if (!Enum.IsDefined(typeof(ReactivityPhase), (int)reactivityPhaseCode))

@@ -11,6 +11,14 @@ namespace renrelio.vbecs.DAL
 	public class Patient
 	{
 		/// <summary>
+		/// The patient of the GUID, with his name columns and PatientSsn.
+		/// </summary>
+		public static DataRow GetPatient(Guid patientGuid)
+		{
+			return StoredProcedure.GetSingleDataRow("dbo.spGetPatient", StoredProcedure.MakeParameter("@patientguid", patientGuid));
+		}
+
+		/// <summary>
 		/// The patient's ABO/Rh tests up to the date, newest first.
 		/// </summary>
 		public static DataTable GetAboRHTestHistory(Guid patientGuid, DateTime testDate)

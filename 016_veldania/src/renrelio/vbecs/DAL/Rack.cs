@@ -19,5 +19,10 @@ namespace renrelio.vbecs.DAL
 				StoredProcedure.MakeParameter(VbecsStoredProcs.GetDailyQCRacks.divisioncode, LogonUser.LogonUserDivisionCode),
 				StoredProcedure.MakeParameter(VbecsStoredProcs.GetDailyQCRacks.testdatetime, testDateTime));
 		}
+
+		public static DataRow GetRack(Guid rackGuid)
+		{
+			return StoredProcedure.GetSingleDataRow("dbo.spGetRack", StoredProcedure.MakeParameter("@rackguid", rackGuid));
+		}
 	}
 }

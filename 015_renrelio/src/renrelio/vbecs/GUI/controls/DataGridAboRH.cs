@@ -252,7 +252,7 @@ namespace renrelio.vbecs.GUI.controls
                         // The daily QC reagent types are looked up for the logged-on user's
                         // division, not for the division just assigned. Reagent type 53 turns on
                         // _performDControl and type 49 turns on _performAntiAB.
-                        DataTable dtDailyQCReagentTypes = ReagentType.GetDailyQCReagentTypes(LogonUser.LogonUserDivisionCode);
+                        DataTable dtDailyQCReagentTypes = BOL.ReagentType.GetDailyQCReagentTypes(LogonUser.LogonUserDivisionCode);
                         if (dtDailyQCReagentTypes.Select("ReagentTypeId = " + 53).Length > 0) { _performDControl = true; }
                         else { _performDControl = false; }
                         if (dtDailyQCReagentTypes.Select("ReagentTypeId = " + 49).Length > 0) { _performAntiAB = true; }
@@ -526,7 +526,7 @@ namespace renrelio.vbecs.GUI.controls
 
             if (_division.ServiceTypeIndicator)
             {
-                DataTable dtDailyQCReagentTypes = ReagentType.GetDailyQCReagentTypes(LogonUser.LogonUserDivisionCode);
+                DataTable dtDailyQCReagentTypes = BOL.ReagentType.GetDailyQCReagentTypes(LogonUser.LogonUserDivisionCode);
                 // A test whose orderable name contains "Repeat" always shows the D control and
                 // Anti-A,B columns, whatever the daily QC reagents are.
                 if (dtDailyQCReagentTypes.Select("ReagentTypeId = " + 53).Length > 0 || OrderedTest.OrderableTest.IndexOf("Repeat") != -1) { dControlorABConColumn = true; }

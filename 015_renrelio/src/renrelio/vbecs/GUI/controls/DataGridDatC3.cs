@@ -85,9 +85,9 @@ namespace renrelio.vbecs.GUI.controls
 		{
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(DataGridDatC3));
-            this.dgAntiC3 = new renrelio.vbecs.GUI.VbecsDataGrid();
-            this.cmbBox = new renrelio.vbecs.GUI.ComboBoxLookup();
-            this.cmbBoxComment = new renrelio.vbecs.GUI.ComboBoxLookup();
+            this.dgAntiC3 = new renrelio.vbecs.GUI.controls.VbecsDataGrid();
+            this.cmbBox = new renrelio.vbecs.GUI.controls.ComboBoxLookup();
+            this.cmbBoxComment = new renrelio.vbecs.GUI.controls.ComboBoxLookup();
             this.btnClear = new System.Windows.Forms.Button();
             this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
             ((System.ComponentModel.ISupportInitialize)(this.dgAntiC3)).BeginInit();
@@ -1665,7 +1665,7 @@ namespace renrelio.vbecs.GUI.controls
 			{
 				DlgOverrideComment dlg = new DlgOverrideComment("Inactivate test results", "Do you want to inactivate test results for this task?", "PT");
 				VbecsBaseForm frm = (VbecsBaseForm)this.FindForm();
-				dlg.ShowDialogFromLockedParent(frm, parentRelinquishOwnership: false);
+				dlg.ShowDialogFromLockedParent(frm, willChildFormHaveLocks: false);
 
 				if( dlg.DialogResult == DialogResult.OK )
 				{
@@ -1907,7 +1907,7 @@ namespace renrelio.vbecs.GUI.controls
 				// being refreshed.
 				dlg.RefreshParentLockTimeEvent += new EventHandler(this.UserActivity);
                 VbecsBaseForm frm = (VbecsBaseForm)this.FindForm();
-                dlg.ShowDialogFromLockedParent(frm, parentRelinquishOwnership: false);
+                dlg.ShowDialogFromLockedParent(frm, willChildFormHaveLocks: false);
 
 				// Declining the expired lot puts it on the removed list, so the drop-down stops
 				// offering it.

@@ -378,7 +378,7 @@ namespace renrelio.vbecs.GUI.controls
                     // The rows follow the daily QC reagent vials of type 63, sorted by SetVialId.
                     // Example: vial ids 1, 2 and 3 give rows SC1, SC2 and SC3, and only SC1 is row
                     // 0.
-                    DataTable dt = ReagentType.GetDailyQCReagentTypes(this.DivisionCode);
+                    DataTable dt = BOL.ReagentType.GetDailyQCReagentTypes(this.DivisionCode);
                     int i = 0;
                     try //for when the connection does not hold, or log off
                     {
