@@ -73,6 +73,18 @@ namespace renrelio.vbecs.GUI.controls
 			return base.ProcessDialogKey(keyData);
 		}
 
+		/// <summary>
+		/// A cell's text box hands its keys to the grid first: Enter and Tab take the grid's way.
+		/// </summary>
+		protected override bool ProcessKeyPreview(ref Message m)
+		{
+			const int WM_KEYDOWN = 0x100;
+			Keys key = (Keys)m.WParam.ToInt32() | ModifierKeys;
+			if (m.Msg == WM_KEYDOWN && (key == Keys.Enter || key == Keys.Tab))
+				return ProcessDialogKey(key);
+			return base.ProcessKeyPreview(ref m);
+		}
+
 		private DataGridColumnStyle CurrentColumn()
 		{
 			if (TableStyles.Count == 0 || CurrentCell.ColumnNumber >= TableStyles[0].GridColumnStyles.Count)
