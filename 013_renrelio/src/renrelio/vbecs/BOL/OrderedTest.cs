@@ -34,10 +34,8 @@ namespace renrelio.vbecs.BOL
 			CPRSOrderNumber = Division.Value(orderedTestRow, "CprsOrderNumber").ToString().Trim();
 			string status = Division.Value(orderedTestRow, "TaskStatusCode").ToString();
 			TaskStatusCode = status.Length > 0 ? status[0] : ' ';
-			object rowVersion = Division.Value(orderedTestRow, "RowVersion");
-			RowVersion = rowVersion == DBNull.Value ? null : (byte[])rowVersion;
-			object specimenGuid = Division.Value(orderedTestRow, "PatientSpecimenGuid");
-			PatientSpecimenGuid = specimenGuid == DBNull.Value ? Guid.Empty : (Guid)specimenGuid;
+			RowVersion = Division.Value(orderedTestRow, "RowVersion").ToRowversion();
+			PatientSpecimenGuid = Division.Value(orderedTestRow, "PatientSpecimenGuid").ToGuid();
 		}
 
 		public Guid OrderedTestGuid { get; private set; }

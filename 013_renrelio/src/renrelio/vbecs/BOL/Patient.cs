@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Text;
+using renrelio.vbecs.Common;
 
 namespace renrelio.vbecs.BOL
 {
@@ -19,8 +20,7 @@ namespace renrelio.vbecs.BOL
 				patientRow["PatientLastName"].ToString().Trim(), patientRow["PatientNameSuffix"].ToString().Trim());
 			string ssn = patientRow["PatientSsn"].ToString().Trim();
 			DisplayPatientID = ssn.Length == 9 ? ssn.Substring(0, 3) + "-" + ssn.Substring(3, 2) + "-" + ssn.Substring(5) : ssn;
-			object patientGuid = Division.Value(patientRow, "PatientGuid");
-			PatientGuid = patientGuid == DBNull.Value ? Guid.Empty : (Guid)patientGuid;
+			PatientGuid = Division.Value(patientRow, "PatientGuid").ToGuid();
 		}
 
 		/// <summary>
