@@ -100,6 +100,14 @@ namespace renrelio.vbecs.BOL
 			return message.ToString();
 		}
 
+		/// <summary>
+		/// The text of the one rule where it is broken; empty where it is kept.
+		/// </summary>
+		public string GetSingleBrokenRuleMessage(string formName, string ruleName)
+		{
+			return _brokenRules.ContainsKey(ruleName) ? (string)_brokenRules[ruleName] : String.Empty;
+		}
+
 		private string RuleText(string ruleName)
 		{
 			XmlNode rule = _ruleDefinitions.SelectSingleNode(String.Format("/BrokenRules/Form[@name='{0}']/RuleSet[@name='{1}']/Rule[@name='{2}']", BrokenRulesFormName, BrokenRulesRuleSet, ruleName));
@@ -140,6 +148,15 @@ namespace renrelio.vbecs.BOL
 		}
 
 		public byte[] RowVersion { get; set; }
+
+		public DateTime LastUpdateDate { get; set; }
+
+		public string LastUpdateUser { get; set; }
+
+		/// <summary>
+		/// The user's remarks on the object.
+		/// </summary>
+		public virtual string Comments { get; set; } = String.Empty;
 
 		/// <summary>
 		/// Sets the object's values from the row.

@@ -77,6 +77,19 @@ namespace renrelio.vbecs.BOL
 				"TestResult", testResult, "TestingTechId", testingTech);
 		}
 
+		/// <summary>
+		/// An exception of a unit's modification: the new unit, the modification, the date at
+		/// issue (none for DateTime.MinValue) and the supply lot at issue, where there is one.
+		/// </summary>
+		public void GenerateExceptionUnitModification(BloodUnit bloodUnit, ModificationSettings modificationSettings, DateTime exceptionDate, Supply supply)
+		{
+			Generate("ExceptionUnitModification", "BloodUnitGuid", bloodUnit.BloodUnitGuid, "EyeReadableUnitId", bloodUnit.EyeReadableUnitId,
+				"ProductModificationCode", modificationSettings.Modification.ProductModificationCode, "ModificationDate", modificationSettings.ModificationDateTime,
+				"ModificationTechId", modificationSettings.ModificationTechId, "UnitExpirationDate", exceptionDate == DateTime.MinValue ? null : (object)exceptionDate,
+				"SupplyGuid", supply == null ? null : (object)supply.SupplyGuid, "LotNumber", supply == null ? null : supply.LotNumber,
+				"LotExpirationDate", supply == null ? null : (object)supply.LotExpirationDate);
+		}
+
 		private void Generate(string tableName, params object[] namesAndValues)
 		{
 			DataTable table = new DataTable(tableName);

@@ -1,6 +1,6 @@
 using System;
 using renrelio.vbecs.Common;
-using renrelio.vbecs.Common.StrRes;
+using static renrelio.vbecs.Common.StrRes;
 using renrelio.vbecs.BOL.Models.Modify;
 using System.Collections.Generic;
 

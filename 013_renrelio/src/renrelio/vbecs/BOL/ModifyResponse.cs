@@ -1,5 +1,5 @@
 using renrelio.vbecs.Common;
-using renrelio.vbecs.Common.StrRes;
+using static renrelio.vbecs.Common.StrRes;
 using System;
 
 namespace renrelio.vbecs.BOL

@@ -11,6 +11,7 @@ namespace renrelio.vbecs.BOL
 	{
 		private static DataTable _bloodProducts;
 		private static List<DonationType> _donationTypes;
+		private static List<SupplyType> _supplyTypes;
 
 		/// <summary>
 		/// The user roles (UserRoleId, UserRoleName).
@@ -48,6 +49,24 @@ namespace renrelio.vbecs.BOL
 					_donationTypes = donationTypes;
 				}
 				return _donationTypes;
+			}
+		}
+
+		/// <summary>
+		/// The types of supply (SupplyTypeId, SupplyTypeText), read once per program.
+		/// </summary>
+		public static List<SupplyType> SupplyTypes
+		{
+			get
+			{
+				if (_supplyTypes == null)
+				{
+					List<SupplyType> supplyTypes = new List<SupplyType>();
+					foreach (DataRow supplyType in DAL.ReferenceData.GetSupplyTypes().Rows)
+						supplyTypes.Add(new SupplyType { SupplyTypeId = Convert.ToInt32(supplyType["SupplyTypeId"]), SupplyTypeText = supplyType["SupplyTypeText"].ToString() });
+					_supplyTypes = supplyTypes;
+				}
+				return _supplyTypes;
 			}
 		}
 

@@ -1,6 +1,6 @@
 using renrelio.vbecs.Common;
 using renrelio.vbecs.Common.Extensions;
-using renrelio.vbecs.Common.StrRes;
+using static renrelio.vbecs.Common.StrRes;
 using renrelio.vbecs.DAL;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 using renrelio.vbecs.BOL.Models.Modify;
-using renrelio.vbecs.Common.StrRes;
+using static renrelio.vbecs.Common.StrRes;
 using System;
 using System.Collections.Generic;
 

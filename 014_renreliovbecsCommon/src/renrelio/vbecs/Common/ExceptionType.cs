@@ -17,6 +17,10 @@ namespace renrelio.vbecs.Common
 		NonStandardPatientTestOverridden = 105,
 		PatientAboRhDiscrepancy = 106,
 		PatientTestInactivated = 107,
-		UsedExpiredReagent = 108
+		UsedExpiredReagent = 108,
+		ExpiredUnit = 109,
+		ModifyQuarantine = 110,
+		ModifyBiohazard = 111,
+		ExpirationDateExtended = 112
 	}
 }

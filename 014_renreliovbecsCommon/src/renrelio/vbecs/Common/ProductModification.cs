@@ -12,11 +12,15 @@ namespace renrelio.vbecs.Common
 		CMVNegative = 'C',
 		Split = 'D',
 		Frozen = 'F',
+		Deglycerolized = 'G',
 		Rejuvenate = 'J',
+		LeukoReduced = 'L',
 		Pooled = 'P',
+		Irradiated = 'R',
 		SCNegative = 'S',
 		Thawed = 'T',
 		PoolThawCryo = 'U',
+		VolumeReduced = 'V',
 		CellWashed = 'W',
 		Thawed_and_Split = 'Y'
 	}

@@ -269,6 +269,29 @@ namespace renrelio.vbecs.Common
 
 		public sealed partial class SysErrMsg
 		{
+			public sealed class UC025
+			{
+				public static StringResourceItem BR21PoolCannotBeSplit()
+				{
+					return GetStringResourceItem(StringResourceType.SystemError, _resourceManager.GetString("UC025.BR21PoolCannotBeSplit"));
+				}
+
+				public static StringResourceItem BR21UnitAlreadySplit()
+				{
+					return GetStringResourceItem(StringResourceType.SystemError, _resourceManager.GetString("UC025.BR21UnitAlreadySplit"));
+				}
+
+				public static StringResourceItem NotEnoughSlotsForSplitTargets()
+				{
+					return GetStringResourceItem(StringResourceType.SystemError, _resourceManager.GetString("UC025.NotEnoughSlotsForSplitTargets"));
+				}
+
+				public static StringResourceItem NotEnoughVolumeToSplit()
+				{
+					return GetStringResourceItem(StringResourceType.SystemError, _resourceManager.GetString("UC025.NotEnoughVolumeToSplit"));
+				}
+			}
+
 			public sealed class UC052
 			{
 				public static StringResourceItem InconclusiveABORhTyping()
@@ -337,6 +360,54 @@ namespace renrelio.vbecs.Common
 				public static StringResourceItem AntiseraExpire()
 				{
 					return GetStringResourceItem(StringResourceType.Validation, _resourceManager.GetString("UC041.AntiseraExpire"));
+				}
+			}
+
+			public sealed class UC026
+			{
+				public static StringResourceItem BR33InvalidUnitStatus(object arg0, object arg1, object arg2)
+				{
+					return GetStringResourceItem(StringResourceType.Validation, _resourceManager.GetString("UC026.BR33InvalidUnitStatus"), arg0, arg1, arg2);
+				}
+
+				public static StringResourceItem BR36InvalidUnit(object arg0, object arg1, object arg2)
+				{
+					return GetStringResourceItem(StringResourceType.Validation, _resourceManager.GetString("UC026.BR36InvalidUnit"), arg0, arg1, arg2);
+				}
+
+				public static StringResourceItem BR3ExpiredUnit(object arg0, object arg1)
+				{
+					return GetStringResourceItem(StringResourceType.Validation, _resourceManager.GetString("UC026.BR3ExpiredUnit"), arg0, arg1);
+				}
+
+				public static StringResourceItem BR42Biohazard(object arg0, object arg1)
+				{
+					return GetStringResourceItem(StringResourceType.Validation, _resourceManager.GetString("UC026.BR42Biohazard"), arg0, arg1);
+				}
+
+				public static StringResourceItem BR4ExpiredUnit(object arg0, object arg1)
+				{
+					return GetStringResourceItem(StringResourceType.Validation, _resourceManager.GetString("UC026.BR4ExpiredUnit"), arg0, arg1);
+				}
+
+				public static StringResourceItem BR5QuarantineUnit(object arg0, object arg1)
+				{
+					return GetStringResourceItem(StringResourceType.Validation, _resourceManager.GetString("UC026.BR5QuarantineUnit"), arg0, arg1);
+				}
+
+				public static StringResourceItem BR6QuarantineUnit(object arg0, object arg1)
+				{
+					return GetStringResourceItem(StringResourceType.Validation, _resourceManager.GetString("UC026.BR6QuarantineUnit"), arg0, arg1);
+				}
+
+				public static StringResourceItem BR7ABORh(object arg0, object arg1)
+				{
+					return GetStringResourceItem(StringResourceType.Validation, _resourceManager.GetString("UC026.BR7ABORh"), arg0, arg1);
+				}
+
+				public static StringResourceItem BR8ModificationDate()
+				{
+					return GetStringResourceItem(StringResourceType.Validation, _resourceManager.GetString("UC026.BR8ModificationDate"));
 				}
 			}
 		}
@@ -421,6 +492,62 @@ namespace renrelio.vbecs.Common
 				public static StringResourceItem FrmTransfusionReactionWorkup()
 				{
 					return GetStringResourceItem(StringResourceType.HelpFileMappings, _resourceManager.GetString("UC021.FrmTransfusionReactionWorkup"));
+				}
+			}
+
+			public sealed class UC025
+			{
+				public static StringResourceItem DlgSelectEquipment()
+				{
+					return GetStringResourceItem(StringResourceType.HelpFileMappings, _resourceManager.GetString("UC025.DlgSelectEquipment"));
+				}
+
+				public static StringResourceItem DlgSelectMultipleUnits()
+				{
+					return GetStringResourceItem(StringResourceType.HelpFileMappings, _resourceManager.GetString("UC025.DlgSelectMultipleUnits"));
+				}
+
+				public static StringResourceItem DlgSelectSingleUnit()
+				{
+					return GetStringResourceItem(StringResourceType.HelpFileMappings, _resourceManager.GetString("UC025.DlgSelectSingleUnit"));
+				}
+
+				public static StringResourceItem DlgSelectSupply()
+				{
+					return GetStringResourceItem(StringResourceType.HelpFileMappings, _resourceManager.GetString("UC025.DlgSelectSupply"));
+				}
+
+				public static StringResourceItem DlgVerifyModifiedUnit()
+				{
+					return GetStringResourceItem(StringResourceType.HelpFileMappings, _resourceManager.GetString("UC025.DlgVerifyModifiedUnit"));
+				}
+			}
+
+			public sealed class UC026
+			{
+				public static StringResourceItem DlgSelectEquipment()
+				{
+					return GetStringResourceItem(StringResourceType.HelpFileMappings, _resourceManager.GetString("UC026.DlgSelectEquipment"));
+				}
+
+				public static StringResourceItem DlgSelectMultipleUnits()
+				{
+					return GetStringResourceItem(StringResourceType.HelpFileMappings, _resourceManager.GetString("UC026.DlgSelectMultipleUnits"));
+				}
+
+				public static StringResourceItem DlgSelectSingleUnit()
+				{
+					return GetStringResourceItem(StringResourceType.HelpFileMappings, _resourceManager.GetString("UC026.DlgSelectSingleUnit"));
+				}
+
+				public static StringResourceItem DlgSelectSupply()
+				{
+					return GetStringResourceItem(StringResourceType.HelpFileMappings, _resourceManager.GetString("UC026.DlgSelectSupply"));
+				}
+
+				public static StringResourceItem DlgVerifyModifiedUnit()
+				{
+					return GetStringResourceItem(StringResourceType.HelpFileMappings, _resourceManager.GetString("UC026.DlgVerifyModifiedUnit"));
 				}
 			}
 

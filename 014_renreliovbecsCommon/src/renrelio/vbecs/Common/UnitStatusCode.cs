@@ -5,6 +5,10 @@ namespace renrelio.vbecs.Common
 	/// </summary>
 	public enum UnitStatusCode
 	{
+		InventoryValid = 'A',
+		LabelVerificationFailed = 'L',
+		AwaitingConfirmationstatusValid = 'P',
+		AssignedValid = 'S',
 		Transfused = 'T'
 	}
 }

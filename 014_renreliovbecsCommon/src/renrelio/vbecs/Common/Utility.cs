@@ -200,6 +200,19 @@ namespace renrelio.vbecs.Common
 			return (char)unitStatusCode;
 		}
 
+		public static char GetModificationMethodCharFromEnum(ModifyUnitMethod modifyUnitMethod)
+		{
+			return (char)modifyUnitMethod;
+		}
+
+		/// <summary>
+		/// The stored value of a shipment's direction: 1 incoming, 0 outgoing.
+		/// </summary>
+		public static int GetShipmentDirectionFromEnum(ShipmentDirection shipmentDirection)
+		{
+			return (int)shipmentDirection;
+		}
+
 		/// <summary>
 		/// The reactivity phase of its stored character.
 		/// </summary>

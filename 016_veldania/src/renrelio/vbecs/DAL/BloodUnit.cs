@@ -16,6 +16,16 @@ namespace renrelio.vbecs.DAL
 		}
 
 		/// <summary>
+		/// The columns dbo.spInsertBloodUnit and dbo.spUpdateBloodUnit take.
+		/// </summary>
+		public static DataTable GetEmptyBloodUnitTableSchema(bool isUpdate)
+		{
+			return ModificationService.EmptyTable("BloodUnit", isUpdate, "BloodUnitGuid", typeof(Guid), "EyeReadableUnitId", typeof(string), "LabelUnitId", typeof(string),
+				"BloodProductGuid", typeof(Guid), "DonationTypeId", typeof(int), "UnitDivisionId", typeof(string), "OriginalVolume", typeof(decimal),
+				"DiscardedPlasmaVolume", typeof(decimal), "LabelTypeCode", typeof(string), "DivisionCode", typeof(string), "RecordStatusCode", typeof(string));
+		}
+
+		/// <summary>
 		/// The units of the logged-on division discarded between the dates.
 		/// </summary>
 		public static DataTable GetDiscardedUnits(DateTime startDate, DateTime endDate)

@@ -57,6 +57,14 @@ namespace renrelio.vbecs.DAL
 		}
 
 		/// <summary>
+		/// The types of supply (SupplyTypeId, SupplyTypeText).
+		/// </summary>
+		public static DataTable GetSupplyTypes()
+		{
+			return StoredProcedure.GetDataTable("dbo.spGetSupplyTypeList");
+		}
+
+		/// <summary>
 		/// The test results (TestResultId, TestResultText).
 		/// </summary>
 		public static DataTable GetTestResults()

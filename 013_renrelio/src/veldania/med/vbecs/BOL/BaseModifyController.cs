@@ -9,7 +9,7 @@ using renrelio.vbecs.BOL.Models;
 using renrelio.vbecs.BOL.Models.Modify;
 using renrelio.vbecs.Common;
 using renrelio.vbecs.Common.Extensions;
-using renrelio.vbecs.Common.StrRes;
+using static renrelio.vbecs.Common.StrRes;
 using renrelio.vbecs.DAL;
 using renrelio.vbecs.DAL.HL7AL;
 
@@ -63,6 +63,11 @@ namespace renrelio.vbecs.BOL
         {
             ModifySettings = modifySettings;
         }
+
+        /// <summary>
+        /// Tells the blood product system of the assignments a save carries over.
+        /// </summary>
+        protected OrderedUnit OrderedUnit { get; } = new OrderedUnit();
 
         public ModifySourceUnit SourceBloodUnit { get; protected set; }
         public BaseTargetUnit TargetUnit { get; protected set; }
