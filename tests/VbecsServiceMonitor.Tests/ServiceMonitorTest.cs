@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
@@ -132,9 +133,12 @@ namespace VbecsServiceMonitor.Tests
 	{
 		public static EventLogEntry[] Cast(this EventLogEntryCollection entries)
 		{
-			EventLogEntry[] result = new EventLogEntry[entries.Count];
-			entries.CopyTo(result, 0);
-			return result;
+			// Enumerated once: the monitor may still be writing, so a count taken apart from the
+			// copy can fall short.
+			List<EventLogEntry> result = new List<EventLogEntry>();
+			foreach (EventLogEntry entry in entries)
+				result.Add(entry);
+			return result.ToArray();
 		}
 	}
 }
