@@ -1,10 +1,10 @@
 using System.ComponentModel;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using VBECS.ClientDomain;
 using System.Windows.Markup;
 using renrelio.vbecs.AdminApp.ViewModels;
 using System.Windows;
-using Microsoft.Practices.Unity;
+using Unity;
 using Prism.Logging;
 
 namespace renrelio.vbecs.AdminApp

@@ -2,7 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Markup;
 using Prism.Logging;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace renrelio.vbecs.AdminApp
 {
@@ -17,7 +17,7 @@ namespace renrelio.vbecs.AdminApp
 
         public WindowHeightWatchDog(double heigth)
         {
-            _loggerFacade = Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<ILoggerFacade>();
+            _loggerFacade = CommonServiceLocator.ServiceLocator.Current.GetInstance<ILoggerFacade>();
             _defaultHeight = heigth;
         }
 

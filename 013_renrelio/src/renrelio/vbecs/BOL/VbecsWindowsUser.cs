@@ -49,22 +49,32 @@ namespace renrelio.vbecs.BOL
 		/// </summary>
 		public static IList VbecsUsersADList
 		{
-			get
+			get { return GroupMembers(VbecsConfig.Current.VbecsUserDomainGroupName); }
+		}
+
+		/// <summary>
+		/// The members of the group of VBECS administrators.
+		/// </summary>
+		public static IList VbecsAdminsADList
+		{
+			get { return GroupMembers(VbecsConfig.Current.VbecsAdminDomainGroupName); }
+		}
+
+		private static IList GroupMembers(string groupName)
+		{
+			ArrayList users = new ArrayList();
+			SearchResult group = FindGroup(groupName);
+			if (group != null)
 			{
-				ArrayList users = new ArrayList();
-				SearchResult group = FindGroup(VbecsConfig.Current.VbecsUserDomainGroupName);
-				if (group != null)
+				foreach (string memberPath in group.Properties["member"])
 				{
-					foreach (string memberPath in group.Properties["member"])
+					using (DirectoryEntry member = new DirectoryEntry("LDAP://" + memberPath))
 					{
-						using (DirectoryEntry member = new DirectoryEntry("LDAP://" + memberPath))
-						{
-							users.Add(new VbecsWindowsUser(member.Properties["sAMAccountName"].Value.ToString().ToUpper(), (string)member.Properties["displayName"].Value));
-						}
+						users.Add(new VbecsWindowsUser(member.Properties["sAMAccountName"].Value.ToString().ToUpper(), (string)member.Properties["displayName"].Value));
 					}
 				}
-				return users;
 			}
+			return users;
 		}
 
 		private static SearchResult FindGroup(string groupName)

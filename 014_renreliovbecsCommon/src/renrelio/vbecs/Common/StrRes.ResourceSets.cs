@@ -424,6 +424,14 @@ namespace renrelio.vbecs.Common
 				_resourceManager = StrRes.CreateResourceManagerInstance("Tooltips");
 			}
 
+			public sealed class MUC03
+			{
+				public static StringResourceItem ClickToCancelVistaUserSelection()
+				{
+					return GetStringResourceItem(StringResourceType.Tooltip, _resourceManager.GetString("MUC03.ClickToCancelVistaUserSelection"));
+				}
+			}
+
 			public sealed class Common
 			{
 				public static StringResourceItem ClearResults()

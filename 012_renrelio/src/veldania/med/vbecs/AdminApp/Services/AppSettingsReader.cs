@@ -1,5 +1,5 @@
 using System;
-using VBECS.Shared.AppServices;
+using renrelio.vbecs.Common.Configuration;
 
 namespace renrelio.vbecs.AdminApp.Services 
 {

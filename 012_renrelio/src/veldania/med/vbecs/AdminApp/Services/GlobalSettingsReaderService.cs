@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using VBECS.Common2.Dto.GlobalConfiguration;
 using VBECS.Common2.ServiceContract;
 
