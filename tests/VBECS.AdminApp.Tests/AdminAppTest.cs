@@ -9,6 +9,7 @@ using Prism.Events;
 using Prism.Modularity;
 using Prism.Unity;
 using renrelio.vbecs.admin.GUI;
+using renrelio.vbecs.AdminApp.ClientContext;
 using renrelio.vbecs.AdminApp.Services;
 using renrelio.vbecs.AdminApp.ViewModels;
 using renrelio.vbecs.GUI.controls;
@@ -17,8 +18,10 @@ using Unity;
 using VBECS.Common2.ClientContext;
 using VBECS.Common2.Dto.ClientContext;
 using VBECS.Common2.Dto.GlobalConfiguration;
+using VBECS.Common2.Dto.User;
 using VBECS.Common2.Message;
 using VBECS.Common2.ServiceContract;
+using VBECS.Contract;
 using VBECS.Contract.Events;
 
 namespace renrelio.vbecs.AdminApp.Tests
@@ -69,7 +72,34 @@ namespace renrelio.vbecs.AdminApp.Tests
 			testLock.ReleaseLock();
 		}
 
-		private class GlobalConfigurationAdapter : IServiceAdapter<IGlobalConfigurationService>, IGlobalConfigurationService
+		/// <summary>
+		/// The back-end's client library the adapter stands for: calls go to the service given.
+		/// </summary>
+		private class Adapter<TService> : IServiceAdapter<TService> where TService : class, IContract
+		{
+			private readonly TService _service;
+
+			public Adapter(TService service)
+			{
+				_service = service;
+			}
+
+			public IDtoResponseEnvelop<TResult> Execute<TResult>(Func<TService, TResult> command, bool silent = false) where TResult : DtoBase
+			{
+				return new DtoResponse<TResult> { Result = command(_service) };
+			}
+
+			public Task<IDtoResponseEnvelop<TResult>> ExecuteAsync<TResult>(Func<TService, TResult> command, bool silent = false) where TResult : DtoBase
+			{
+				return Task.FromResult(Execute(command, silent));
+			}
+
+			public Task<IDictionary<Guid, IDtoResponseEnvelop<TResult>>> ExecuteAsync<TResult>(IDictionary<Guid, Func<TService, TResult>> commands, bool silent = false) where TResult : DtoBase { throw new NotSupportedException(); }
+			public Task<IDtoResponseEnvelop<IEnumerable<TResult>>> ExecuteAsync<TResult>(Func<TService, IEnumerable<TResult>> command, bool silent = false) where TResult : DtoBase { throw new NotSupportedException(); }
+			public IDtoResponseEnvelop<IEnumerable<TResult>> Execute<TResult>(Func<TService, IEnumerable<TResult>> command, bool silent = false) where TResult : DtoBase { throw new NotSupportedException(); }
+		}
+
+		private class GlobalConfigurationService : IGlobalConfigurationService
 		{
 			public readonly List<string> Calls = new List<string>();
 
@@ -86,24 +116,53 @@ namespace renrelio.vbecs.AdminApp.Tests
 					}
 				};
 			}
+		}
 
-			public IDtoResponseEnvelop<TResult> Execute<TResult>(Func<IGlobalConfigurationService, TResult> command, bool silent = false) where TResult : DtoBase
+		private class AuthenticationService : IVbecsAuthenticationService
+		{
+			public string RepositoryVbecsVersion;
+			public string UserName;
+
+			public UserAuthenticationResultDto Authenticate(UserAuthenticationRequestDto request)
 			{
-				return new DtoResponse<TResult> { Result = command(this) };
+				UserName = request.UserName;
+				return new UserAuthenticationResultDto
+				{
+					Principal = new GenericPrincipal("MOSS,ANNA", new UserRoles[0]),
+					VbecsEnvironment = new Environment { RepositoryVbecsVersion = RepositoryVbecsVersion, IsProduction = true }
+				};
 			}
+		}
 
-			public Task<IDictionary<Guid, IDtoResponseEnvelop<TResult>>> ExecuteAsync<TResult>(IDictionary<Guid, Func<IGlobalConfigurationService, TResult>> commands, bool silent = false) where TResult : DtoBase { throw new NotSupportedException(); }
-			public Task<IDtoResponseEnvelop<TResult>> ExecuteAsync<TResult>(Func<IGlobalConfigurationService, TResult> command, bool silent = false) where TResult : DtoBase { throw new NotSupportedException(); }
-			public Task<IDtoResponseEnvelop<IEnumerable<TResult>>> ExecuteAsync<TResult>(Func<IGlobalConfigurationService, IEnumerable<TResult>> command, bool silent = false) where TResult : DtoBase { throw new NotSupportedException(); }
-			public IDtoResponseEnvelop<IEnumerable<TResult>> Execute<TResult>(Func<IGlobalConfigurationService, IEnumerable<TResult>> command, bool silent = false) where TResult : DtoBase { throw new NotSupportedException(); }
+		[Test]
+		public void TheWindowsUserIsLoggedOnOnlyWhenTheToolsBuildMatchesVbecs()
+		{
+			foreach (string repositoryVersion in new[] { "1.0.0.0", "1.0.0.1" })
+			{
+				EventAggregator events = new EventAggregator();
+				ManualResetEvent loggedOn = new ManualResetEvent(false);
+				VbecsLoginEventPayload login = null;
+				events.GetEvent<VbecsLoginEvent>().Subscribe(payload => { login = payload; loggedOn.Set(); });
+				AuthenticationService service = new AuthenticationService { RepositoryVbecsVersion = repositoryVersion };
+
+				UserContext context = new UserContext(events, new WindowsIdentity(), new Adapter<IVbecsAuthenticationService>(service));
+
+				Assert.AreEqual(repositoryVersion == "1.0.0.0", loggedOn.WaitOne(2000), repositoryVersion);
+				Assert.AreEqual(System.Environment.UserName, service.UserName);
+				if (login != null)
+				{
+					Assert.IsTrue(login.IsProd);
+					Assert.AreEqual("MOSS,ANNA", context.Principal.DisplayName);
+				}
+			}
 		}
 
 		[Test]
 		public void GlobalSettingsAreReadOncePerApplicationAndConvertedOrRefused()
 		{
-			GlobalConfigurationAdapter adapter = new GlobalConfigurationAdapter();
+			GlobalConfigurationService service = new GlobalConfigurationService();
 			UnityContainer container = new UnityContainer();
-			container.RegisterInstance<IServiceAdapter<IGlobalConfigurationService>>(adapter);
+			container.RegisterInstance<IServiceAdapter<IGlobalConfigurationService>>(new Adapter<IGlobalConfigurationService>(service));
 			CommonServiceLocator.ServiceLocator.SetLocatorProvider(() => new UnityServiceLocatorAdapter(container));
 
 			GlobalSettingsReaderService settings = new GlobalSettingsReaderService();
@@ -111,7 +170,7 @@ namespace renrelio.vbecs.AdminApp.Tests
 			Assert.AreEqual(1.5m, settings.GetValue<decimal>("VBECS", "Threshold"));
 			Assert.IsNull(settings.GetValue<string>("VBECS", "Printer"));
 			Assert.AreEqual(5, settings.GetValue<int>("VBECS.AdminApp", "LockTimeout"));
-			CollectionAssert.AreEqual(new[] { "VBECS", "VBECS.AdminApp" }, adapter.Calls);
+			CollectionAssert.AreEqual(new[] { "VBECS", "VBECS.AdminApp" }, service.Calls);
 
 			Assert.Throws<ArgumentException>(delegate { settings.GetValue<int>("VBECS", "Missing"); });
 			Assert.Throws<InvalidOperationException>(delegate { settings.GetValue<int>("VBECS", "Printer"); });
