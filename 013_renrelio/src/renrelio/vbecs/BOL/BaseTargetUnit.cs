@@ -93,8 +93,9 @@ namespace renrelio.vbecs.BOL
 		{
 			get
 			{
-				GetTargetProductsDao product = TargetBloodProducts.FirstOrDefault(x => x.BloodProductGUID == TargetBloodProduct.BloodProductGuid)
-					?? (TargetBloodProducts.Count() == 1 ? TargetBloodProducts.Single() : null);
+				List<GetTargetProductsDao> products = TargetBloodProducts.ToList();
+				GetTargetProductsDao product = products.Find(x => x.BloodProductGUID == TargetBloodProduct.BloodProductGuid)
+					?? (products.Count == 1 ? products[0] : null);
 				if (product == null || product.ExpirationHours <= 0)
 					return _sourceExpirationDate;
 				DateTime expiration = ModifySettings.ModificationDateTime.AddHours(product.ExpirationHours);

@@ -130,8 +130,8 @@ namespace renrelio.vbecs.BOL
 			BloodProductGuid = Division.Value(dtRow, "BloodProductGuid").ToGuid();
 			ProductCode = Division.Value(dtRow, "ProductCode").ToString();
 			BarcodeType = Division.Value(dtRow, "LabelTypeCode").ToChar() == 'I' ? BarcodeType.Label : BarcodeType.Eye;
-			_originalVolume = Division.Value(dtRow, "OriginalVolume").IsNull() ? 0 : Convert.ToDecimal(dtRow["OriginalVolume"]);
-			_discardedPlasmaVolume = Division.Value(dtRow, "DiscardedPlasmaVolume").IsNull() ? 0 : Convert.ToDecimal(dtRow["DiscardedPlasmaVolume"]);
+			_originalVolume = Division.Value(dtRow, "OriginalVolume").ToDecimal(0);
+			_discardedPlasmaVolume = Division.Value(dtRow, "DiscardedPlasmaVolume").ToDecimal(0);
 			_donationTypeId = Division.Value(dtRow, "DonationTypeId").ToInt32();
 			_donationTypeCode = Division.Value(dtRow, "DonationTypeCode").ToChar();
 			_divisionCode = StDbNullConvert.ToString(Division.Value(dtRow, "DivisionCode")) ?? LogonUser.LogonUserDivisionCode;

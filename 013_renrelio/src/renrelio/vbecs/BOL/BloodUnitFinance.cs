@@ -13,8 +13,8 @@ namespace renrelio.vbecs.BOL
 		public BloodUnitFinance(DataRow bloodUnitRow)
 		{
 			BloodUnitFinanceGuid = Division.Value(bloodUnitRow, "BloodUnitFinanceGuid").ToGuid();
-			UnitCost = Division.Value(bloodUnitRow, "UnitCost").IsNull() ? -1 : Convert.ToDecimal(bloodUnitRow["UnitCost"]);
-			SpecialTestingCost = Division.Value(bloodUnitRow, "SpecialTestingCost").IsNull() ? 0 : Convert.ToDecimal(bloodUnitRow["SpecialTestingCost"]);
+			UnitCost = Division.Value(bloodUnitRow, "UnitCost").ToDecimal(-1);
+			SpecialTestingCost = Division.Value(bloodUnitRow, "SpecialTestingCost").ToDecimal(0);
 			RowVersion = Division.Value(bloodUnitRow, "BloodUnitFinanceRowVersion").ToRowversion();
 		}
 

@@ -22,6 +22,11 @@ namespace renrelio.vbecs.Common
 			return value.IsNull() ? valueIfNull : Convert.ToInt32(value);
 		}
 
+		public static decimal ToDecimal(this object value, decimal valueIfNull)
+		{
+			return value.IsNull() ? valueIfNull : Convert.ToDecimal(value);
+		}
+
 		public static Guid ToGuid(this object value)
 		{
 			return value.IsNull() ? Guid.Empty : (Guid)value;
