@@ -18,6 +18,7 @@ namespace renrelio.vbecs.BOL
 	{
 		private bool _originalContainerIndicator;
 		private DateTime _sourceExpirationDate;
+		private BloodProduct _targetBloodProduct;
 
 		/// <summary>
 		/// Raised when the unit's rules go from kept to broken or back.
@@ -48,7 +49,34 @@ namespace renrelio.vbecs.BOL
 
 		public Guid ModificationTargetGuid { get; protected set; }
 
-		public BloodProduct TargetBloodProduct { get; set; }
+		/// <summary>
+		/// The product chosen for the new unit; choosing one gives the new unit the expiration
+		/// the modification gives for it.
+		/// </summary>
+		public BloodProduct TargetBloodProduct
+		{
+			get { return _targetBloodProduct; }
+			set
+			{
+				_targetBloodProduct = value;
+				if (NewUnit != null && value.BloodProductGuid != Guid.Empty)
+					NewUnit.BloodUnitMedia.UnitExpirationDate = CalculatedTargetExpirationDate;
+			}
+		}
+
+		/// <summary>
+		/// The product the new unit becomes: the chosen one, or the only one; none otherwise.
+		/// </summary>
+		private Guid TargetProductGuid
+		{
+			get
+			{
+				if (TargetBloodProduct.BloodProductGuid != Guid.Empty)
+					return TargetBloodProduct.BloodProductGuid;
+				List<GetTargetProductsDao> products = TargetBloodProducts.ToList();
+				return products.Count == 1 ? products[0].BloodProductGUID : Guid.Empty;
+			}
+		}
 
 		/// <summary>
 		/// The products the modification can make of the source.
@@ -66,6 +94,11 @@ namespace renrelio.vbecs.BOL
 		public bool LabelVerificationFailed { get; set; }
 
 		public List<ExceptionReport> LabelVerificationExceptions { get; private set; }
+
+		/// <summary>
+		/// When the new unit's label was verified; DateTime.MinValue until it is.
+		/// </summary>
+		public DateTime LabelVerificationDate { get; set; }
 
 		/// <summary>
 		/// Called with the new unit's GUID when the unit is marked as kept in the original
@@ -93,9 +126,7 @@ namespace renrelio.vbecs.BOL
 		{
 			get
 			{
-				List<GetTargetProductsDao> products = TargetBloodProducts.ToList();
-				GetTargetProductsDao product = products.Find(x => x.BloodProductGUID == TargetBloodProduct.BloodProductGuid)
-					?? (products.Count == 1 ? products[0] : null);
+				GetTargetProductsDao product = TargetBloodProducts.FirstOrDefault(x => x.BloodProductGUID == TargetProductGuid);
 				if (product == null || product.ExpirationHours <= 0)
 					return _sourceExpirationDate;
 				DateTime expiration = ModifySettings.ModificationDateTime.AddHours(product.ExpirationHours);
@@ -151,6 +182,8 @@ namespace renrelio.vbecs.BOL
 			dtRow.SetColumnValueIfExists("ModificationTargetGuid", ModificationTargetGuid);
 			dtRow.SetColumnValueIfExists("TargetBloodUnitGuid", TargetBloodUnitGuid);
 			dtRow.SetColumnValueIfExists("OriginalContainerIndicator", OriginalContainerIndicator);
+			if (LabelVerificationDate != DateTime.MinValue)
+				dtRow.SetColumnValueIfExists("LabelVerificationDate", LabelVerificationDate);
 			dtRow.SetColumnValueIfExists("RecordStatusCode", Utility.GetRecordStatusCodeCharFromBoolean(true));
 			dtRow.SetColumnValueIfExists("RowVersion", RowVersion);
 			return dtRow;
@@ -161,14 +194,14 @@ namespace renrelio.vbecs.BOL
 		}
 
 		/// <summary>
-		/// The new unit's record, in the chosen target product.
+		/// The new unit's record, in its target product.
 		/// </summary>
 		public DataRow LoadBloodUnitInformation(DataRow dtRow)
 		{
 			NewUnit.LoadDataRowFromThis(dtRow);
 			dtRow.SetColumnValue("BloodUnitGuid", TargetBloodUnitGuid);
-			if (TargetBloodProduct.BloodProductGuid != Guid.Empty)
-				dtRow.SetColumnValue("BloodProductGuid", TargetBloodProduct.BloodProductGuid);
+			if (TargetProductGuid != Guid.Empty)
+				dtRow.SetColumnValue("BloodProductGuid", TargetProductGuid);
 			return dtRow;
 		}
 

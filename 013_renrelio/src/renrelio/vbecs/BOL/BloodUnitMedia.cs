@@ -6,7 +6,7 @@ using renrelio.vbecs.Common.Extensions;
 namespace renrelio.vbecs.BOL
 {
 	/// <summary>
-	/// A unit's media: its expiration and the CMV and sickle-cell results.
+	/// A unit's media: its ABO/Rh, its expiration and the CMV and sickle-cell results.
 	/// </summary>
 	public class BloodUnitMedia
 	{
@@ -17,7 +17,12 @@ namespace renrelio.vbecs.BOL
 			IsCMVNegative = Division.Value(bloodUnitRow, "CmvNegativeIndicator").ToBool(false);
 			IsSickleCellNegative = Division.Value(bloodUnitRow, "SickleCellNegativeIndicator").ToBool(false);
 			RowVersion = Division.Value(bloodUnitRow, "BloodUnitMediaRowVersion").ToRowversion();
+			AboRh = new AboRh(Utility.GetAboFromString(Division.Value(bloodUnitRow, "BloodTypeCode").ToString()),
+				Utility.GetRhFromString(Division.Value(bloodUnitRow, "RhFactorCode").ToString()));
 		}
+
+		/// <summary>The unit's ABO group and Rh type.</summary>
+		public AboRh AboRh { get; private set; }
 
 		public Guid BloodUnitMediaGuid { get; set; }
 
@@ -35,6 +40,7 @@ namespace renrelio.vbecs.BOL
 			dtRow.SetColumnValueIfExists("UnitExpirationDate", UnitExpirationDate);
 			dtRow.SetColumnValueIfExists("CmvNegativeIndicator", IsCMVNegative);
 			dtRow.SetColumnValueIfExists("SickleCellNegativeIndicator", IsSickleCellNegative);
+			dtRow.SetColumnValueIfExists("DivisionCode", LogonUser.LogonUserDivisionCode);
 			dtRow.SetColumnValueIfExists("RowVersion", RowVersion);
 			return dtRow;
 		}

@@ -38,6 +38,7 @@ namespace renrelio.vbecs.BOL
 			dtRow.SetColumnValueIfExists("UnitStatusCode", Utility.GetUnitStatusCodeCharFromEnum(UnitStatusCode).ToString());
 			dtRow.SetColumnValueIfExists("QuarantineIndicator", QuarantineIndicator);
 			dtRow.SetColumnValueIfExists("BiohazardousWarningIndicator", BiohazardousWarningIndicator);
+			dtRow.SetColumnValueIfExists("DivisionCode", LogonUser.LogonUserDivisionCode);
 			dtRow.SetColumnValueIfExists("RowVersion", RowVersion);
 			return dtRow;
 		}

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using renrelio.vbecs.Common;
 
 namespace renrelio.vbecs.BOL
@@ -30,21 +31,32 @@ namespace renrelio.vbecs.BOL
 
 		public void GenerateExceptionPatientTest(OrderedTest orderedTest, string testResult, string systemInterpretation, DateTime testDate, string testingTech)
 		{
-			Generate("ExceptionPatientTest", "PatientGuid", orderedTest.PatientGuid, "OrderedTestGuid", orderedTest.OrderedTestGuid,
-				"TestResult", testResult, "SystemInterpretation", systemInterpretation, "TestDate", testDate, "TestingTechId", testingTech);
+			GenerateForProcedure("ExceptionPatientTest", "SpecimenUid", orderedTest.Specimen.SpecimenUid, "PatientId", orderedTest.Patient.DisplayPatientID,
+				"TestName", orderedTest.OrderableTest, "PatientName", orderedTest.Patient.DisplayName, "TestDate", testDate, "TestingTechName", testingTech,
+				"TestInterp", systemInterpretation, "ReactivityPhase", testResult, "PatientGuid", orderedTest.PatientGuid);
 		}
 
 		public void GenerateExceptionPatientTestInactivated(PatientOrder order, string testingTech)
 		{
 			OrderedTest orderedTest = (OrderedTest)order;
-			Generate("ExceptionPatientTestInactivated", "PatientGuid", orderedTest.PatientGuid, "OrderedTestGuid", orderedTest.OrderedTestGuid,
-				"OrderableTest", orderedTest.OrderableTest, "TestingTechId", testingTech);
+			GenerateForProcedure("ExceptionPatientTestInactivated", "SpecimenUid", orderedTest.Specimen.SpecimenUid, "PatientId", orderedTest.Patient.DisplayPatientID,
+				"TestName", orderedTest.OrderableTest, "PatientName", orderedTest.Patient.DisplayName, "TestingTechName", testingTech,
+				"InactivationDate", DateTime.Now, "CurrentTechName", LogonUser.LogonUserName, "PatientGuid", orderedTest.PatientGuid);
 		}
 
+		/// <summary>
+		/// A QC exception of the reagent lot and rack (read where their GUIDs are given), and of
+		/// the unit and patient where they are given.
+		/// </summary>
 		public void GenerateExceptionQC(Guid reagentGuid, Guid rackGuid, Guid bloodUnitGuid, Guid patientGuid, string testResult, string expectedResult, string reactivityPhase, string testingTech)
 		{
-			Generate("ExceptionQC", "ReagentGuid", reagentGuid, "RackGuid", rackGuid, "BloodUnitGuid", bloodUnitGuid, "PatientGuid", patientGuid,
-				"TestResult", testResult, "ExpectedResult", expectedResult, "ReactivityPhase", reactivityPhase, "TestingTechId", testingTech);
+			DataRow reagent = reagentGuid == Guid.Empty ? new DataTable().NewRow() : DAL.Reagent.GetReagent(reagentGuid);
+			GenerateForProcedure("ExceptionQC", "PreviousResult", expectedResult, "CurrentResult", testResult,
+				"RackName", rackGuid == Guid.Empty ? null : new Rack(rackGuid).RackName, "ReactivityPhase", reactivityPhase,
+				"ReagentManufacturerName", Division.Value(reagent, "ReagentManufacturerName"), "ReagentName", Division.Value(reagent, "ReagentName"),
+				"ReagentTypeName", Division.Value(reagent, "ReagentTypeName"), "TestingTechName", testingTech, "LotNumber", Division.Value(reagent, "LotNumber"),
+				"LotExpirationDate", Division.Value(reagent, "LotExpirationDate"), "BloodUnitGuid", bloodUnitGuid == Guid.Empty ? null : (object)bloodUnitGuid,
+				"PatientGuid", patientGuid == Guid.Empty ? null : (object)patientGuid);
 		}
 
 		public void GenerateExceptionPatientAntigenDiscrepancy(OrderedTest orderedTest, string antigen, string reagentName, string lotNumber, string manufacturer, DateTime lotExpirationDate, string previousResult, string currentResult, string testingTech)
@@ -78,36 +90,46 @@ namespace renrelio.vbecs.BOL
 		}
 
 		/// <summary>
-		/// An exception of a unit's modification: the new unit, the modification, the date at
-		/// issue (none for DateTime.MinValue) and the supply lot at issue, where there is one.
+		/// An exception of a unit's modification: the new unit (with the expiration at issue,
+		/// where one is given, as its expiration), the modification and the supply lot at issue,
+		/// where there is one.
 		/// </summary>
 		public void GenerateExceptionUnitModification(BloodUnit bloodUnit, ModificationSettings modificationSettings, DateTime exceptionDate, Supply supply)
 		{
-			Generate("ExceptionUnitModification", "BloodUnitGuid", bloodUnit.BloodUnitGuid, "EyeReadableUnitId", bloodUnit.EyeReadableUnitId,
-				"ProductModificationCode", modificationSettings.Modification.ProductModificationCode, "ModificationDate", modificationSettings.ModificationDateTime,
-				"ModificationTechId", modificationSettings.ModificationTechId, "UnitExpirationDate", exceptionDate == DateTime.MinValue ? null : (object)exceptionDate,
-				"SupplyGuid", supply == null ? null : (object)supply.SupplyGuid, "LotNumber", supply == null ? null : supply.LotNumber,
-				"LotExpirationDate", supply == null ? null : (object)supply.LotExpirationDate);
+			GenerateForProcedure("ExceptionUnitModification", "UnitAboRh", bloodUnit.BloodUnitMedia.AboRh.AboRHText, "UnitId", bloodUnit.EyeReadableUnitId,
+				"UnitExpirationDate", exceptionDate == DateTime.MinValue ? bloodUnit.BloodUnitMedia.UnitExpirationDate : exceptionDate,
+				"UnitProductCode", bloodUnit.ProductCode, "UnitProductType", bloodUnit.ProductType.ProductTypeText,
+				"ModificationDate", modificationSettings.ModificationDateTime, "ModifyingTech", modificationSettings.ModificationTechId,
+				"ModificationType", modificationSettings.Modification.ProductModificationText, "UnitGuid", bloodUnit.BloodUnitGuid,
+				"SupplyName", supply == null ? null : supply.SupplyName, "SupplyLotNumber", supply == null ? null : supply.LotNumber,
+				"SupplyType", supply == null ? null : supply.SupplyTypeText, "SupplyExpirationDate", supply == null ? null : (object)supply.LotExpirationDate);
 		}
 
 		private void Generate(string tableName, params object[] namesAndValues)
 		{
+			Generate(tableName, new object[] { "ExceptionGuid", Guid.NewGuid(), "ExceptionTypeId", (int)ExceptionType, "ExceptionComment", ExceptionComment,
+				"ExceptionUser", ExceptionUser, "DivisionCode", LogonUser.LogonUserDivisionCode }, namesAndValues);
+		}
+
+		/// <summary>
+		/// The row of a kind VbecsStoredProcs declares: the parameters of its procedure
+		/// ("dbo.spInsert" + the kind), its own GUID named for the kind and the date it was made.
+		/// </summary>
+		private void GenerateForProcedure(string tableName, params object[] namesAndValues)
+		{
+			Generate(tableName, new object[] { tableName + "Guid", Guid.NewGuid(), "ExceptionTypeId", (int)ExceptionType, "ExceptionDate", DateTime.Now,
+				"ExceptionComment", ExceptionComment, "ExceptionUser", ExceptionUser, "DivisionCode", LogonUser.LogonUserDivisionCode }, namesAndValues);
+		}
+
+		private void Generate(string tableName, object[] exceptionNamesAndValues, object[] namesAndValues)
+		{
+			object[] all = exceptionNamesAndValues.Concat(namesAndValues).ToArray();
 			DataTable table = new DataTable(tableName);
-			table.Columns.Add("ExceptionGuid", typeof(Guid));
-			table.Columns.Add("ExceptionTypeId", typeof(int));
-			table.Columns.Add("ExceptionComment", typeof(string));
-			table.Columns.Add("ExceptionUser", typeof(string));
-			table.Columns.Add("DivisionCode", typeof(string));
-			for (int i = 0; i < namesAndValues.Length; i += 2)
-				table.Columns.Add((string)namesAndValues[i], namesAndValues[i + 1] == null ? typeof(string) : namesAndValues[i + 1].GetType());
+			for (int i = 0; i < all.Length; i += 2)
+				table.Columns.Add((string)all[i], all[i + 1] == null || all[i + 1] == DBNull.Value ? typeof(string) : all[i + 1].GetType());
 			DataRow row = table.NewRow();
-			row["ExceptionGuid"] = Guid.NewGuid();
-			row["ExceptionTypeId"] = (int)ExceptionType;
-			row["ExceptionComment"] = ExceptionComment;
-			row["ExceptionUser"] = ExceptionUser;
-			row["DivisionCode"] = LogonUser.LogonUserDivisionCode;
-			for (int i = 0; i < namesAndValues.Length; i += 2)
-				row[(string)namesAndValues[i]] = namesAndValues[i + 1] ?? DBNull.Value;
+			for (int i = 0; i < all.Length; i += 2)
+				row[(string)all[i]] = all[i + 1] ?? DBNull.Value;
 			table.Rows.Add(row);
 			ExceptionData = row;
 		}

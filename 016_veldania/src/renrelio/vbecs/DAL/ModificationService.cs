@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.Data.SqlClient;
 
 using renrelio.vbecs.Common;
 
@@ -28,13 +30,10 @@ namespace renrelio.vbecs.DAL
 		/// </summary>
 		public static DataTable GetModifiableBloodUnits(ProductModification productModification, bool treatMethodAsOpen, bool includeAllStatus, string unitId, string productCode)
 		{
-			return StoredProcedure.GetDataTable("dbo.spGetModifiableBloodUnits",
+			return StoredProcedure.GetDataTable("dbo.spGetModifiableBloodUnits", WithUnitFilters(unitId, productCode,
 				StoredProcedure.MakeParameter("@productmodificationcode", Utility.GetProductModificationCharFromEnum(productModification).ToString()),
 				StoredProcedure.MakeParameter("@openindicator", treatMethodAsOpen),
-				StoredProcedure.MakeParameter("@includeallstatus", includeAllStatus),
-				StoredProcedure.MakeParameter("@eyereadableunitid", unitId),
-				StoredProcedure.MakeParameter("@productcode", productCode),
-				StoredProcedure.MakeParameter("@divisioncode", LogonUser.LogonUserDivisionCode));
+				StoredProcedure.MakeParameter("@includeallstatus", includeAllStatus)));
 		}
 
 		/// <summary>
@@ -43,11 +42,23 @@ namespace renrelio.vbecs.DAL
 		/// </summary>
 		public static DataTable GetPooledBloodUnits(bool activeOnly, string unitId, string productCode)
 		{
-			return StoredProcedure.GetDataTable("dbo.spGetPooledBloodUnits",
-				StoredProcedure.MakeParameter("@activeonly", activeOnly),
-				StoredProcedure.MakeParameter("@eyereadableunitid", unitId),
-				StoredProcedure.MakeParameter("@productcode", productCode),
-				StoredProcedure.MakeParameter("@divisioncode", LogonUser.LogonUserDivisionCode));
+			return StoredProcedure.GetDataTable("dbo.spGetPooledBloodUnits", WithUnitFilters(unitId, productCode,
+				StoredProcedure.MakeParameter("@activeonly", activeOnly)));
+		}
+
+		/// <summary>
+		/// The parameters with the logged-on division's, and the unit id and product code
+		/// filters where they are given.
+		/// </summary>
+		private static SqlParameter[] WithUnitFilters(string unitId, string productCode, params SqlParameter[] parameters)
+		{
+			List<SqlParameter> all = new List<SqlParameter>(parameters);
+			all.Add(StoredProcedure.MakeParameter("@divisioncode", LogonUser.LogonUserDivisionCode));
+			if (!string.IsNullOrEmpty(unitId))
+				all.Add(StoredProcedure.MakeParameter("@eyereadableunitid", unitId));
+			if (!string.IsNullOrEmpty(productCode))
+				all.Add(StoredProcedure.MakeParameter("@productcode", productCode));
+			return all.ToArray();
 		}
 
 		/// <summary>

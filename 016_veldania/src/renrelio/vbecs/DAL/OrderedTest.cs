@@ -78,7 +78,7 @@ namespace renrelio.vbecs.DAL
 			if (exception != null)
 			{
 				procs.Add("dbo.spInsert" + exception.Table.TableName);
-				tables.Add(Utility.AppendLastUpdateInformation(exception.Table, lastUpdateFunction));
+				tables.Add(exception.Table);
 			}
 			new StoredProcedure().TransactionalGetValue(procs, tables);
 			return (byte[])GetOrderedTestRowVersion(orderedTestGuid)["RowVersion"];

@@ -30,7 +30,8 @@ namespace renrelio.vbecs.DAL
 			new StoredProcedure().TransactionalGetValue("dbo.spUpdateScheduledReportStatus",
 				StoredProcedure.MakeParameter("@scheduledreportguid", scheduledReportGuid),
 				StoredProcedure.MakeParameter("@taskstatuscode", Utility.GetTaskStatusCodeFromEnum(taskStatus).ToString()),
-				StoredProcedure.MakeParameter("@rowversion", rowVersion, SqlDbType.Timestamp));
+				StoredProcedure.MakeParameter("@rowversion", rowVersion, SqlDbType.Timestamp),
+				StoredProcedure.MakeLastUpdateUserSqlParam());
 		}
 
 		/// <summary>
@@ -42,7 +43,8 @@ namespace renrelio.vbecs.DAL
 				StoredProcedure.MakeParameter("@scheduledreportguid", Guid.NewGuid()),
 				StoredProcedure.MakeParameter("@reportparameters", reportParameters),
 				StoredProcedure.MakeParameter("@divisioncode", divisionCode),
-				StoredProcedure.MakeParameter("@taskstatuscode", Utility.GetTaskStatusCodeFromEnum(TaskStatus.Pending).ToString()));
+				StoredProcedure.MakeParameter("@taskstatuscode", Utility.GetTaskStatusCodeFromEnum(TaskStatus.Pending).ToString()),
+				StoredProcedure.MakeLastUpdateUserSqlParam());
 		}
 	}
 }

@@ -82,7 +82,8 @@ namespace renrelio.vbecs.DAL
 				StoredProcedure.MakeParameter(VbecsStoredProcs.InvalidateTransfusionReactionWorkup.patienttransfusionreactionguid, patientTransfusionReactionGuid),
 				StoredProcedure.MakeParameter(VbecsStoredProcs.InvalidateTransfusionReactionWorkup.divisioncode, LogonUser.LogonUserDivisionCode),
 				StoredProcedure.MakeParameter(VbecsStoredProcs.InvalidateTransfusionReactionWorkup.rowversion, rowVersion, SqlDbType.Timestamp),
-				StoredProcedure.MakeParameter(VbecsStoredProcs.InvalidateTransfusionReactionWorkup.lastupdatefunctionid, (int)lastUpdateFunction));
+				StoredProcedure.MakeParameter(VbecsStoredProcs.InvalidateTransfusionReactionWorkup.lastupdatefunctionid, (int)lastUpdateFunction),
+				StoredProcedure.MakeLastUpdateUserSqlParam());
 		}
 	}
 }

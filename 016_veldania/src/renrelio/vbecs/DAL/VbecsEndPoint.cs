@@ -22,7 +22,8 @@ namespace renrelio.vbecs.DAL
 				StoredProcedure.MakeParameter("@endpointtype", endPointType.ToString()),
 				StoredProcedure.MakeParameter("@endpointport", endPointPort),
 				StoredProcedure.MakeParameter("@rowversion", rowVersion, SqlDbType.Timestamp),
-				StoredProcedure.MakeParameter("@lastupdatefunctionid", (int)lastUpdateFunctionId));
+				StoredProcedure.MakeParameter("@lastupdatefunctionid", (int)lastUpdateFunctionId),
+				StoredProcedure.MakeLastUpdateUserSqlParam());
 		}
 	}
 }
