@@ -3,10 +3,12 @@ using System.Data;
 using System.Diagnostics;
 using System.IO;
 using System.Reflection;
+using System.Runtime.Serialization;
 using System.Threading;
 using System.Windows.Forms;
 using NUnit.Framework;
 using renrelio.vbecs.BOL;
+using renrelio.vbecs.ExceptionManagement;
 using renrelio.vbecs.GUI.controls;
 
 namespace renrelio.vbecs.GUI.Tests
@@ -25,6 +27,16 @@ namespace renrelio.vbecs.GUI.Tests
 		private static void Call(object form, string method)
 		{
 			form.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, EventArgs.Empty });
+		}
+
+		private static void Set(object form, string name, object value)
+		{
+			form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, value);
+		}
+
+		private static void Raise(Control control, string onEvent)
+		{
+			control.GetType().GetMethod(onEvent, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
 		}
 
 		private static string Run(string file, string arguments)
@@ -67,15 +79,24 @@ namespace renrelio.vbecs.GUI.Tests
 		[Test]
 		public void LabelVerificationOverrideListsTheMismatchesAndHoldsOkUntilAComment()
 		{
+			Common.LogonUser.LogonUserDivisionCode = "589";
 			using (DlgLabelVerificationOverride dialog = new DlgLabelVerificationOverride())
 			{
-				dialog.Show();
+				// Loading reads the division's label-verification comments from the database.
+				TargetInvocationException load = Assert.Throws<TargetInvocationException>(delegate { Raise(dialog, "OnLoad"); });
+				Assert.IsInstanceOf<SqlConnectionException>(load.InnerException);
 				StringAssert.Contains("Unit ID entered does not match Unit ID on record.", Field<TextBox>(dialog, "txtMessage").Text);
 				VbecsButton ok = Field<VbecsButton>(dialog, "btnOK");
+				Assert.AreEqual("&OK", ok.Text);
 				Assert.IsFalse(ok.EnabledButton);
 				ok.PerformClick();
 				Assert.AreEqual(DialogResult.None, dialog.DialogResult);
 				Assert.IsNotNull(Field<PictureBox>(dialog, "picWarning").Image);
+
+				Field<ComboBoxLookup>(dialog, "cmbComment").Text = "Label reprinted";
+				Field<TextBox>(dialog, "txtComment").Text = "old label torn";
+				Assert.IsTrue(ok.EnabledButton);
+				Assert.AreEqual("Label reprinted: old label torn", dialog.Comment);
 			}
 		}
 
@@ -100,15 +121,15 @@ namespace renrelio.vbecs.GUI.Tests
 				Call(dialog, "btnOK_MouseHover");
 				Assert.IsFalse(ok.EnabledButton);
 
+				// Leaving the box with a good value enables OK at once, without a hover.
 				Field<NumericUpDown>(dialog, "updRefreshRate").Value = 120;
-				Call(dialog, "updRefreshRate_Leave");
-				Call(dialog, "btnOK_MouseHover");
+				Raise(Field<NumericUpDown>(dialog, "updRefreshRate"), "OnLeave");
 				Assert.IsTrue(ok.EnabledButton);
 			}
 		}
 
 		[Test]
-		public void WorkupBuildsItsFourTabsForAnOrderedTest()
+		public void WorkupBuildsItsTabsAndTakesASpecimenOnlyWhenItsChecksAndRulesHold()
 		{
 			DataTable orderedTests = new DataTable();
 			foreach (string column in new[] { "OrderedTestGuid", "PatientOrderGuid", "PatientGuid" })
@@ -123,6 +144,32 @@ namespace renrelio.vbecs.GUI.Tests
 				Assert.AreEqual(new[] { "Specimen Checks", "Implicated Units", "Symptoms", "Serologic Tests" },
 					new[] { tabs.TabPages[0].Text, tabs.TabPages[1].Text, tabs.TabPages[2].Text, tabs.TabPages[3].Text });
 				Assert.AreEqual(Common.LockFunctions.TransfusionReactionWorkup, workup.LockController.LockFunction);
+
+				// The workup as its load leaves it for a new one (read from the database there).
+				Common.LogonUser.LogonUserDivisionCode = "589";
+				PatientTransfusionReaction reaction = (PatientTransfusionReaction)FormatterServices.GetUninitializedObject(typeof(PatientTransfusionReaction));
+				typeof(BaseBusinessObject).GetConstructor(BindingFlags.NonPublic | BindingFlags.Instance, null, Type.EmptyTypes, null).Invoke(reaction, null);
+				Set(workup, "_patientTransfusionReaction", reaction);
+				Specimen pre = new Specimen(Guid.Empty);
+				Set(workup, "_preSpecimen", pre);
+				workup.GetType().GetMethod("SetPreSpecimenBrokenRules", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(workup, null);
+
+				RadioButton available = Field<RadioButton>(workup, "rdoPreTransfusionAvailable");
+				RadioButton clericalOK = Field<RadioButton>(workup, "rdoPreClericalCheckOK");
+				available.Checked = clericalOK.Checked = true;
+				Assert.IsTrue(available.Checked && clericalOK.Checked);
+				Field<ComboBoxLookup>(workup, "cmbPostComment").Items.Add("Not drawn");
+				Field<ComboBoxLookup>(workup, "cmbPostComment").SelectedIndex = 0;
+				Field<RadioButton>(workup, "rdoPostTransfusionNotAvailable").Checked = true;
+				VbecsButton specimenOK = Field<VbecsButton>(workup, "btnSpecimenOK");
+				Assert.IsFalse(specimenOK.EnabledButton, "no specimen UID");
+
+				// The specimen of a typed UID is looked up in the database; until one is found the
+				// specimen's rule stays broken.
+				Assert.Throws<SqlConnectionException>(delegate { Field<TextBox>(workup, "txtPreSpecimenUID").Text = "0589301012"; });
+				Assert.IsFalse(specimenOK.EnabledButton);
+				pre.RuleBroken("SpecimenUidNotSet", false);
+				Assert.IsTrue(specimenOK.EnabledButton);
 			}
 		}
 

@@ -25,6 +25,7 @@ namespace renrelio.vbecs.GUI
 		public DlgProlongedTransfusionReportCriteria()
 		{
 			InitializeComponent();
+			SetThisHelpFile(this, Common.StrRes.HelpFiles.UC105.DlgProlongedTransfusionReportCriteria());
 			ProlongedTransfusionReport = new ProlongedTransfusionReport();
 			dtpEndDate.Value = DateTime.Today;
 			dtpStartDate.Value = DateTime.Today.AddDays(-7);

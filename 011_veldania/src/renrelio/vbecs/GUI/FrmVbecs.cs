@@ -40,9 +40,9 @@ namespace renrelio.vbecs.GUI
 		}
 
 		/// <summary>
-		/// Logs on: the user's division is his effective one (the first, where he has several).
-		/// A failed logon is reported as the global handler reports errors, and ends VBECS
-		/// without touching the database again.
+		/// Logs on: the user's division is his effective one (the first, where he has several),
+		/// whose lock timeout the locks then keep. A failed logon is reported as the global
+		/// handler reports errors, and ends VBECS without touching the database again.
 		/// </summary>
 		protected override void OnLoad(EventArgs e)
 		{
@@ -53,6 +53,15 @@ namespace renrelio.vbecs.GUI
 				user.LogonToDivision(user.DivisionsAndRoles.EffectiveDivisions[0].DivisionCode);
 				SetThisUser = user;
 				Text = "VBECS - " + user.CurrentDivisionRole.Division.DivisionName;
+				LockInactivityTimeout = user.CurrentDivisionRole.Division.LockInactivityTimeoutMin;
+			}
+			catch (VbecsLogonException xcp)
+			{
+				// A refused logon (unknown or inactive user, no division) is no fault: its message
+				// is shown and VBECS ends.
+				DontAskForAppExitConfirmation = true;
+				MessageBox.Show(this, xcp.Message, "VBECS", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				ExitApplication(false, true);
 			}
 			catch (Exception xcp)
 			{

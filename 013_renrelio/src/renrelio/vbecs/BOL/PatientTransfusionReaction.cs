@@ -37,6 +37,13 @@ namespace renrelio.vbecs.BOL
 		public DateTime EntryDateTime { get; set; }
 
 		/// <summary>
+		/// When the reaction was noted, and when it was investigated.
+		/// </summary>
+		public DateTime DateReactionNoted { get; set; }
+
+		public DateTime DateInvestigated { get; set; }
+
+		/// <summary>
 		/// Login id of the technologist who began the workup.
 		/// </summary>
 		public string EntryTechId { get; set; }
@@ -154,7 +161,8 @@ namespace renrelio.vbecs.BOL
 		{
 			foreach (string column in new string[] { "PatientTransfusionReactionGuid", "OrderedTestGuid", "PatientGuid", "PreSpecimenGuid", "PostSpecimenGuid" })
 				workup.Columns.Add(column, typeof(Guid));
-			workup.Columns.Add("EntryDateTime", typeof(DateTime));
+			foreach (string column in new string[] { "EntryDateTime", "DateReactionNoted", "DateInvestigated" })
+				workup.Columns.Add(column, typeof(DateTime));
 			workup.Columns.Add("EntryTechId");
 			workup.Columns.Add("PreHemolysisCode");
 			workup.Columns.Add("PostHemolysisCode");
@@ -168,6 +176,8 @@ namespace renrelio.vbecs.BOL
 			PatientTransfusionReactionGuid = (Guid)dtRow["PatientTransfusionReactionGuid"];
 			PatientGuid = (Guid)dtRow["PatientGuid"];
 			EntryDateTime = StDbNullConvert.ToDateTime(dtRow["EntryDateTime"]);
+			DateReactionNoted = StDbNullConvert.ToDateTime(dtRow["DateReactionNoted"]);
+			DateInvestigated = StDbNullConvert.ToDateTime(dtRow["DateInvestigated"]);
 			EntryTechId = StDbNullConvert.ToString(dtRow["EntryTechId"]);
 			PreSpecimenGuid = StDbNullConvert.ToGuid(dtRow["PreSpecimenGuid"]);
 			PostSpecimenGuid = StDbNullConvert.ToGuid(dtRow["PostSpecimenGuid"]);
@@ -186,6 +196,8 @@ namespace renrelio.vbecs.BOL
 			dtRow["PreSpecimenGuid"] = StDbNullConvert.From(PreSpecimenGuid);
 			dtRow["PostSpecimenGuid"] = StDbNullConvert.From(PostSpecimenGuid);
 			dtRow["EntryDateTime"] = StDbNullConvert.From(EntryDateTime);
+			dtRow["DateReactionNoted"] = StDbNullConvert.From(DateReactionNoted);
+			dtRow["DateInvestigated"] = StDbNullConvert.From(DateInvestigated);
 			dtRow["EntryTechId"] = StDbNullConvert.From(EntryTechId);
 			dtRow["PreHemolysisCode"] = StDbNullConvert.From(PreHemolysisCode);
 			dtRow["PostHemolysisCode"] = StDbNullConvert.From(PostHemolysisCode);

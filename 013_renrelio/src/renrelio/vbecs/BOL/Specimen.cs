@@ -22,7 +22,9 @@ namespace renrelio.vbecs.BOL
 		public Guid SpecimenGuid { get; private set; }
 
 		/// <summary>
-		/// The specimen's unique id; its rule (SpecimenUidNotSet) is kept once one is given.
+		/// The specimen's unique id: given one, this is the division's specimen of that UID (its
+		/// GUID is that specimen's); its rule (SpecimenUidNotSet) is kept only once a specimen
+		/// has it.
 		/// </summary>
 		public string SpecimenUid
 		{
@@ -30,7 +32,10 @@ namespace renrelio.vbecs.BOL
 			set
 			{
 				_specimenUid = value;
-				RuleBroken("SpecimenUidNotSet", StUiNullConvert.IsZeroString(value));
+				DataTable specimen = StUiNullConvert.IsZeroString(value) ? new DataTable() : DAL.Specimen.GetSpecimenByUid(value.Trim());
+				if (specimen.Rows.Count > 0)
+					SpecimenGuid = (Guid)specimen.Rows[0]["PatientSpecimenGuid"];
+				RuleBroken("SpecimenUidNotSet", specimen.Rows.Count == 0);
 				IsDirty = true;
 			}
 		}

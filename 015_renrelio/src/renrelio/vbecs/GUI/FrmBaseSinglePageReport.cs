@@ -23,6 +23,8 @@ namespace renrelio.vbecs.GUI
 			_data.AllowUserToAddRows = false;
 			Controls.Add(_data);
 			Controls.Add(_criteria);
+			// Docked after the logo band, so the criteria show below it.
+			_criteria.BringToFront();
 			_data.BringToFront();
 		}
 

@@ -14,5 +14,15 @@ namespace renrelio.vbecs.DAL
 		{
 			return StoredProcedure.GetSingleDataRow("dbo.spGetPatientSpecimen", StoredProcedure.MakeParameter("@patientspecimenguid", patientSpecimenGuid));
 		}
+
+		/// <summary>
+		/// The logged-on division's specimen of the UID; no row when none has it.
+		/// </summary>
+		public static DataTable GetSpecimenByUid(string specimenUid)
+		{
+			return StoredProcedure.GetDataTable("dbo.spGetPatientSpecimenByUid",
+				StoredProcedure.MakeParameter("@specimenuid", specimenUid),
+				StoredProcedure.MakeParameter("@divisioncode", LogonUser.LogonUserDivisionCode));
+		}
 	}
 }

@@ -10,7 +10,7 @@ namespace renrelio.vbecs.GUI
     /// Closing with OK means the user proceeds despite the listed label mismatches; Cancel means
     /// re-enter them.
     /// </summary>
-    public class DlgLabelVerificationOverride : VbecsBaseForm
+    public partial class DlgLabelVerificationOverride : VbecsBaseForm
     {
         #region Controls
 

@@ -100,6 +100,13 @@ namespace renrelio.vbecs.GUI
 			rdoIconDeadline.CheckedChanged += new System.EventHandler(AlertSettings_Changed);
 			rdoPrinterDeadline.CheckedChanged += new System.EventHandler(AlertSettings_Changed);
 			txtAlertPrinter.TextChanged += new System.EventHandler(AlertSettings_Changed);
+			// The handlers above that change the division leave OK as it was; it is set again after
+			// each of them.
+			foreach (Control changing in new Control[] { updRefreshRate, updIconOrdersNeeded, pnlIconAlerts, pnlPrinterAlerts })
+				changing.Leave += delegate { SetOkButton(); };
+			updIconOrdersNeeded.ValueChanged += delegate { SetOkButton(); };
+			pnlIconAlerts.EnabledChanged += delegate { SetOkButton(); };
+			pnlPrinterAlerts.EnabledChanged += delegate { SetOkButton(); };
 
 			rdoAllPhases = AddRadio(pageTesting, "All phases (IS, RT, 37C, AHG)", 12, 16);
 			rdoAHGOnly = AddRadio(pageTesting, "AHG only", 12, 44);
@@ -107,6 +114,7 @@ namespace renrelio.vbecs.GUI
 			rdoAllPhases.CheckedChanged += new System.EventHandler(rdoAllPhases_CheckedChanged);
 			rdoAHGOnly.CheckedChanged += new System.EventHandler(rdoAHGOnly_CheckedChanged);
 			rdoAllPhases.CheckedChanged += delegate { SetOkButton(); };
+			rdoAHGOnly.CheckedChanged += delegate { SetOkButton(); };
 
 			lvProductMods = new ListView { Name = "lvProductMods", View = View.Details, Dock = DockStyle.Fill, FullRowSelect = true };
 			lvProductMods.Columns.Add("Modification", 200);

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using renrelio.vbecs.BOL;
+using renrelio.vbecs.BOL.Models.Modify;
 using renrelio.vbecs.Common;
 
 namespace renrelio.vbecs.GUI
@@ -140,7 +141,10 @@ namespace renrelio.vbecs.GUI
 
 			_productModificationsLoaded = true;
 			foreach (DataRow modification in DAL.Division.GetDivisionProductModifications(_division.DivisionCode).Rows)
-				lvProductMods.Items.Add(new ListViewItem(new string[] { modification["ProductModificationText"].ToString(), string.Format("{0:C}", modification["ProductModificationCost"]) }));
+			{
+				string text = new ProductModificationParameter(new GetDivisionProductModificationsDao { ProductModificationCode = modification["ProductModificationCode"].ToString() }).ProductModificationText;
+				lvProductMods.Items.Add(new ListViewItem(new string[] { text, string.Format("{0:C}", modification["ProductModificationCost"]) }));
+			}
 		}
 	}
 }

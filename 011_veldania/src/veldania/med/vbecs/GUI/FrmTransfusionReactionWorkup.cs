@@ -182,32 +182,39 @@ namespace renrelio.vbecs.GUI
 		{
 			GroupBox group = new GroupBox { Text = title };
 			group.SetBounds(x, 36, 300, 250);
+			// Each pair is its own radio group: a specimen is available or not, and its clerical
+			// checks are OK or failed.
+			Panel availability = new Panel();
+			availability.SetBounds(0, 14, 298, 26);
 			available.Text = "Available";
-			available.SetBounds(8, 18, 90, 20);
+			available.SetBounds(8, 4, 90, 20);
 			notAvailable.Text = "Not available";
-			notAvailable.SetBounds(110, 18, 110, 20);
-			group.Controls.AddRange(new Control[] { available, notAvailable });
+			notAvailable.SetBounds(110, 4, 110, 20);
+			availability.Controls.AddRange(new Control[] { available, notAvailable });
 			AddLabel(group, "Specimen UID", 8, 46);
 			uid.SetBounds(110, 44, 180, 20);
 			group.Controls.Add(uid);
 			hemolysis.SetBounds(110, 70, 180, 20);
 			AddLabel(group, "Hemolysis", 8, 72);
+			Panel clerical = new Panel();
+			clerical.SetBounds(0, 92, 298, 26);
 			clericalOK.Text = "Clerical checks OK";
-			clericalOK.SetBounds(8, 96, 140, 20);
+			clericalOK.SetBounds(8, 4, 140, 20);
 			clericalFail.Text = "Failed";
-			clericalFail.SetBounds(160, 96, 80, 20);
+			clericalFail.SetBounds(160, 4, 80, 20);
+			clerical.Controls.AddRange(new Control[] { clericalOK, clericalFail });
 			clericalComment.SetBounds(110, 122, 180, 20);
 			AddLabel(group, "Clerical comment", 8, 124);
 			clericalDetails.SetBounds(110, 148, 180, 20);
 			notAvailableComment.SetBounds(110, 180, 180, 20);
 			AddLabel(group, "Not available", 8, 182);
 			notAvailableDetails.SetBounds(110, 206, 180, 20);
-			group.Controls.AddRange(new Control[] { hemolysis, clericalOK, clericalFail, clericalComment, clericalDetails, notAvailableComment, notAvailableDetails });
+			group.Controls.AddRange(new Control[] { availability, hemolysis, clerical, clericalComment, clericalDetails, notAvailableComment, notAvailableDetails });
+			foreach (RadioButton radio in new RadioButton[] { available, notAvailable, clericalOK, clericalFail })
+				radio.CheckedChanged += new EventHandler(CheckSpecimensValid);
 			foreach (Control control in group.Controls)
 			{
-				if (control is RadioButton)
-					((RadioButton)control).CheckedChanged += new EventHandler(CheckSpecimensValid);
-				else if (control is TextBox || control is ComboBox)
+				if (control is TextBox || control is ComboBox)
 					control.TextChanged += new EventHandler(CheckSpecimensValid);
 			}
 			pageSpecimenChecks.Controls.Add(group);
@@ -341,6 +348,8 @@ namespace renrelio.vbecs.GUI
 			ArrayList comments = new ArrayList();
 			_patientTransfusionReaction.PreSpecimenGuid = rdoPreTransfusionAvailable.Checked ? _preSpecimen.SpecimenGuid : Guid.Empty;
 			_patientTransfusionReaction.PostSpecimenGuid = rdoPostTransfusionAvailable.Checked ? _postSpecimen.SpecimenGuid : Guid.Empty;
+			_patientTransfusionReaction.DateReactionNoted = dtpDateNoted.Value;
+			_patientTransfusionReaction.DateInvestigated = dtpDateInvestigated.Value;
 			_patientTransfusionReaction.PreHemolysisCode = GetHemolysisCode(cmbPreHemolysis);
 			_patientTransfusionReaction.PostHemolysisCode = GetHemolysisCode(cmbPostHemolysis);
 			if (rdoPreTransfusionNotAvailable.Checked)

@@ -29,15 +29,8 @@ namespace renrelio.vbecs.GUI.controls
 			CancelButton = btnCancel;
 			Title = title;
 			Message = message;
-			try
-			{
-				foreach (DataRow row in BOL.CannedComment.GetCannedComments(LogonUser.LogonUserDivisionCode, category).Rows)
-					cmbComment.Items.Add(row["CannedCommentText"].ToString());
-			}
-			catch (Exception)
-			{
-				// Without the canned comments the user types his own.
-			}
+			foreach (DataRow row in BOL.CannedComment.GetCannedComments(LogonUser.LogonUserDivisionCode, category).Rows)
+				cmbComment.Items.Add(row["CannedCommentText"].ToString());
 			cmbComment.TextChanged += delegate { btnOK.Enabled = Comment.Length > 0; OnRefreshParentLockTimeEvent(); };
 		}
 
