@@ -80,25 +80,5 @@ namespace renrelio.vbecs.DAL.VistALink.OpenLibrary
 		{
 			get { return _duz; }
 		}
-
-		public string Title
-		{
-			get { return _title; }
-		}
-
-		public string ServiceSection
-		{
-			get { return _serviceSection; }
-		}
-
-		public string Language
-		{
-			get { return _language; }
-		}
-
-		public Timeout Timeout
-		{
-			get { return _timeout; }
-		}
 	}
 }

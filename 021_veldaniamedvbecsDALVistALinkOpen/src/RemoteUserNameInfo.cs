@@ -51,45 +51,5 @@ namespace renrelio.vbecs.DAL.VistALink.OpenLibrary
 					writer.WriteAttributeString(XMLCONSTS_PART_ATTRIBUTE_NAMES[i], _parts[i]);
 			writer.WriteEndElement();
 		}
-
-		public string Prefix
-		{
-			get { return _parts[0]; }
-		}
-
-		public string GivenFirst
-		{
-			get { return _parts[1]; }
-		}
-
-		public string Middle
-		{
-			get { return _parts[2]; }
-		}
-
-		public string FamilyLast
-		{
-			get { return _parts[3]; }
-		}
-
-		public string Suffix
-		{
-			get { return _parts[4]; }
-		}
-
-		public string NewPerson01Name
-		{
-			get { return _parts[5]; }
-		}
-
-		public string Degree
-		{
-			get { return _parts[6]; }
-		}
-
-		public string StandardConcatenated
-		{
-			get { return _parts[7]; }
-		}
 	}
 }

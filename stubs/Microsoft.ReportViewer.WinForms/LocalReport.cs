@@ -1,5 +1,5 @@
 // Stand-in for Report Viewer's local report (Microsoft.Reporting.WinForms): it keeps the data
-// sources and report definitions it is given, asks for each subreport's data through its
+// sources and subreport definitions it is given, asks for each subreport's data through its
 // SubreportProcessing event, and renders no page (it reads no layout). It is not Report Viewer.
 using System;
 using System.Collections.Generic;
@@ -67,7 +67,6 @@ namespace Microsoft.Reporting.WinForms
 	{
 		private readonly ReportDataSourceCollection _dataSources = new ReportDataSourceCollection();
 		private readonly Dictionary<string, Stream> _subreportDefinitions = new Dictionary<string, Stream>();
-		private Stream _reportDefinition;
 
 		public event SubreportProcessingEventHandler SubreportProcessing;
 
@@ -76,9 +75,11 @@ namespace Microsoft.Reporting.WinForms
 			get { return _dataSources; }
 		}
 
+		/// <summary>
+		/// Takes the report's layout, which this stand-in does not read.
+		/// </summary>
 		public void LoadReportDefinition(Stream reportDefinition)
 		{
-			_reportDefinition = reportDefinition;
 		}
 
 		public void LoadSubreportDefinition(string reportName, Stream reportDefinition)
@@ -89,16 +90,23 @@ namespace Microsoft.Reporting.WinForms
 		/// <summary>
 		/// Processes the report: each subreport's data is asked for (under the subreport's name
 		/// and a data source of that name plus "DataSet"). No layout is read, so no page is
-		/// rendered and no stream created; the number of pages is returned.
+		/// rendered, no stream created and no warning given.
 		/// </summary>
-		public int Render(string format, string deviceInfo, CreateStreamCallback createStream)
+		public void Render(string format, string deviceInfo, CreateStreamCallback createStream, out Warning[] warnings)
 		{
+			warnings = new Warning[0];
 			foreach (string subreport in _subreportDefinitions.Keys)
 			{
 				if (SubreportProcessing != null)
 					SubreportProcessing(this, new SubreportProcessingEventArgs(subreport, new[] { subreport + "DataSet" }));
 			}
-			return 0;
 		}
+	}
+
+	/// <summary>
+	/// A warning of a report's processing (its details are not read here).
+	/// </summary>
+	public sealed class Warning
+	{
 	}
 }

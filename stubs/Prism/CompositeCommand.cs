@@ -15,12 +15,6 @@ namespace Prism.Commands
 
 		public event EventHandler CanExecuteChanged;
 
-		public virtual void RegisterCommand(ICommand command)
-		{
-			_registeredCommands.Add(command);
-			CanExecuteChanged?.Invoke(this, EventArgs.Empty);
-		}
-
 		public virtual bool CanExecute(object parameter)
 		{
 			return _registeredCommands.Count > 0 && _registeredCommands.TrueForAll(command => command.CanExecute(parameter));

@@ -1,5 +1,9 @@
 // Stand-in for Spring.NET's XmlApplicationContext (Spring.Core is not served here): the
 // application context type that VBECS.Common's DiContext holds, with only what the project calls.
+// It reads each object definition file as XML when made (a missing or malformed file fails as
+// XmlDocument.Load fails) and makes no objects of them.
+using System.Xml;
+
 namespace Spring.Context.Support
 {
 	/// <summary>
@@ -7,11 +11,10 @@ namespace Spring.Context.Support
 	/// </summary>
 	public class XmlApplicationContext
 	{
-		private readonly string[] _configurationLocations;
-
 		public XmlApplicationContext(params string[] configurationLocations)
 		{
-			_configurationLocations = configurationLocations;
+			foreach (string location in configurationLocations)
+				new XmlDocument().Load(location);
 		}
 	}
 }

@@ -10,7 +10,7 @@ namespace renrelio.vbecs.DAL.HL7.Tests
 	public class SimpleListenerTest
 	{
 		[Test]
-		public void ListenerAnswersAFramedMessageWithAFramedAcknowledgment()
+		public void ListenerAnswersAFramedMessageWithAFramedAcknowledgmentAndEchoesThePing()
 		{
 			SimpleListener listener = new SimpleListener(HL7TestData.Interface("PT_UPDATE", 0));
 			listener.Start();
@@ -31,6 +31,16 @@ namespace renrelio.vbecs.DAL.HL7.Tests
 					// The patient lookup needs the database, which is not here: the update is
 					// answered with an error acknowledgment for its control ID.
 					StringAssert.Contains("\rMSA|AE|5001235|", answer.ToString());
+
+					// The service monitor's ping, a message without a message type, comes back as
+					// its own text, unframed.
+					string ping = "MSH|^~\\&|VBECS|VBECS MONITOR|||PING|10:15:00";
+					frame = Encoding.ASCII.GetBytes("\u000b" + ping + "\u001c\r");
+					stream.Write(frame, 0, frame.Length);
+					byte[] echo = new byte[ping.Length];
+					for (int read = 0; read < echo.Length; )
+						read += stream.Read(echo, read, echo.Length - read);
+					Assert.AreEqual(ping, Encoding.ASCII.GetString(echo));
 				}
 			}
 			finally

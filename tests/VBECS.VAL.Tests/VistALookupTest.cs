@@ -3,10 +3,13 @@ using System.Collections;
 using System.Data;
 using System.IO;
 using System.Net;
+using System.Net.Sockets;
+using Thread = System.Threading.Thread;
 using NUnit.Framework;
 using renrelio.vbecs.Common;
 using renrelio.vbecs.DAL.VistALink.Client;
 using renrelio.vbecs.DAL.VistALink.OpenLibrary;
+using renrelio.vbecs.DAL.VistALink.OpenLibrary.Messages;
 using renrelio.vbecs.ExceptionManagement;
 using VBECS.Shared.AppServices;
 using VistA;
@@ -102,7 +105,38 @@ namespace renrelio.vbecs.DAL.VAL.Tests
 		{
 			VistALinkConnection connection = new VistALinkConnection(new ServerConnectionInfo(IPAddress.Loopback, 1));
 			Assert.Throws<VistALinkNetworkErrorException>(delegate { connection.Connect(); });
-			Assert.IsFalse(connection.IsConnected);
+		}
+
+		[Test]
+		public void RpcNotAnsweredInItsTimeIsInterrupted()
+		{
+			// A server that gives its setup and intro, then answers nothing.
+			TcpListener silent = new TcpListener(IPAddress.Loopback, 0);
+			silent.Start();
+			Thread server = new Thread(delegate()
+			{
+				using (TcpClient client = silent.AcceptTcpClient())
+				{
+					NetworkStream stream = client.GetStream();
+					while (stream.ReadByte() != GlobalConfig.EOTByte) { }
+					byte[] intro = new SecuritySetupAndIntroResponseMessage(new RemoteServerSetupAndIntroInfo("SILENT", "ROU", "VAH", "NULL", 3, new Timeout(600000), "Answers nothing.")).ToXmlByteArray();
+					stream.Write(intro, 0, intro.Length);
+					stream.WriteByte(GlobalConfig.EOTByte);
+					while (stream.ReadByte() != -1) { }
+				}
+			});
+			server.IsBackground = true;
+			server.Start();
+			try
+			{
+				VistALinkConnection connection = new VistALinkConnection(new ServerConnectionInfo(IPAddress.Loopback, ((IPEndPoint)silent.LocalEndpoint).Port));
+				connection.Connect();
+				Assert.Throws<VistALinkClientRPCException>(delegate { connection.ExecuteRpc(new RpcRequest("VBECS PING", "VBECS CONTEXT", new Timeout(1000))); });
+			}
+			finally
+			{
+				silent.Stop();
+			}
 		}
 
 		[Test]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
@@ -7,14 +8,17 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using NUnit.Framework;
+using renrelio.vbecs.DAL.HL7.Listener.Core;
+using renrelio.vbecs.DAL.HL7AL;
 using VistALink.Listener.WinService;
 
 namespace VbecsServiceMonitor.Tests
 {
 	/// <summary>
-	/// The monitor as its service starts it, watching two VistALink listener services: one
-	/// whose port 007's listener serves, one whose port nobody serves. The event log goes to
-	/// files (MONO_EVENTLOG_TYPE) and the warning mail to an SMTP sink of the test.
+	/// The monitor as its service starts it, watching two VistALink listener services (one
+	/// whose port 007's listener serves, one whose port nobody serves) and an HL7 listener
+	/// service whose port 017's listener serves. The event log goes to files
+	/// (MONO_EVENTLOG_TYPE) and the warning mail to an SMTP sink of the test.
 	/// </summary>
 	[TestFixture]
 	public class ServiceMonitorTest
@@ -32,6 +36,7 @@ namespace VbecsServiceMonitor.Tests
 		}
 
 		private StartableListener _listener;
+		private SimpleListener _hl7Listener;
 		private StartableMonitor _monitor;
 		private TcpListener _smtpSink;
 		private string _mail;
@@ -43,6 +48,7 @@ namespace VbecsServiceMonitor.Tests
 			Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", "local:" + eventLogDirectory);
 			WriteServiceConfig("VistALinkListener", "VistALink RPC XML Listener", 18021);
 			WriteServiceConfig("StoppedListener", "Stopped VistALink Listener", 18022);
+			WriteServiceConfig("HL7Listener", "VBECS HL7 Listener", 18023);
 
 			_smtpSink = new TcpListener(IPAddress.Loopback, 25);
 			_smtpSink.Start();
@@ -50,6 +56,14 @@ namespace VbecsServiceMonitor.Tests
 
 			_listener = new StartableListener();
 			_listener.Start();
+			DataTable hl7Interface = new DataTable();
+			foreach (string column in new[] { "InterfaceName", "FieldSeparator", "EncodingCharacters", "VbecsApplicationId", "VbecsFacilityId",
+				"InterfaceApplicationId", "InterfaceFacilityId", "ProcessingId", "VersionId", "VbecsIPAddress" })
+				hl7Interface.Columns.Add(column);
+			hl7Interface.Columns.Add("InterfaceActiveIndicator", typeof(bool));
+			hl7Interface.Columns.Add("VbecsPortNumber", typeof(int));
+			_hl7Listener = new SimpleListener(new HL7Interface(hl7Interface.Rows.Add("PT_UPDATE", "|", "^~\\&", "VBECS ADT", "500", "MPIF TRIGGER", "500", "T", "2.4", "127.0.0.1", true, 18023)));
+			_hl7Listener.Start();
 			_monitor = new StartableMonitor();
 			_monitor.Start();
 
@@ -63,21 +77,27 @@ namespace VbecsServiceMonitor.Tests
 		{
 			_monitor.Stop();
 			_listener.Stop();
+			_hl7Listener.Stop();
 			_smtpSink.Stop();
 		}
 
+		/// <summary>
+		/// A listener service's config: a VistALink listener's with its VistALink section, an
+		/// HL7 listener's (folder HL7Listener) without.
+		/// </summary>
 		private static void WriteServiceConfig(string folder, string serviceName, int port)
 		{
 			string directory = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WinServices", folder);
 			Directory.CreateDirectory(directory);
-			File.WriteAllText(Path.Combine(directory, "VistALink.Listener.WinService.exe.config"),
+			bool hl7 = folder == "HL7Listener";
+			File.WriteAllText(Path.Combine(directory, hl7 ? "HL7Listener.exe.config" : "VistALink.Listener.WinService.exe.config"),
 				"<configuration><appSettings>" +
 				"<add key=\"serviceName\" value=\"" + serviceName + "\" />" +
 				"<add key=\"PrimaryDbConnectionString\" value=\"Data Source=127.0.0.1,1\" />" +
 				"<add key=\"listenerIpAddress\" value=\"127.0.0.1\" /><add key=\"listenerPortNumber\" value=\"" + port + "\" />" +
 				"<add key=\"MonitorService\" value=\"true\" /><add key=\"AllowPing\" value=\"true\" />" +
 				"<add key=\"MonitorInterval\" value=\"300\" /><add key=\"MonitorMaxRetries\" value=\"1\" />" +
-				"</appSettings><VistALink><RpcList /></VistALink></configuration>");
+				"</appSettings>" + (hl7 ? string.Empty : "<VistALink><RpcList /></VistALink>") + "</configuration>");
 		}
 
 		/// <summary>
@@ -117,6 +137,12 @@ namespace VbecsServiceMonitor.Tests
 		public void ServedListenerIsPingedSilently()
 		{
 			Assert.AreEqual(0, EntriesOf("VistALink RPC XML Listener").Length);
+		}
+
+		[Test]
+		public void ServedHL7ListenerAnswersThePingAndIsPingedSilently()
+		{
+			Assert.AreEqual(0, EntriesOf("VBECS HL7 Listener").Length);
 		}
 
 		[Test]

@@ -37,14 +37,6 @@ namespace renrelio.vbecs.DAL.VistALink.OpenLibrary.Messages
 			return XmlUtility.ParseGetRequiredElementByUniqueTagName(sourceDoc, XMLCONSTS_REQUEST_NODE_NAME);
 		}
 
-		public string RequestType
-		{
-			get
-			{
-				return _requestType;
-			}
-		}
-
 		protected override void WriteXmlMessageBody(XmlWriter writer)
 		{
 			writer.WriteStartElement(XMLCONSTS_REQUEST_NODE_NAME);

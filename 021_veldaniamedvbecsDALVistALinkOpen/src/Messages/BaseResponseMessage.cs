@@ -64,14 +64,6 @@ namespace renrelio.vbecs.DAL.VistALink.OpenLibrary.Messages
 				XmlUtility.ParseGetRequiredElementWithUniqueNameCDataValue(responseElement, elementName);
 		}
 
-		public string ResponseType
-		{
-			get
-			{
-				return _responseType;
-			}
-		}
-
 		public ResponseStatus ResponseStatus
 		{
 			get

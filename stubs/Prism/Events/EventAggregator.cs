@@ -40,14 +40,12 @@ namespace Prism.Events
 	}
 
 	/// <summary>
-	/// Where a subscriber is called: on the publishing thread, on the UI thread, or on a pool
-	/// thread.
+	/// Where a subscriber is called: on the publishing thread or on the UI thread.
 	/// </summary>
 	public enum ThreadOption
 	{
 		PublisherThread,
-		UIThread,
-		BackgroundThread
+		UIThread
 	}
 
 	/// <summary>
@@ -90,9 +88,6 @@ namespace Prism.Events
 				{
 					case ThreadOption.UIThread:
 						SynchronizationContext.Post(state => action(payload), null);
-						break;
-					case ThreadOption.BackgroundThread:
-						ThreadPool.QueueUserWorkItem(state => action(payload));
 						break;
 					default:
 						action(payload);

@@ -23,7 +23,6 @@ namespace renrelio.vbecs.BOL
 				return;
 
 			DataRow row = lockTable.Rows[0];
-			LockedRecordGuid = StDbNullConvert.ToGuid(Column(row, "LockedRecordGuid"));
 			LockedFormId = StDbNullConvert.ToInt32(Column(row, "LockedFormId"));
 			LockFunctionId = (LockFunctions)StDbNullConvert.ToInt32(Column(row, "LockFunctionId"));
 			UserNTLoginId = StDbNullConvert.ToString(Column(row, "LastUpdateUser")) ?? string.Empty;
@@ -38,8 +37,6 @@ namespace renrelio.vbecs.BOL
 		{
 			return row.Table.Columns.Contains(columnName) ? row[columnName] : DBNull.Value;
 		}
-
-		public Guid LockedRecordGuid { get; private set; }
 
 		public int LockedFormId { get; private set; }
 

@@ -8,7 +8,7 @@ namespace renrelio.vbecs.BOL
 {
 	/// <summary>
 	/// Prints a report: renders it to page images and prints them on the named printer (the
-	/// system's default printer where none is named), in landscape or portrait.
+	/// system's default printer where none is named, null or empty), in landscape or portrait.
 	/// </summary>
 	public class VbecsReportPrinter
 	{
@@ -32,16 +32,17 @@ namespace renrelio.vbecs.BOL
 			List<Stream> pages = new List<Stream>();
 			string deviceInfo = string.Format("<DeviceInfo><OutputFormat>EMF</OutputFormat><PageWidth>{0}</PageWidth><PageHeight>{1}</PageHeight></DeviceInfo>",
 				_landscape ? "11in" : "8.5in", _landscape ? "8.5in" : "11in");
+			Warning[] warnings;
 			_report.Render("Image", deviceInfo, delegate(string name, string extension, System.Text.Encoding encoding, string mimeType, bool willSeek)
 			{
 				Stream page = new MemoryStream();
 				pages.Add(page);
 				return page;
-			});
+			}, out warnings);
 
 			using (PrintDocument document = new PrintDocument())
 			{
-				if (_printerName != null)
+				if (!string.IsNullOrEmpty(_printerName))
 					document.PrinterSettings.PrinterName = _printerName;
 				if (!document.PrinterSettings.IsValid)
 					throw new InvalidPrinterException(document.PrinterSettings);

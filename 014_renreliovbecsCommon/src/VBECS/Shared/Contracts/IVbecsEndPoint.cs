@@ -1,10 +1,9 @@
 namespace VBECS.Shared.Contracts
 {
 	/// <summary>
-	/// A network end point of VBECS (a label printer, for one), known by its id.
+	/// A network end point of VBECS (a label printer, for one), as a setting names it.
 	/// </summary>
 	public interface IVbecsEndPoint
 	{
-		int VbecsEndPointId { get; }
 	}
 }

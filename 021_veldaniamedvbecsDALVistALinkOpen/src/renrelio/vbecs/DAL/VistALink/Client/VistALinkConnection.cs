@@ -34,18 +34,6 @@ namespace renrelio.vbecs.DAL.VistALink.Client
 		}
 
 		/// <summary>
-		/// True while the socket is open.
-		/// </summary>
-		public bool IsConnected
-		{
-			get
-			{
-				lock(_syncRoot)
-					return _client != null;
-			}
-		}
-
-		/// <summary>
 		/// True once a logon has succeeded on the open socket.
 		/// </summary>
 		public bool IsLoggedOn
@@ -228,7 +216,8 @@ namespace renrelio.vbecs.DAL.VistALink.Client
 			{
 				CloseSocket();
 				SocketException socketError = e.InnerException as SocketException;
-				if(socketError != null && socketError.SocketErrorCode == SocketError.TimedOut)
+				// The receive timeout: TimedOut on Windows, WouldBlock under Mono on Linux.
+				if(socketError != null && (socketError.SocketErrorCode == SocketError.TimedOut || socketError.SocketErrorCode == SocketError.WouldBlock))
 					throw new VistALinkClientRPCException(SR.Exceptions.VistALinkAnswerTimedOut(request.MessageType), e);
 				throw new VistALinkNetworkErrorException(SR.Exceptions.VistALinkConnectionLost(_server.IPAddress, _server.PortNumber), e);
 			}

@@ -30,14 +30,6 @@ namespace renrelio.vbecs.DAL.VistALink.Listener.Core
 		private Thread _acceptThread;
 
 		/// <summary>
-		/// The port listened on; meaningful once started.
-		/// </summary>
-		public int Port
-		{
-			get { return ((IPEndPoint)_tcpListener.LocalEndpoint).Port; }
-		}
-
-		/// <summary>
 		/// Reads the RPC list and starts listening; connections are served on threads of their own.
 		/// </summary>
 		public void Start()

@@ -18,6 +18,7 @@ namespace renrelio.vbecs.DAL.HL7.Listener.Core
     /// TCP listener of one HL7 interface. It accepts connections on the interface's VBECS address
     /// and port, reads MLLP frames (0x0B, message, 0x1C 0x0D), hands each message to the parser of
     /// the interface and writes the answer back in a frame on the same connection, until Stop.
+    /// The service monitor's ping (a message without a message type) is echoed unframed.
     /// </summary>
     public class SimpleListener
     {
@@ -140,11 +141,20 @@ namespace renrelio.vbecs.DAL.HL7.Listener.Core
                     else if (frame != null && previous == END_BLOCK && current == CARRIAGE_RETURN)
                     {
                         byte[] message = frame.ToArray();
-                        byte[] answer = MessageEncoding.GetBytes(ProcessMessage(MessageEncoding.GetString(message, 0, message.Length - 1)).Message);
-                        stream.WriteByte(START_BLOCK);
-                        stream.Write(answer, 0, answer.Length);
-                        stream.WriteByte(END_BLOCK);
-                        stream.WriteByte(CARRIAGE_RETURN);
+                        string text = MessageEncoding.GetString(message, 0, message.Length - 1);
+                        if (IsPing(text))
+                        {
+                            // The service monitor's ping is answered with its own text, unframed.
+                            stream.Write(message, 0, message.Length - 1);
+                        }
+                        else
+                        {
+                            byte[] answer = MessageEncoding.GetBytes(ProcessMessage(text).Message);
+                            stream.WriteByte(START_BLOCK);
+                            stream.Write(answer, 0, answer.Length);
+                            stream.WriteByte(END_BLOCK);
+                            stream.WriteByte(CARRIAGE_RETURN);
+                        }
                         frame = null;
                     }
                     else if (frame != null)
@@ -175,6 +185,20 @@ namespace renrelio.vbecs.DAL.HL7.Listener.Core
                 }
                 client.Close();
             }
+        }
+
+        /// <summary>
+        /// Whether the message is the service monitor's ping: an MSH segment without a message
+        /// type (MSH-9).
+        /// </summary>
+        private static bool IsPing(string message)
+        {
+            if (!message.StartsWith("MSH") || message.Length < 4)
+            {
+                return false;
+            }
+            string[] fields = message.Split('\r')[0].Split(message[3]);
+            return fields.Length < 9 || fields[8].Length == 0;
         }
 
         /// <summary>
