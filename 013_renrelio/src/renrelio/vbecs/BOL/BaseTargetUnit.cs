@@ -73,8 +73,7 @@ namespace renrelio.vbecs.BOL
 			{
 				if (TargetBloodProduct.BloodProductGuid != Guid.Empty)
 					return TargetBloodProduct.BloodProductGuid;
-				List<GetTargetProductsDao> products = TargetBloodProducts.ToList();
-				return products.Count == 1 ? products[0].BloodProductGUID : Guid.Empty;
+				return TargetBloodProducts.Count() == 1 ? TargetBloodProducts.Single().BloodProductGUID : Guid.Empty;
 			}
 		}
 
@@ -126,7 +125,8 @@ namespace renrelio.vbecs.BOL
 		{
 			get
 			{
-				GetTargetProductsDao product = TargetBloodProducts.FirstOrDefault(x => x.BloodProductGUID == TargetProductGuid);
+				Guid productGuid = TargetProductGuid;
+				GetTargetProductsDao product = TargetBloodProducts.FirstOrDefault(x => x.BloodProductGUID == productGuid);
 				if (product == null || product.ExpirationHours <= 0)
 					return _sourceExpirationDate;
 				DateTime expiration = ModifySettings.ModificationDateTime.AddHours(product.ExpirationHours);
@@ -200,8 +200,9 @@ namespace renrelio.vbecs.BOL
 		{
 			NewUnit.LoadDataRowFromThis(dtRow);
 			dtRow.SetColumnValue("BloodUnitGuid", TargetBloodUnitGuid);
-			if (TargetProductGuid != Guid.Empty)
-				dtRow.SetColumnValue("BloodProductGuid", TargetProductGuid);
+			Guid productGuid = TargetProductGuid;
+			if (productGuid != Guid.Empty)
+				dtRow.SetColumnValue("BloodProductGuid", productGuid);
 			return dtRow;
 		}
 

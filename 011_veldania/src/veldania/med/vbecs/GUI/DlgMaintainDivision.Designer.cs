@@ -102,8 +102,8 @@ namespace renrelio.vbecs.GUI
 			txtAlertPrinter.TextChanged += new System.EventHandler(AlertSettings_Changed);
 			// The handlers above that change the division leave OK as it was; it is set again after
 			// each of them.
-			foreach (Control changing in new Control[] { updRefreshRate, updIconOrdersNeeded, pnlIconAlerts, pnlPrinterAlerts })
-				changing.Leave += delegate { SetOkButton(); };
+			updRefreshRate.Leave += delegate { SetOkButton(); };
+			updIconOrdersNeeded.Leave += delegate { SetOkButton(); };
 			updIconOrdersNeeded.ValueChanged += delegate { SetOkButton(); };
 			pnlIconAlerts.EnabledChanged += delegate { SetOkButton(); };
 			pnlPrinterAlerts.EnabledChanged += delegate { SetOkButton(); };
