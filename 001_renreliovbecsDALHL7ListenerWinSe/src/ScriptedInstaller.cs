@@ -187,9 +187,11 @@ namespace renrelio.vbecs.DAL.HL7.Listener.WinService.PatientUpdate {
 
             key = rkey.OpenSubKey((string) GetXmlConfigFileKeyValue("serviceName"), true);
 
-            key.DeleteSubKeyTree("Parameters");
+            if (key != null) {
+                key.DeleteSubKeyTree("Parameters");
 
-            key.Close();
+                key.Close();
+            }
             rkey.Close();
             skey2.Close();
             skey.Close();
