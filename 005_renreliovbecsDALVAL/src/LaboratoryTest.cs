@@ -39,9 +39,9 @@ namespace renrelio.vbecs.DAL.VAL
             if (patients.Count < 1) { throw new ArgumentNullException("patients"); }
 
             string sDate = ((startDate <= DateTime.Now) && (startDate != DateTime.MinValue)) ? startDate.ToString(VISTA_DATE_FORMAT) : null;
-            // The end date sent is always today, whenever the condition holds; endDate only
-            // decides whether the parameter is left empty.
-            string eDate = ((endDate >= startDate) || (endDate <= DateTime.Now)) ? DateTime.Now.ToString(VISTA_DATE_FORMAT) : null;
+            // The end date sent is endDate, capped at today, whenever the condition holds;
+            // otherwise the parameter is left empty.
+            string eDate = ((endDate >= startDate) || (endDate <= DateTime.Now)) ? ((endDate <= DateTime.Now) ? endDate : DateTime.Now).ToString(VISTA_DATE_FORMAT) : null;
 
             var xmlString = VistaLinkConnectionContext.Instance().VistaLinkBroker.ExecuteRpc(LABORATORY_TEST_RESULT_LOOKUP_RPC_NAME,
                 parameters =>

@@ -71,6 +71,9 @@ namespace renrelio.vbecs.DAL.VAL.Tests
 			Assert.AreEqual(1, results.Rows.Count);
 			Assert.AreEqual("8.1", results.Rows[0]["Result"]);
 			Assert.AreEqual(new DateTime(2026, 12, 1, 8, 15, 0), results.Rows[0]["ResultDateTime"]);
+			// A range that ended before the result leaves it out.
+			Assert.IsNull(LaboratoryTest.GetLaboratoryTestResults(new DateTime(2026, 11, 1), new DateTime(2026, 11, 30), "589",
+				new ArrayList { "HEMOGLOBIN" }, new ArrayList { "100234", "100871" }).Tables["LabTest"]);
 		}
 
 		[Test]
