@@ -120,6 +120,10 @@ namespace renrelio.vbecs.reports
             {
                 PrintPendingReports();
             }
+            catch (Exception ex)
+            {
+                ExceptionManager.Publish(ex);
+            }
             finally
             {
                 //Always restart the timer
@@ -145,6 +149,7 @@ namespace renrelio.vbecs.reports
                 // Each report has its own try, so one failing report is published and the loop
                 // moves on to the next. The RowVersion from the pending query goes with the status
                 // update so the database can match the row that was read.
+                bool statusRunning = false;
                 try
                 {
                     //Set status to running
@@ -153,6 +158,7 @@ namespace renrelio.vbecs.reports
                          TaskStatus.Running,
                          (byte[])dr["RowVersion"]
                         );
+                    statusRunning = true;
 
                     //Get report XML
                     string reportXML = dr["ReportParameters"].ToString();
@@ -200,8 +206,24 @@ namespace renrelio.vbecs.reports
                 }
                 catch (Exception ex)
                 {
-                    //Just publish the exception
+                    //Publish the exception and set the status back to scheduled
                     ExceptionManager.Publish(ex);
+                    if (statusRunning)
+                    {
+                        try
+                        {
+                            DataTable current = VbecsReport.GetScheduledReport((Guid)dr["ScheduledReportGuid"]);
+                            VbecsReport.UpdateScheduledReportStatus(
+                                (Guid)dr["ScheduledReportGuid"],
+                                 TaskStatus.Scheduled,
+                                 (byte[])current.Rows[0]["RowVersion"]
+                                );
+                        }
+                        catch (Exception resetEx)
+                        {
+                            ExceptionManager.Publish(resetEx);
+                        }
+                    }
                 }
             }
 

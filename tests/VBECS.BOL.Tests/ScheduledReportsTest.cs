@@ -1,11 +1,14 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Reflection;
+using System.Threading;
 using System.Xml;
 using Microsoft.Reporting.WinForms;
 using NUnit.Framework;
 using renrelio.vbecs.Common;
 using renrelio.vbecs.ExceptionManagement;
+using renrelio.vbecs.reports;
 
 namespace renrelio.vbecs.BOL.Tests
 {
@@ -52,6 +55,20 @@ namespace renrelio.vbecs.BOL.Tests
 				Assert.AreEqual("BLOOD BANK LASER", report.PrinterName);
 				Assert.AreEqual("AMOSS", report.PrintedBy);
 				Assert.IsTrue(report.IsValid, reportName);
+			}
+		}
+
+		[Test]
+		public void TheRunnersCheckOutlivesADatabaseItCannotReach()
+		{
+			VbecsScheduledReportRunner runner = new VbecsScheduledReportRunner();
+			using (Timer idle = new Timer(delegate { }))
+			{
+				typeof(VbecsScheduledReportRunner).GetField("tmrCheck", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(runner, idle);
+				Assert.DoesNotThrow(delegate
+				{
+					typeof(VbecsScheduledReportRunner).GetMethod("TimerElapsed", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(runner, new object[] { null });
+				});
 			}
 		}
 
