@@ -93,7 +93,7 @@ namespace renrelio.vbecs.reports
             bool useUsernameArg = false;
 
             //Determine the connection parameters by looking at the context values
-            VbecsReportSchedulerInstaller.ServiceName = GetContextParameter("serviceName");
+            if (GetContextParameter("serviceName") != "") VbecsReportSchedulerInstaller.ServiceName = GetContextParameter("serviceName");
             
             //Save the ServiceName  into current config file for future use.
             SetXmlConfigFileKeyValue("serviceName", VbecsReportSchedulerInstaller.ServiceName);
@@ -195,9 +195,9 @@ namespace renrelio.vbecs.reports
             // Uses the name saved at install, not the current installer property.
             RegistryKey myServiceKey = servicesKey.OpenSubKey(GetXmlConfigFileKeyValue("serviceName"), true);
 
-            myServiceKey.DeleteSubKeyTree("Parameters");
+            if (myServiceKey != null) myServiceKey.DeleteSubKeyTree("Parameters");
 
-            myServiceKey.Close();
+            if (myServiceKey != null) myServiceKey.Close();
             servicesKey.Close();
             currentControlSetKey.Close();
             systemKey.Close();
