@@ -196,9 +196,12 @@ namespace VistALink.Listener.WinService
             RegistryKey currentcontrolset = system.OpenSubKey("CurrentControlSet");
             RegistryKey services = currentcontrolset.OpenSubKey("Services");
             RegistryKey myservice = services.OpenSubKey(GetXmlConfigFileKeyValue("serviceName"), true);
-            myservice.DeleteSubKeyTree("Parameters");
+            if (myservice != null)
+            {
+                myservice.DeleteSubKeyTree("Parameters");
 
-            myservice.Close();
+                myservice.Close();
+            }
             services.Close();
             currentcontrolset.Close();
             system.Close();
