@@ -198,7 +198,7 @@ namespace NAnt.WinForm
 						if (cmdlineOptions_.Properties[grid_property.ID] != null)
 							temp_prop_table[prop.Name] = cmdlineOptions_.Properties[grid_property.ID];
 						else if (grid_property.Value == null)
-							temp_prop_table[prop.Name] = Activator.CreateInstance(Type.GetType(prop.ValueType));
+							temp_prop_table[prop.Name] = Type.GetType(prop.ValueType) == typeof(string) ? (object)string.Empty : Activator.CreateInstance(Type.GetType(prop.ValueType));
 						else if (grid_property.Value != string.Empty)
 						{
 							temp_prop_table[prop.Name] = Convert.ChangeType(prop.Value, Type.GetType(prop.ValueType));

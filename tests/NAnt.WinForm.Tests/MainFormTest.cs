@@ -69,6 +69,8 @@ namespace NAnt.WinForm.Tests
 			PropertyTable values = (PropertyTable)FindControl<PropertyGrid>(tabs.TabPages[0]).SelectedObject;
 			// The information value comes from the build file's property of its ID.
 			Assert.AreEqual("2.5", values["Version"]);
+			// An editable text without a value starts empty.
+			Assert.AreEqual(string.Empty, values["Note"]);
 		}
 
 		[Test]
