@@ -324,7 +324,7 @@ namespace renrelio.vbecs.AdminApp.Services
                 // This uses _logger without a null check, unlike the other logging paths.
                 silent = true;
             }
-            if (!silent && response.Response.HasWarning)
+            if (!silent && _eventAggregator != null && response.Response.HasWarning)
                 response.Response.BusinessWarnings.ForEach(x =>
                 {
                     if (x.ExceptionType == BusinessWarningEnum.Informational)
