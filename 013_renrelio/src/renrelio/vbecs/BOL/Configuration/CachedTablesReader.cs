@@ -20,19 +20,17 @@ namespace renrelio.vbecs.BOL.Configuration
 
         public DataTable GetTable(string tableName, string procName)
         {
-            // Double-checked add: the check outside the lock avoids locking on every hit, and the
-            // check inside stops two threads adding the same key.
-            if (!_tableReaders.ContainsKey(tableName))
+            // Lookup and add both happen under the lock, which also stops two threads adding the same key.
+            TableReader reader;
+            lock (_lockerObject)
             {
-                lock (_lockerObject)
+                if (!_tableReaders.TryGetValue(tableName, out reader))
                 {
-                    if (!_tableReaders.ContainsKey(tableName))
-                    {
-                        _tableReaders.Add(tableName, new TableReader(tableName, procName));
-                    }
+                    reader = new TableReader(tableName, procName);
+                    _tableReaders.Add(tableName, reader);
                 }
             }
-            return _tableReaders[tableName].GetTable();
+            return reader.GetTable();
         }
 
         /// <summary>
@@ -41,21 +39,20 @@ namespace renrelio.vbecs.BOL.Configuration
         /// </summary>
         public DataRow GetRow(string tableName, string procName, string productCode)
         {
-            if (!_tableReaders.ContainsKey(tableName))
+            TableReader reader;
+            lock (_lockerObject)
             {
-                lock (_lockerObject)
+                if (!_tableReaders.TryGetValue(tableName, out reader))
                 {
-                    if (!_tableReaders.ContainsKey(tableName))
-                    {
-                        _tableReaders.Add(tableName, new TableReader(tableName, procName, productCode));
-                    }
+                    reader = new TableReader(tableName, procName, productCode);
+                    _tableReaders.Add(tableName, reader);
                 }
             }
             var parms = new[]
                             {
                                 new SqlParameter("@productcode", SqlDbType.VarChar) {Value = productCode}
                             };
-            return _tableReaders[tableName].GetRow(parms);
+            return reader.GetRow(parms);
         }
 
         /// <summary>
