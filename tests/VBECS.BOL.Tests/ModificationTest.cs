@@ -108,6 +108,16 @@ namespace renrelio.vbecs.BOL.Tests
 		}
 
 		[Test]
+		public void EditingAPoolLetsTheModificationStayUnassigned()
+		{
+			ModificationSettings settings = SettingsAt(new DateTime(2026, 12, 14, 10, 0, 0));
+			settings.Modification = new ProductModificationParameter();
+			Assert.IsFalse(settings.IsValid);
+			settings.IsEditPool = true;
+			Assert.IsTrue(settings.IsValid);
+		}
+
+		[Test]
 		public void ASplitUnitOfAChosenProductExpiresAsThatProductKeepsAndOnlyALaterDateIsAnExtension()
 		{
 			LogonUser.LogonUserDivisionCode = "589";

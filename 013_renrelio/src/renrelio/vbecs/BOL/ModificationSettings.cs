@@ -128,10 +128,11 @@ namespace renrelio.vbecs.BOL
                 if (this._isEditPool == value)
                     return;
                 this._isEditPool = value;
-                // Edit-pool mode exempts the method rule, so toggling it must re-raise that rule
-                // under the "ModificationMethod" name even though the method itself did not
-                // change.
-                RuleBroken("ModificationMethod", this.IsModificationMethodRuleBroken);
+                // Edit-pool mode exempts the method and modification rules, so toggling it must
+                // re-raise them under the names their setters give them even though neither
+                // value changed.
+                RuleBroken("set_ModificationMethod", this.IsModificationMethodRuleBroken);
+                RuleBroken("set_Modification", this.IsModificationRuleBroken);
             }
         }
 
