@@ -432,6 +432,7 @@ namespace renrelio.vbecs.BOL
                 // The logon order is fixed: the access checks (active, has divisions, has an
                 // effective division) run before sound is enabled and the shared context gets the
                 // DUZ.
+                PerformWindowsRequirementsLogonCheck();
                 VbecsUser loggedOnUser = new VbecsUser(userRow);
 
                 PerformUserAccessLogonCheck(loggedOnUser);
@@ -515,9 +516,9 @@ namespace renrelio.vbecs.BOL
         {            
             if (CurrentDivisionRole.Division.PrinterName != null && CurrentDivisionRole.Division.PrinterName.Trim().Length != 0)
             {
-                // The printer name goes straight into the WMI object path inside single quotes.
+                // The printer name, with backslashes escaped, goes into the WMI object path inside single quotes.
                 string path = "win32_printer.DeviceId='" +
-                                CurrentDivisionRole.Division.PrinterName +
+                                CurrentDivisionRole.Division.PrinterName.Replace("\\", "\\\\") +
                                 "'";
                  
                 using (ManagementObject printer = new ManagementObject(path))
