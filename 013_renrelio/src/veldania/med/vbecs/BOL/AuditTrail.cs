@@ -2283,9 +2283,10 @@ namespace renrelio.vbecs.BOL
                             }
                             else if (dc.ColumnName == "DailyAlertTime")
                             {
-                                // The older alert time is cast without a null check. A row that
-                                // goes from null to set reaches this cast.
-                                dr["OldValue"] = ((DateTime)dt.Rows[i + 1][dc]).ToString("t");
+                                // A null older alert time, for a row that goes from null to set,
+                                // shows as "None".
+                                if (dt.Rows[i + 1].IsNull(dc)) dr["OldValue"] = "None";
+                                else dr["OldValue"] = ((DateTime)dt.Rows[i + 1][dc]).ToString("t");
                             }
                             else if (dc.ColumnName == "PrimaryEnhancementMediaId" || dc.ColumnName == "SecondaryEnhancementMediaId")
                             {
@@ -2323,7 +2324,8 @@ namespace renrelio.vbecs.BOL
                             }
                             else if (dc.ColumnName == "DailyAlertTime")
                             {
-                                dr["NewValue"] = ((DateTime)dt.Rows[i][dc]).ToString("t");
+                                if (dt.Rows[i].IsNull(dc)) dr["NewValue"] = "None";
+                                else dr["NewValue"] = ((DateTime)dt.Rows[i][dc]).ToString("t");
                             }
                             else if (dc.ColumnName == "PrimaryEnhancementMediaId" || dc.ColumnName == "SecondaryEnhancementMediaId")
                             {
