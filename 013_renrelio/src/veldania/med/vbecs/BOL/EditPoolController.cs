@@ -122,7 +122,7 @@ namespace renrelio.vbecs.BOL
 
             // Units already in the original pool pass with no checks, so they can be removed and
             // added back without hitting rules that would now reject them.
-            if (IsOriginalPoolingUnit(testBloodUnit.BloodUnitGuid))
+            if (IsOriginalPoolingUnit(testBloodUnit.BloodUnitGuid) && !PoolingUnits.Exists(x => x.BloodUnitGuid.Equals(testBloodUnit.BloodUnitGuid)))
             {
                 return response;
             }
@@ -532,6 +532,11 @@ namespace renrelio.vbecs.BOL
                 }
 
                 if (((EditedPoolTargetUnit)this.PooledUnit).PreEditUnit.BloodUnitMedia.IsCMVNegative != this.PooledUnit.NewUnit.BloodUnitMedia.IsCMVNegative)
+                {
+                    return true;
+                }
+
+                if (((EditedPoolTargetUnit)this.PooledUnit).PreEditUnit.BloodUnitMedia.ContaminatedWithRBC != this.PooledUnit.NewUnit.BloodUnitMedia.ContaminatedWithRBC)
                 {
                     return true;
                 }
