@@ -214,7 +214,7 @@ namespace renrelio.vbecs.BOL.Models
 
                 //Add row to table
                 infoTable.Rows.Add(infoRow);                
-                var addressRow = supplier.LoadDataRowFromThis(addressTable.NewRow());
+                var addressRow = supplier.Address.LoadDataRowFromThis(addressTable.NewRow());
 
                 addressTable.Rows.Add(addressRow);
 
