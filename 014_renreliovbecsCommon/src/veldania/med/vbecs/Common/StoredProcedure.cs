@@ -670,6 +670,11 @@ namespace renrelio.vbecs.Common
                         " rows returned by " + storedProcName + ".  One row was expected.");
                 }
 
+                if (dataSetLocal.Tables[0].Rows.Count == 0)
+                {
+                    return null;
+                }
+
                 // Ensure that the data table is not set as read only.
                 MakeDataTableColumnsWritable(dataSetLocal.Tables[0]);
                 return dataSetLocal.Tables[0].Rows[0];
