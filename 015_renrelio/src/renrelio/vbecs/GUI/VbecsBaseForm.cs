@@ -196,6 +196,11 @@ namespace renrelio.vbecs.GUI
                     this.OnPreviewClosing(this, e);
                 }
 
+				if (e.Cancel && !_forcedClosureWithoutConfirmation)
+				{
+					return;
+				}
+
 				// The locks may already have been expired by this form or by another form sharing
 				// the base id. In that case nothing can be saved, so no unsaved-data prompt is
 				// shown.
@@ -232,7 +237,7 @@ namespace renrelio.vbecs.GUI
 			}
 			else
 			{
-				e.Cancel = true;
+				e.Cancel = false;
 			}
 		}		
 
