@@ -1007,6 +1007,9 @@ namespace renrelio.vbecs.GUI.controls
                 _drABORh["RhComment"] = string.Empty;
                 // indicate that the test results are no longer exceptions. 
                 _drABORh["AboRhInconclusiveException"] = DBNull.Value;
+                _drABORh["AboRhDiscrepancyException"] = DBNull.Value;
+                _drABORh["RepeatAboRhDiscrepancyException"] = DBNull.Value;
+                _drABORh["EmergencyIssueExceptions"] = DBNull.Value;
                 cmbBoxAboComment.Text = string.Empty;
                 cmbBoxRhComment.Text = string.Empty;
                 this.UpdateIndicator();
@@ -2727,18 +2730,22 @@ namespace renrelio.vbecs.GUI.controls
                 || (_drABORh["A1Cells"].ToString().Trim() != string.Empty)
                 || (_drABORh["BCells"].ToString().Trim() != string.Empty)
                 || (_drABORh["AntiD"].ToString().Trim() != string.Empty)
-                || ((_drABORh["ControlD"].ToString().Trim() != string.Empty) && (!_drABORh.IsNull("ControlD")))))
+                || ((_drABORh["ControlD"].ToString().Trim() != string.Empty) && (!_drABORh.IsNull("ControlD")))
+                || (_drABORh["ABOInterp"].ToString().Trim() != string.Empty)
+                || (_drABORh["RhInterp"].ToString().Trim() != string.Empty)))
             {
-                // If any reaction column has a saved value (its Save flag false), the task has
-                // persisted results. These are inactivated with a comment and an exception report
-                // instead of simply being cleared.
-                if (!((bool)_drABORh["AntiASave"])
-                || !((bool)_drABORh["AntiBSave"])
+                // If any reaction or interpretation column has a saved value (its Save flag
+                // false), the task has persisted results. These are inactivated with a comment
+                // and an exception report instead of simply being cleared.
+                if ((!((bool)_drABORh["AntiASave"]) && (!_drABORh.IsNull("AntiA")))
+                || (!((bool)_drABORh["AntiBSave"]) && (!_drABORh.IsNull("AntiB")))
                 || (!((bool)_drABORh["AntiABSave"]) && (!_drABORh.IsNull("AntiAB")))
-                || !((bool)_drABORh["A1CellsSave"])
-                || !((bool)_drABORh["BCellsSave"])
-                || !((bool)_drABORh["AntiDSave"])
-                || (!((bool)_drABORh["ControlDSave"]) && (!_drABORh.IsNull("ControlD"))))
+                || (!((bool)_drABORh["A1CellsSave"]) && (!_drABORh.IsNull("A1Cells")))
+                || (!((bool)_drABORh["BCellsSave"]) && (!_drABORh.IsNull("BCells")))
+                || (!((bool)_drABORh["AntiDSave"]) && (!_drABORh.IsNull("AntiD")))
+                || (!((bool)_drABORh["ControlDSave"]) && (!_drABORh.IsNull("ControlD")))
+                || (!((bool)_drABORh["AboInterpSave"]) && (!_drABORh.IsNull("ABOInterp")))
+                || (!((bool)_drABORh["RhInterpSave"]) && (!_drABORh.IsNull("RhInterp"))))
                 {
                     DlgOverrideComment dlg = new DlgOverrideComment("Inactivate test results", "Do you want to inactivate test results for this task?", "PT");
                     dlg.RefreshParentLockTimeEvent += new System.EventHandler(this.UserActivity);
