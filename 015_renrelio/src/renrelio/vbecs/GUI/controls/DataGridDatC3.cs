@@ -1381,7 +1381,7 @@ namespace renrelio.vbecs.GUI.controls
 				{
 			
 					// never leave the lot number
-					if (_dtDATC3d.Rows[row].IsNull("ReagentGuid") && col != 2)
+					if (_dtDATC3d.Rows[row].IsNull("ReagentGuid") && (bool)_dtDATC3d.Rows[row]["LotNumberSave"] && col != 2)
 					{
 						dgAntiC3.SetCurrentCell(row, 2);
 						return;
@@ -1748,17 +1748,17 @@ namespace renrelio.vbecs.GUI.controls
 			foreach (DataRow dr in _dtDATC3d.Rows)
 			{
 				// A false Save flag means that field already holds a saved result.
-				if((bool)dr["LotNumberSave"] == false)
+				if(_division.ServiceTypeIndicator && (bool)dr["LotNumberSave"] == false)
 				{
 					return true;
 				}
 				
-				if((bool)dr["C3dSave"] == false)
+				if(_division.ServiceTypeIndicator && (bool)dr["C3dSave"] == false)
 				{
 					return true;
 				}
 
-				if((bool)dr["CCSave"] == false)
+				if(_division.ServiceTypeIndicator && (bool)dr["CCSave"] == false)
 				{
 					return true;
 				}
