@@ -200,7 +200,9 @@ namespace renrelio.vbecs.GUI
             // Unobserved task exceptions go through the same recoverable/fatal split as UI and
             // thread exceptions, so a faulted task that nobody awaited can still shut the
             // application down.
-            HandleUnhandledException(e.Exception);
+            AggregateException flattened = e.Exception.Flatten();
+            e.SetObserved();
+            HandleUnhandledException(flattened.InnerExceptions.Count == 1 ? flattened.InnerException : e.Exception);
         }
 
 
@@ -455,8 +457,8 @@ namespace renrelio.vbecs.GUI
 			}
 			catch(Exception fatalCleanupXcp)
 			{
-				// Any failure in cleanup or exit is only logged; the process is not forced down
-				// here.
+				// Any failure in cleanup or exit is logged, and the process is then forced
+				// down.
 				HandleExceptionInSafeShutdown(fatalCleanupXcp);
 			}
 		}
@@ -479,6 +481,10 @@ namespace renrelio.vbecs.GUI
 				ReportFatalApplicationException(exceptionObject, false);
 			}
 			catch {}
+			finally
+			{
+				System.Environment.Exit(1);
+			}
 		}
 
 		/// <summary>
