@@ -84,6 +84,7 @@ namespace renrelio.vbecs.DAL.HL7.Parsers
                 // several messages.
                 _fromPatientInVbecs = false;
                 _toPatientInVbecs = false;
+                _messageControlID = null;
                 _message = messageString;
                 _dtPatientChange = PatientChange.GetPatientChangeDataTable();
 
@@ -330,6 +331,8 @@ namespace renrelio.vbecs.DAL.HL7.Parsers
             // Delimiters come from the message itself: [0] splits fields, [1] splits components
             // and [2] splits repetitions.
             _delimiters = HL7Utility.ParseGetMessageDelimiters(_message);
+            _pid = null;
+            _mrg = null;
 
             string[] hl7MessageSegments = HL7Utility.ParseGetAllMessageSegments(_message);
 
