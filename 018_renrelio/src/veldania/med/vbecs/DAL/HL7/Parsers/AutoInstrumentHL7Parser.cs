@@ -84,21 +84,16 @@ namespace renrelio.vbecs.DAL.HL7.Parsers
             // logged or acknowledged.
             if (HL7Utility.ParseGetHL7MessageTypeAndTriggerEventString(messageString) == ORU_CLINICAL_ORDER_MESSAGE)
             {
-                // This flag records whether the HL7AIOruMessage constructor succeeded. The catch
-                // block uses it to choose the acknowledgment code.
-                bool messageHasBeenParsed = false;
                 try
                 {
                     _oruMessage = new HL7AIOruMessage(messageString);
-                    messageHasBeenParsed = true;
                     _ackMessage = ProcessOruMessage(intParms, _oruMessage);
                 }
                 catch (Exception ex)
                 {
                     String errorText = "Exception Message:\n" + HL7Utility.GetInnerExceptionFromException(ex);
-                    // If the message was built, the code is AA. If construction itself threw, the
-                    // code is AE.
-                    _ackMessage = HL7AckMessage.BuildAckMessage(messageString, messageHasBeenParsed ? AckCodes.AA : AckCodes.AE, errorText);
+                    // Whether construction or processing threw, the code is AE.
+                    _ackMessage = HL7AckMessage.BuildAckMessage(messageString, AckCodes.AE, errorText);
                     // This logs the raw string again with Error status, because a construction
                     // failure happens before ProcessOruMessage writes its own log row.
                     InsertUpdateMessageLog(messageString, _ackMessage, MessageStatus.Error, intParms, HL7Utility.GetInnerExceptionFromException(ex));
@@ -190,7 +185,8 @@ namespace renrelio.vbecs.DAL.HL7.Parsers
             {
                 validationErrors.Add(string.Format("Invalid Test Name: [{0}] Exception: {1}.", message.Obr.TestName, exception.Message));
             }
-            validationErrors = PendingResultsController.ProcessTestResults(message, testPanel);
+            if (validationErrors.Count == 0)
+                validationErrors = PendingResultsController.ProcessTestResults(message, testPanel);
 
             //If validation Errors exist add to the error string passed back to the AP in the AAcknowledgement. 
             if (validationErrors.Count > 0)
