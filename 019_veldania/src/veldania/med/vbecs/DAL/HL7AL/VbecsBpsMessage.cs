@@ -380,7 +380,7 @@ namespace renrelio.vbecs.DAL.HL7AL
             // If HL7 interface is active, construct an HL7 BPS~O29 message and 
             // return the table required to insert it into the MessageLog table.
             if (InterfaceControl.GetInterfaceActiveIndicator(Common.InterfaceName.BCE_COTS) ==
-                Common.InterfaceActiveStatus.INACTIVE)
+                Common.InterfaceActiveStatus.ACTIVE)
             {
                 // Construct the HL7 BPS~O29 message...
                 HL7Interface bceInterface = new HL7Interface(
@@ -434,7 +434,7 @@ namespace renrelio.vbecs.DAL.HL7AL
             // If HL7 interface is active, construct an HL7 BPS~O29 message 
             // and place it on the message log for transmission.
             if (InterfaceControl.GetInterfaceActiveIndicator(Common.InterfaceName.BCE_COTS) ==
-                Common.InterfaceActiveStatus.INACTIVE)
+                Common.InterfaceActiveStatus.ACTIVE)
             {
                 // Construct the HL7 BPS~O29 message...
                 HL7Interface bceInterface = new HL7Interface(
