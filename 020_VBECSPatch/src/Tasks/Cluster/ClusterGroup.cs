@@ -79,7 +79,7 @@ namespace VBECSPatch.Tasks.Cluster
 			ManagementScope scope = get_scope( "\\\\" + cluster_name_ + "\\root\\mscluster" );
 			ManagementPath path = new ManagementPath( "MSCluster_ResourceGroup.Name='" + name_ + "'" );
 
-			mobject = new ManagementObject( scope , path , null );
+			mo_ = mobject = new ManagementObject( scope , path , null );
 			initialize_properties( mobject );
 		}
 		/// <summary>
