@@ -106,14 +106,14 @@ namespace VBECSPatch.Tasks.TermSrv
         /// Returns zero on failure, which KillSessions checks. With bWait true the call blocks
         /// until the logoff finishes.
         /// </summary>
-        [DllImport("wtsapi32.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport("wtsapi32.dll", CallingConvention = CallingConvention.StdCall)]
         static private extern int WTSLogoffSession(
             IntPtr hServer,
             uint sessionId,
             bool bWait);
-        [DllImport("wtsapi32.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport("wtsapi32.dll", CallingConvention = CallingConvention.StdCall)]
         static private extern void WTSFreeMemory(IntPtr ppBuffer);
-        [DllImport("wtsapi32.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport("wtsapi32.dll", CallingConvention = CallingConvention.StdCall)]
         static private extern bool WTSQuerySessionInformation(
             IntPtr hServer,
             uint sessionId,
@@ -123,7 +123,7 @@ namespace VBECSPatch.Tasks.TermSrv
         /// <summary>
         /// reserved must be 0 and the version 1, as UpDateAllUserInformation passes them.
         /// </summary>
-        [DllImport("wtsapi32.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport("wtsapi32.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
         static private extern bool WTSEnumerateSessions(
              IntPtr hServer,
              int reserved,
@@ -216,8 +216,10 @@ namespace VBECSPatch.Tasks.TermSrv
                 UserInfo user_info = new UserInfo();
             IntPtr ptrValue = IntPtr.Zero;
             uint count; 
-            WTSEnumerateSessions(
-                hServer,0,1, out ptrValue, out count);
+            if (!WTSEnumerateSessions(
+                hServer,0,1, out ptrValue, out count))
+                throw new ApplicationException(string.Format(
+                    "WTSEnumerateSessions failed with error {0}", Marshal.GetLastWin32Error()));
             WTS_SESSION_INFO[] session_info = new WTS_SESSION_INFO[count];
             WTS_SESSION_INFO wts_session_info = new WTS_SESSION_INFO();
             Type wts_session_info_type = typeof(WTS_SESSION_INFO);  
@@ -225,7 +227,7 @@ namespace VBECSPatch.Tasks.TermSrv
             int sessions = (int)count;
             // Walks the native array by moving DataSize bytes per entry. For example, if DataSize
             // is 12, the third entry starts at the buffer address plus 24.
-            int globalOffsetValue = (int)ptrValue;
+            long globalOffsetValue = ptrValue.ToInt64();
 
             for (int i = 0; i < sessions; i++) {
                 session_info[i] = (WTS_SESSION_INFO) Marshal.PtrToStructure(
