@@ -175,7 +175,7 @@ namespace renrelio.vbecs.DAL.VistALink.OpenLibrary
 			XmlElement childElement = (XmlElement)curNode;
 			childElement.SetAttribute(XMLCONSTS_HANDLE_ATTRIBUTE_NAME, _handle);
 			childElement.SetAttribute(XMLCONSTS_ALIAS_ATTRIBUTE_NAME, _alias);
-			childElement.SetAttribute(XMLCONSTS_IP_ATTRIBUTE_NAME, _ip.ToString());
+			childElement.SetAttribute(XMLCONSTS_IP_ATTRIBUTE_NAME, _ip == null ? null : _ip.ToString());
 			childElement.SetAttribute(XMLCONSTS_DOMAIN_ATTRIBUTE_NAME, _domain);
 			childElement.SetAttribute(XMLCONSTS_PORT_ATTRIBUTE_NAME, _portNumber.ToString());
 
@@ -204,7 +204,7 @@ namespace renrelio.vbecs.DAL.VistALink.OpenLibrary
 
 		private bool CheckEquals(object obj1, object obj2)
 		{
-			return obj1 != null && obj1.Equals(obj2);
+			return obj1 == null ? obj2 == null : obj1.Equals(obj2);
 		}
 
 		private bool CheckDomainAndIPEquality(object domain, object domainTwo, object IP, object IPTwo)
@@ -231,12 +231,12 @@ namespace renrelio.vbecs.DAL.VistALink.OpenLibrary
 		}
 
 		/// <summary>
-		/// Hashcode implementation for this class; defaults to object underlying hashcode.
+		/// Hashcode implementation for this class; built from alias, handle and port.
 		/// </summary>
-		/// <returns>underlying object hashcode</returns>
+		/// <returns>hashcode consistent with Equals</returns>
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			return _portNumber ^ (_alias == null ? 0 : _alias.GetHashCode()) ^ (_handle == null ? 0 : _handle.GetHashCode());
 		}
 		
 		/// <summary>
