@@ -161,10 +161,14 @@ namespace VbecsServiceMonitor
             services = currentControlSet.OpenSubKey("Services");
             appKey = services.OpenSubKey(GetXmlConfigFileKeyValue("serviceName"), true);
 
-            // Throws when the Parameters subkey is missing, which stops the uninstall.
-            appKey.DeleteSubKeyTree("Parameters");
+            // The base uninstall may already have removed the service's key. Where the key is
+            // left, a missing Parameters subkey throws, which stops the uninstall.
+            if (appKey != null)
+            {
+                appKey.DeleteSubKeyTree("Parameters");
 
-            appKey.Close();
+                appKey.Close();
+            }
             services.Close();
             currentControlSet.Close();
             system.Close();
