@@ -7,7 +7,7 @@ export MONO_IOMAP=all
 dotnet build Vbecs.sln -c Debug -nologo -v q || exit 1
 mkdir -p TestResults
 status=0
-for dll in tests/*/bin/Debug/*.Tests.dll 022_*/bin/Debug/*.UnitTest.dll; do
+for dll in tests/*/bin/Debug/*.Tests.dll tests/*/bin/Debug/*.UnitTest.dll; do
   [ -f "$dll" ] || continue
   name=$(basename "$dll" .dll)
   rm -f "TestResults/$name.xml"

@@ -13,7 +13,7 @@ using renrelio.vbecs.reports;
 namespace renrelio.vbecs.BOL.Tests
 {
 	/// <summary>
-	/// The reports as the scheduled report runner (006) creates, loads and prints them.
+	/// The reports as the scheduled report runner (VbecsScheduledReportRunner) creates, loads and prints them.
 	/// </summary>
 	[TestFixture]
 	public class ScheduledReportsTest

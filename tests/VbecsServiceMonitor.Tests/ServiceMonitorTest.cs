@@ -16,9 +16,9 @@ namespace VbecsServiceMonitor.Tests
 {
 	/// <summary>
 	/// The monitor as its service starts it, watching two VistALink listener services (one
-	/// whose port 007's listener serves, one whose port nobody serves) and an HL7 listener
-	/// service whose port 017's listener serves. The event log goes to files
-	/// (MONO_EVENTLOG_TYPE) and the warning mail to an SMTP sink of the test.
+	/// whose port VistALink.Listener.WinService's listener serves, one whose port nobody serves)
+	/// and an HL7 listener service whose port VBECS.DAL.HL7.Listener.Core's listener serves. The
+	/// event log goes to files (MONO_EVENTLOG_TYPE) and the warning mail to an SMTP sink of the test.
 	/// </summary>
 	[TestFixture]
 	public class ServiceMonitorTest
