@@ -167,7 +167,7 @@ namespace NAnt.WinForm
 			// Hidden until a patch starts, then shown while the wait animation runs.
 			ProgressBarImageBox.Visible = false;
 
-			this.Icon = (Icon)Utils.ResourceUtils.GetIcon("MainForm");
+			this.Icon = Utils.ResourceUtils.GetIcon("MainForm");
 
 			CommandLineParser parser = new CommandLineParser(typeof(CommandLineOptions), true);
 
@@ -198,7 +198,7 @@ namespace NAnt.WinForm
 						if (cmdlineOptions_.Properties[grid_property.ID] != null)
 							temp_prop_table[prop.Name] = cmdlineOptions_.Properties[grid_property.ID];
 						else if (grid_property.Value == null)
-							temp_prop_table[prop.Name] = Type.GetType(prop.ValueType) == typeof(string) ? (object)string.Empty : Activator.CreateInstance(Type.GetType(prop.ValueType));
+							temp_prop_table[prop.Name] = Type.GetType(prop.ValueType) == typeof(string) ? string.Empty : Activator.CreateInstance(Type.GetType(prop.ValueType));
 						else if (grid_property.Value != string.Empty)
 						{
 							temp_prop_table[prop.Name] = Convert.ChangeType(prop.Value, Type.GetType(prop.ValueType));

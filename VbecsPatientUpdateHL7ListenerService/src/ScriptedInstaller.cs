@@ -185,7 +185,7 @@ namespace renrelio.vbecs.DAL.HL7.Listener.WinService.PatientUpdate {
             skey2 = skey.OpenSubKey("CurrentControlSet");
             rkey = skey2.OpenSubKey("Services");
 
-            key = rkey.OpenSubKey((string) GetXmlConfigFileKeyValue("serviceName"), true);
+            key = rkey.OpenSubKey(GetXmlConfigFileKeyValue("serviceName"), true);
 
             if (key != null) {
                 key.DeleteSubKeyTree("Parameters");

@@ -153,7 +153,7 @@ namespace renrelio.vbecs.BOL
 			_medicalDirectorName = StDbNullConvert.ToString(Value(dtRow, "MedicalDirectorName"));
 			_loginMessageText = StDbNullConvert.ToString(Value(dtRow, "LoginMessageText"));
 			_lockInactivityTimeoutMin = StDbNullConvert.ToInt32(Value(dtRow, "LockInactivityTimeoutMin") == DBNull.Value ? 5 : dtRow["LockInactivityTimeoutMin"]);
-			_reactivityPhaseCode = (ReactivityPhase)StDbNullConvert.ToChar(Value(dtRow, "ReactivityPhaseCode") == DBNull.Value ? (object)(char)ReactivityPhase.AllPhases : dtRow["ReactivityPhaseCode"]);
+			_reactivityPhaseCode = (ReactivityPhase)StDbNullConvert.ToChar(Value(dtRow, "ReactivityPhaseCode") == DBNull.Value ? (char)ReactivityPhase.AllPhases : dtRow["ReactivityPhaseCode"]);
 			RowVersion = StDbNullConvert.ToRowversion(Value(dtRow, "RowVersion"));
 			DivisionAlerts = new DivisionAlerts(dtRow);
 			IsNew = IsDirty = false;

@@ -18,11 +18,11 @@ namespace renrelio.vbecs.BOL
 		{
 			IconAlertsIndicator = StDbNullConvert.ToBool(Division.Value(divisionRow, "IconAlertsIndicator"), false);
 			_iconRefreshRate = StDbNullConvert.ToInt32(Division.Value(divisionRow, "IconRefreshRate"));
-			IconOrderAlertType = (OrderAlertTypeCode)StDbNullConvert.ToChar(Division.Value(divisionRow, "IconOrderAlertTypeCode") == System.DBNull.Value ? (object)(char)OrderAlertTypeCode.AllOrders : divisionRow["IconOrderAlertTypeCode"]);
+			IconOrderAlertType = (OrderAlertTypeCode)StDbNullConvert.ToChar(Division.Value(divisionRow, "IconOrderAlertTypeCode") == System.DBNull.Value ? (char)OrderAlertTypeCode.AllOrders : divisionRow["IconOrderAlertTypeCode"]);
 			_iconOrdersNeededHours = StDbNullConvert.ToInt32(Division.Value(divisionRow, "IconOrdersNeededHours"));
 			PrinterAlertsIndicator = StDbNullConvert.ToBool(Division.Value(divisionRow, "PrinterAlertsIndicator"), false);
 			PrinterAlertsPrinterName = StDbNullConvert.ToString(Division.Value(divisionRow, "PrinterAlertsPrinterName"));
-			PrinterOrderAlertType = (OrderAlertTypeCode)StDbNullConvert.ToChar(Division.Value(divisionRow, "PrinterOrderAlertTypeCode") == System.DBNull.Value ? (object)(char)OrderAlertTypeCode.AllOrders : divisionRow["PrinterOrderAlertTypeCode"]);
+			PrinterOrderAlertType = (OrderAlertTypeCode)StDbNullConvert.ToChar(Division.Value(divisionRow, "PrinterOrderAlertTypeCode") == System.DBNull.Value ? (char)OrderAlertTypeCode.AllOrders : divisionRow["PrinterOrderAlertTypeCode"]);
 			_printerOrdersNeededHours = StDbNullConvert.ToInt32(Division.Value(divisionRow, "PrinterOrdersNeededHours"));
 			IsDirty = false;
 		}

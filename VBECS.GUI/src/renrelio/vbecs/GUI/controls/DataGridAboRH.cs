@@ -695,7 +695,7 @@ namespace renrelio.vbecs.GUI.controls
                 cmbBoxAboComment.SelectedIndex = -1;
                 cmbBoxRhComment.SelectedIndex = -1;
                 // Take a reference to the data store.
-                _drABORh = (DataRow)dt.Rows[0];
+                _drABORh = dt.Rows[0];
                 // Runs right away so a loaded row shows its indicator before the user touches the
                 // grid.
                 UpdateIndicator();
@@ -1026,7 +1026,7 @@ namespace renrelio.vbecs.GUI.controls
             // GridColumnStyles are looked up by these names in dgABORh_SizeChanged.
             _dgTableStyle.PreferredRowHeight = 22;
             _dgTableStyle.AllowSorting = false;
-            _dgTableStyle.DataGrid = (DataGrid)dgABORh;
+            _dgTableStyle.DataGrid = dgABORh;
             _dgTableStyle.HeaderFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)), true);
             _dgTableStyle.HeaderForeColor = System.Drawing.SystemColors.ControlText;
             _dgTableStyle.MappingName = "ABORh";
@@ -1475,7 +1475,7 @@ namespace renrelio.vbecs.GUI.controls
                 char c = e.KeyChar;
                 // Keys are upper-cased before matching, so "a" and "A" are treated alike. The
                 // patterns only list upper-case letters.
-                strPressedKey = (String)c.ToString().ToUpper()[0].ToString();
+                strPressedKey = c.ToString().ToUpper()[0].ToString();
                 if (strResult.Length > 0)
                 {
                     // Builds the text the cell would hold after this key replaces the current
@@ -1634,7 +1634,7 @@ namespace renrelio.vbecs.GUI.controls
                     else
                     {
                         _keyPressEventHandled = true;
-                        ((DataGridTextBox)sender).Text = (String)dt.Rows[RowPos][ColPos].ToString();
+                        ((DataGridTextBox)sender).Text = dt.Rows[RowPos][ColPos].ToString();
                         _keyPressEventHandled = false;
                         GuiMessenger.ShowMessageBox(StrRes.ValidMsg.Common.InvalidKeyPressed());
                     }

@@ -1791,7 +1791,7 @@ namespace renrelio.vbecs.GUI.controls
 		{
 			try
 			{
-				if ((e.Button == MouseButtons.Right) && ((DataTable)(this._dtDATC3d)).Rows.Count > 0)
+				if ((e.Button == MouseButtons.Right) && this._dtDATC3d.Rows.Count > 0)
 				{
 					this.ContextMenu.Show(this, new Point(e.X, e.Y));
 				}
@@ -1836,7 +1836,7 @@ namespace renrelio.vbecs.GUI.controls
 				if ((e.GetType().FullName == typeof(VbecsGridEventArgs).FullName)
 					&& ((VbecsGridEventArgs)(object)e).TabKeyPressed )
 				{
-					this.SelectNextControl((Control) dgAntiC3, true, true, false, false);
+					this.SelectNextControl(dgAntiC3, true, true, false, false);
 				}
 			}
 			catch (System.ObjectDisposedException)

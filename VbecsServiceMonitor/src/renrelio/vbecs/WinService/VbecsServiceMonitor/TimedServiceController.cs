@@ -26,7 +26,7 @@ namespace renrelio.vbecs.WinService.VbecsServiceMonitor
         /// </summary>
         private static int _emailFrequencyServiceWarning = Convert.ToInt32(ConfigurationSettings.AppSettings["EmailFrequencyServiceWarning"]);
 
-        private static double _minutesInHour = (double)60;
+        private static double _minutesInHour = 60;
 
         private static string _errorMessageBase, _machineName;
 
