@@ -127,7 +127,7 @@ namespace VBECSPatch.Tasks.TermSrv
         static private extern bool WTSEnumerateSessions(
              IntPtr hServer,
              int reserved,
-             int vesrion,
+             int version,
              out IntPtr ppBuffer,
              out uint pBytesReturned
          );

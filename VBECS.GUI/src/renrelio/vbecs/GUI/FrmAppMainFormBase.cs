@@ -173,7 +173,7 @@ namespace renrelio.vbecs.GUI
 			AppDomain.CurrentDomain.UnhandledException += OnUnhandledException;
 
 			// Handles unhandled exceptions from GUI thread even if thrown from Gui Dispatching loop
-			Application.ThreadException += OnGuiUnhandedException;
+			Application.ThreadException += OnGuiUnhandledException;
 
             // Handles unobserved exceptions from background tasks
             TaskScheduler.UnobservedTaskException += TaskSchedulerOnUnobservedTaskException;
@@ -188,7 +188,7 @@ namespace renrelio.vbecs.GUI
 			AppDomain.CurrentDomain.UnhandledException -= OnUnhandledException;
 
 			// Handles unhandled exceptions from GUI thread even if thrown from Gui Dispatching loop
-			Application.ThreadException -= OnGuiUnhandedException;
+			Application.ThreadException -= OnGuiUnhandledException;
 
             // Handles unobserved exceptions from background tasks
             TaskScheduler.UnobservedTaskException -= TaskSchedulerOnUnobservedTaskException;
@@ -214,7 +214,7 @@ namespace renrelio.vbecs.GUI
             HandleUnhandledException(e.ExceptionObject);
 		}
 
-		private static void OnGuiUnhandedException(object sender,
+		private static void OnGuiUnhandledException(object sender,
 			System.Threading.ThreadExceptionEventArgs e)
 		{
             HandleUnhandledException(e.Exception);
