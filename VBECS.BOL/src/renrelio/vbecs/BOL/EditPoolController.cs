@@ -120,16 +120,16 @@ namespace renrelio.vbecs.BOL
         {
             List<IModifyRuleResponse> response = new List<IModifyRuleResponse>();
 
-            // Units already in the original pool pass with no checks, so they can be removed and
-            // added back without hitting rules that would now reject them.
-            if (IsOriginalPoolingUnit(testBloodUnit.BloodUnitGuid) && !PoolingUnits.Exists(x => x.BloodUnitGuid.Equals(testBloodUnit.BloodUnitGuid)))
-            {
-                return response;
-            }
-
             if (PoolingUnits.Exists(x => x.BloodUnitGuid.Equals(testBloodUnit.BloodUnitGuid)))
             {
                 response.Add(new AbortResponse(StrRes.InfoMsg.WorklistBuilder.UnitAlreadyAdded(testBloodUnit.EyeReadableUnitId, testBloodUnit.FullProductCode)));
+                return response;
+            }
+
+            // Units of the original pool that are not in it now pass with no checks, so they can
+            // be removed and added back without hitting rules that would now reject them.
+            if (IsOriginalPoolingUnit(testBloodUnit.BloodUnitGuid))
+            {
                 return response;
             }
 
