@@ -399,16 +399,18 @@ namespace renrelio.vbecs.BOL
                 }
             }
 
-            // Rh confirmations are compared only for Rh-positive units; a negative unit passes
-            // with no Rh test checked.
-            if (bloodUnit.BloodUnitMedia.AboRh.RH == RH.Positive)
+            // An Rh-negative unit needs at least one Rh confirmation test; any Rh result that
+            // differs from the unit label disables it.
+            if (bloodUnit.BloodUnitMedia.AboRh.RH == RH.Negative && rhtest.Length == 0)
             {
-                foreach (DataRow rh in rhtest)
+                return StrRes.InfoMsg.Common.UnitEXMDisabledNoABORhConfirm().ResString;
+            }
+
+            foreach (DataRow rh in rhtest)
+            {
+                if (bloodUnit.BloodUnitMedia.AboRh.RH != AboRh.GetRHFromCode(rh["TestResultId"].ToString()))
                 {
-                    if (bloodUnit.BloodUnitMedia.AboRh.RH != AboRh.GetRHFromCode(rh["TestResultId"].ToString()))
-                    {
-                        return  StrRes.InfoMsg.Common.UnitEXMDisabledRhConfirmNoMatch().ResString;
-                    }
+                    return  StrRes.InfoMsg.Common.UnitEXMDisabledRhConfirmNoMatch().ResString;
                 }
             }
 
@@ -459,11 +461,11 @@ namespace renrelio.vbecs.BOL
                 case ComponentClass.RBC:
                     // RBC and platelet orders get their base list first, and then units of the
                     // same class that match the patient's ABO/Rh are merged in.
-                    dtUnits = DAL.PatientUnitSelection.GetCompatiblePlateletBloodUnits(this._orderedComponent.DivisionCode, unitId, productCode);
+                    dtUnits = DAL.PatientUnitSelection.GetCompatibleOtherBloodUnits(this._orderedComponent.DivisionCode, unitId, productCode);
                     dtUnits = this.AddContaminatedNonRBCNonWBUnits(dtUnits, ComponentClass.RBC, unitId, productCode);
                     break;
                 case ComponentClass.Platelet:
-                    dtUnits = DAL.PatientUnitSelection.GetCompatibleOtherBloodUnits(this._orderedComponent.DivisionCode, unitId, productCode);
+                    dtUnits = DAL.PatientUnitSelection.GetCompatiblePlateletBloodUnits(this._orderedComponent.DivisionCode, unitId, productCode);
                     dtUnits = this.AddContaminatedNonRBCNonWBUnits(dtUnits, ComponentClass.Platelet, unitId, productCode);
                     break;
             }
@@ -1095,7 +1097,7 @@ namespace renrelio.vbecs.BOL
                 {
                     if (rleRBCWithSickleCell || rleRBCWithDefault)
                     {
-                        ValidateTT304TRsSCAndCMVNeg(bu, rleRBCWithSickleCell, rleRBCWithDefault);
+                        ValidateTT304TRsSCAndCMVNeg(bu, rleRBCWithDefault, rleRBCWithSickleCell);
                     }
                 }
             }
