@@ -194,17 +194,17 @@ namespace renrelio.vbecs.DAL.HL7.Parsers
                 // Count > 0 guarantees Aggregate has at least one element here.
                 String errorString = validationErrors.Aggregate((workingSentence, next) => next + Environment.NewLine + workingSentence);
                 
-                ackMessage = HL7AckMessage.BuildAckMessage(message.Message, AckCodes.AA, errorString);
+                ackMessage = HL7AckMessage.BuildAckMessage(message.Message, AckCodes.AE, errorString);
                 HL7MessageLog.InsertAckMessageControlId(message.MessageControlID, ackMessage.GetMessageControlID(), MessageStatus.Error, intParms.InterfaceName, UpdateFunction.HL7AIParser);
                 HL7MessageLog.UpdateMessageStatus(MessageStatus.Error, message.MessageControlID, errorString, 0, intParms.InterfaceName, UpdateFunction.HL7AIParser);
             }
             else
             {
-                // With no validation errors, the acknowledgment carries an empty error text and
-                // the status is ErrorNoProcess.
-                ackMessage = HL7AckMessage.BuildAckMessage(message.Message, AckCodes.AR, String.Empty);
-                HL7MessageLog.InsertAckMessageControlId(message.MessageControlID, ackMessage.GetMessageControlID(), MessageStatus.ErrorNoProcess, intParms.InterfaceName, UpdateFunction.HL7AIParser);
-                HL7MessageLog.UpdateMessageStatus(MessageStatus.ErrorNoProcess, message.MessageControlID, String.Empty, 0, intParms.InterfaceName, UpdateFunction.HL7AIParser);
+                // With no validation errors, the results are accepted with an empty error text and
+                // the status is Success.
+                ackMessage = HL7AckMessage.BuildAckMessage(message.Message, AckCodes.AA, String.Empty);
+                HL7MessageLog.InsertAckMessageControlId(message.MessageControlID, ackMessage.GetMessageControlID(), MessageStatus.Success, intParms.InterfaceName, UpdateFunction.HL7AIParser);
+                HL7MessageLog.UpdateMessageStatus(MessageStatus.Success, message.MessageControlID, String.Empty, 0, intParms.InterfaceName, UpdateFunction.HL7AIParser);
             }
             return ackMessage;
         }
