@@ -145,7 +145,7 @@ namespace renrelio.vbecs.BOL
                             this.CarryoverPatientAssignment.AssignmentData.PatientGuid, 
                             sourceAssignment.OrderedComponentGuid, 
                             string.Empty,
-                            HL7BPDispenseStatus.Dispensed);
+                            HL7BPDispenseStatus.DrawnIssued);
                 }
             }
             return retVal;
