@@ -187,11 +187,10 @@ namespace renrelio.vbecs.BOL
                                 }
                                 else
                                 {
-                                    // The cast to DateTime? assumes the old value is a DateTime. A
-                                    // DBNull in the previous row would make the cast throw.
-                                    dr["OldValue"] = VBECSDateTime.FormatDateString((DateTime?)dt.Rows[i + 1][dc]);
+                                    // An empty date (DBNull) is shown as an empty string.
+                                    dr["OldValue"] = VBECSDateTime.FormatDateString(dt.Rows[i + 1][dc]);
                                 }
-                                dr["NewValue"] = VBECSDateTime.FormatDateString((DateTime?)dt.Rows[i][dc]);
+                                dr["NewValue"] = VBECSDateTime.FormatDateString(dt.Rows[i][dc]);
                             }
                             else if (dc.ColumnName == "PatientSsn")
                             {
@@ -4260,6 +4259,7 @@ namespace renrelio.vbecs.BOL
         {
             // The order of these calls is the order of rows in the report table. GetTRAuditReport
             // also adds the special instruction rows.
+            this.GetPatientAuditReport();
             this.GetTRAuditReport();
             this.GetBloodUnitFinanceAuditReport();
             this.GetLocalSupplierAuditReport();
