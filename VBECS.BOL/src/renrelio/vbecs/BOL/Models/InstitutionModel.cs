@@ -25,9 +25,9 @@ namespace renrelio.vbecs.BOL.Models
         public string InstitutionDivisionCode { get; private set; }
         public DateTime LastUpdateDate { get; private set; }
         public int LastUpdateFunctionId { get; private set; }
-        public DateTime LastUpdateUser { get; private set; }
-        public int RecordStatusCode { get; private set; }
-        public DateTime RowVersion { get; private set; }
+        public string LastUpdateUser { get; private set; }
+        public string RecordStatusCode { get; private set; }
+        public byte[] RowVersion { get; private set; }
 
         /// <summary>
         /// Every column named in GetRequiredColumns is read, so the row must carry all of them or
@@ -48,11 +48,9 @@ namespace renrelio.vbecs.BOL.Models
             InstitutionDivisionCode = StDbNullConvert.ToString(dtRow["InstitutionDivisionCode"]);
             LastUpdateDate = StDbNullConvert.ToDateTime(dtRow["LastUpdateDate"]);
             LastUpdateFunctionId = StDbNullConvert.ToInt32(dtRow["LastUpdateFunctionId"]);
-            // LastUpdateUser is read as a DateTime, so the column must hold a value that converter
-            // accepts.
-            LastUpdateUser = StDbNullConvert.ToDateTime(dtRow["LastUpdateUser"]);
-            RecordStatusCode = StDbNullConvert.ToInt32(dtRow["RecordStatusCode"]);
-            RowVersion = StDbNullConvert.ToDateTime(dtRow["RowVersion"]);
+            LastUpdateUser = StDbNullConvert.ToString(dtRow["LastUpdateUser"]);
+            RecordStatusCode = StDbNullConvert.ToString(dtRow["RecordStatusCode"]);
+            RowVersion = StDbNullConvert.ToRowversion(dtRow["RowVersion"]);
         }
 
         /// <summary>
