@@ -55,5 +55,16 @@ namespace renrelio.vbecs.DAL
 			}
 			return dt;
 		}
+
+		/// <summary>
+		/// Saves a local supplier and its address in one transaction, each inserted where it is
+		/// new and updated otherwise.
+		/// </summary>
+		public static void SaveLocalSupplier(DataTable localSupplier, bool isNewSupplier, DataTable address, bool isNewAddress)
+		{
+			new StoredProcedure().TransactionalGetValue(
+				new string[] { isNewAddress ? "dbo.spInsertAddress" : "dbo.spUpdateAddress", isNewSupplier ? "dbo.spInsertLocalSupplier" : "dbo.spUpdateLocalSupplier" },
+				new DataTable[] { address, localSupplier });
+		}
 	}
 }

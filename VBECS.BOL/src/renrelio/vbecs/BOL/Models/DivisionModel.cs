@@ -221,6 +221,7 @@ namespace renrelio.vbecs.BOL.Models
                 // Last update information is stamped on both tables with the same update function.
                 Utility.AppendLastUpdateInformation(addressTable, updateFunction);
                 Utility.AppendLastUpdateInformation(infoTable, updateFunction);
+                DAL.LocalSupplier.SaveLocalSupplier(infoTable, supplier.IsNew, addressTable, supplier.Address.IsNew);
             }
 
             //Refresh object from DB
