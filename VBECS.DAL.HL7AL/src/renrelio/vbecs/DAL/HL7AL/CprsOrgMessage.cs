@@ -191,7 +191,6 @@ namespace renrelio.vbecs.DAL.HL7AL
 			for (int i = 0; i <= 3; i++)
 				pidSegment.Append(intParms.EncodingCharacters[0].ToString());
 			pidSegment.Append(@"PI");
-			pidSegment.Append(vistaID);
 			pidSegment.Append(intParms.FieldSeparator);					// |	PID-4
 			pidSegment.Append(intParms.FieldSeparator);					// |	PID-5
 
