@@ -124,7 +124,7 @@ namespace renrelio.vbecs.DAL.HL7AL
 			ackSegment.Append(intParms.FieldSeparator);
 			ackSegment.Append(ACK_MESSAGE_TYPE); 
 			ackSegment.Append(intParms.FieldSeparator);
-			ackSegment.Append(@"VBECS" + DateTime.Now.ToString("yMMddhhssffff"));    // The message control id identifies which order packet the ack was sent for
+			ackSegment.Append(@"VBECS" + DateTime.Now.ToString("yMMddHHmmssfff"));    // The message control id identifies which order packet the ack was sent for
 			ackSegment.Append(intParms.FieldSeparator);
 			ackSegment.Append(intParms.ProcessingId);
 			ackSegment.Append(intParms.FieldSeparator);

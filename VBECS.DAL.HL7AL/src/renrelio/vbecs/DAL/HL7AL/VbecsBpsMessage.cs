@@ -39,6 +39,11 @@ namespace renrelio.vbecs.DAL.HL7AL
         #endregion
 
         #region Private Fields
+        // The time of the last message built: a message built within the same clock tick takes
+        // a later time, so that its control id differs.
+        private static DateTime _lastMessageTime;
+        private static readonly object _messageTimeLock = new object();
+
         /// <summary>
         /// Data type for data returned from the vbDataAccess Layer
         /// </summary>
@@ -540,16 +545,23 @@ namespace renrelio.vbecs.DAL.HL7AL
 
             // Get the time for the message and the message control id.  Milliseconds
             // must be truncated.
-            DateTime messageTime = System.DateTime.Now;
+            DateTime messageTime;
+            lock (_messageTimeLock)
+            {
+                // The control id counts milliseconds, so each message is at least one later than
+                // the one before.
+                messageTime = new DateTime(Math.Max(System.DateTime.Now.Ticks, _lastMessageTime.Ticks + TimeSpan.TicksPerMillisecond), DateTimeKind.Local);
+                _lastMessageTime = messageTime;
+            }
             // The zzz specifier writes the UTC offset with a colon, such as "-05:00"; removing
             // every colon turns it into "-0500" and leaves a plain digit string of the form
             // yyyyMMddHHmmss followed by the signed offset. The same value goes into MSH and BPX,
             // so both segments carry the identical time.
             string hl7MessageTime = messageTime.ToString("yyyyMMddHHmmsszzz").Replace(":", "");
-            // This value only becomes unique once BuildMshSegment prefixes it with "VBECS" and it
-            // is written to the message control id field. It is taken from the same DateTime as
-            // the message time, so the two always agree.
-            string messageControlId = messageTime.ToString("yMMddHHssffff");
+            // BuildMshSegment prefixes it with "VBECS", which makes the 20 characters of the
+            // message control id field. It is taken from the same DateTime as the message time,
+            // so the two always agree.
+            string messageControlId = messageTime.ToString("yMMddHHmmssfff");
 
             // Build the HL7 BPS~O29 message...
             StringBuilder msg = new StringBuilder();

@@ -436,7 +436,7 @@ namespace renrelio.vbecs.DAL.HL7.Parsers
             sb.Append(intParms.FieldSeparator);
 
             // Message Control Id field
-            sb.Append("VBECS" + DateTime.Now.ToString("yMMddhhssffff"));
+            sb.Append("VBECS" + DateTime.Now.ToString("yMMddHHmmssfff"));
             sb.Append(intParms.FieldSeparator);
 
             // Processing Id field
